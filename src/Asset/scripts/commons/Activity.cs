@@ -1,0 +1,8 @@
+public class Activity
+{
+	public int id;
+
+	public long endTime;
+
+	public int status;
+}

@@ -1,0 +1,6 @@
+public class Bean2
+{
+	public int id;
+
+	public int value;
+}

@@ -1,0 +1,6 @@
+public class FangqiFeichuanInfo
+{
+	public long templateId;
+
+	public int count;
+}

@@ -1,0 +1,6 @@
+public class FyBuild
+{
+	public int id;
+
+	public int c;
+}

@@ -1,0 +1,6 @@
+public class GetYujingInfo
+{
+	public long ownerIslandId;
+
+	public YujingInfo info;
+}

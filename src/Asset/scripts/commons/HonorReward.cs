@@ -1,0 +1,6 @@
+public class HonorReward
+{
+	public int id;
+
+	public int state;
+}

@@ -1,0 +1,6 @@
+public class HonorRewardWeek
+{
+	public int id;
+
+	public int state;
+}

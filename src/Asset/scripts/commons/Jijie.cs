@@ -1,0 +1,10 @@
+public class Jijie
+{
+	public long departIslandId;
+
+	public long teamId;
+
+	public long targetIslandId;
+
+	public long time;
+}

@@ -1,0 +1,10 @@
+public class JijieHeroInfo
+{
+	public int id;
+
+	public int pinzhi;
+
+	public int star;
+
+	public int lv;
+}

@@ -1,0 +1,6 @@
+public class JijieUnitInfo
+{
+	public int id;
+
+	public int count;
+}

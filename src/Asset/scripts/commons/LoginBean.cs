@@ -1,0 +1,6 @@
+public class LoginBean
+{
+	public int errorCode;
+
+	public ServerBean sbean;
+}

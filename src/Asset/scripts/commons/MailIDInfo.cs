@@ -1,0 +1,6 @@
+public class MailIDInfo
+{
+	public long id;
+
+	public long time;
+}

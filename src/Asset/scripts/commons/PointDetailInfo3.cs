@@ -1,0 +1,4 @@
+public class PointDetailInfo3
+{
+	public long endtime;
+}

@@ -1,0 +1,4 @@
+public class RepairShipInfo
+{
+	public long endTime;
+}

@@ -1,0 +1,8 @@
+public class ServenDayRewardInfo
+{
+	public int id;
+
+	public long count;
+
+	public int status;
+}

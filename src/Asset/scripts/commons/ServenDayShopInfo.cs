@@ -1,0 +1,6 @@
+public class ServenDayShopInfo
+{
+	public int id;
+
+	public int count;
+}

@@ -1,0 +1,8 @@
+public class ServerBean
+{
+	public string ip;
+
+	public int port;
+
+	public int serverId;
+}

@@ -1,0 +1,8 @@
+public class SkillInfo
+{
+	public int id;
+
+	public int lv;
+
+	public long useDate;
+}

@@ -1,0 +1,8 @@
+public class StorageInfo
+{
+	public long itemId;
+
+	public int templateId;
+
+	public int count;
+}

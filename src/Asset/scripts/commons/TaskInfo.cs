@@ -1,0 +1,10 @@
+public class TaskInfo
+{
+	public int id;
+
+	public int type;
+
+	public int status;
+
+	public int count;
+}

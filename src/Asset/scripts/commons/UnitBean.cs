@@ -1,0 +1,6 @@
+public class UnitBean
+{
+	public int id;
+
+	public int c;
+}

@@ -1,0 +1,10 @@
+public class Xuanzhan
+{
+	public long departIslandId;
+
+	public long targetIslandId;
+
+	public long teamId;
+
+	public long time;
+}

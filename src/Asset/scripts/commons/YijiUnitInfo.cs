@@ -1,0 +1,6 @@
+public class YijiUnitInfo
+{
+	public int id;
+
+	public int count;
+}

@@ -1,0 +1,6 @@
+public class YujingUnitInfo
+{
+	public int id;
+
+	public int count;
+}

@@ -1,0 +1,8 @@
+public class ZhanlingBean
+{
+	public FightBean fightBean;
+
+	public int x;
+
+	public int y;
+}

@@ -1,0 +1,10 @@
+public class ZhansunFeichuanInfo
+{
+	public long id;
+
+	public int templateId;
+
+	public int count;
+
+	public int count2;
+}

@@ -1,0 +1,6 @@
+public class _LoadGoods
+{
+	public int id;
+
+	public int value;
+}

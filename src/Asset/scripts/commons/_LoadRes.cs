@@ -1,0 +1,6 @@
+public class _LoadRes
+{
+	public int type;
+
+	public long value;
+}

@@ -1,0 +1,48 @@
+using System;
+using ProtoBuf;
+using pb = global::ProtoBuf;
+namespace com.protobuf.bean
+{
+    [pb::ProtoContract(Name = @"SC_Qianfan")]
+    [global::System.SerializableAttribute]
+    public class SC_Qianfan : pb::IExtensible
+    {
+        private int _errorCode;
+        private long _islandId;
+        private long _teamId;
+
+
+        private pb::IExtension extensionObject;
+        public SC_Qianfan()
+        {
+        }
+
+        pb::IExtension pb::IExtensible.GetExtensionObject(bool createIfMissing)
+        { return pb::Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+
+        [pb::ProtoMember(1, IsRequired = true, Name = @"errorCode", DataFormat = pb::DataFormat.TwosComplement)]
+        public int errorCode
+        {
+            get { return _errorCode; }
+            set { _errorCode = value; }
+        }
+
+        [pb::ProtoMember(2, IsRequired = false, Name = @"islandId", DataFormat = pb::DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(long))]
+        public long islandId
+        {
+            get { return _islandId; }
+            set { _islandId = value; }
+        }
+
+        [pb::ProtoMember(3, IsRequired = false, Name = @"teamId", DataFormat = pb::DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(long))]
+        public long teamId
+        {
+            get { return _teamId; }
+            set { _teamId = value; }
+        }
+    }
+
+}

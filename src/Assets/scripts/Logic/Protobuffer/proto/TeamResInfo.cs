@@ -1,0 +1,34 @@
+using System;
+using ProtoBuf;
+using pb = global::ProtoBuf;
+namespace com.protobuf.bean
+{
+    [pb::ProtoContract(Name = @"TeamResInfo")]
+    [global::System.SerializableAttribute]
+    public class TeamResInfo : pb::IExtensible
+    {
+        private int _id;
+        private long _count;
+        private pb::IExtension extensionObject;
+        public TeamResInfo() { }
+
+        pb::IExtension pb::IExtensible.GetExtensionObject(bool createIfMissing)
+        { return pb::Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+
+        [pb::ProtoMember(1, IsRequired = true, Name = @"id", DataFormat = pb::DataFormat.TwosComplement)]
+        public int id
+        {
+            get { return _id; }
+            set { _id = value; }
+        }
+
+        [pb::ProtoMember(2, IsRequired = true, Name = @"count", DataFormat = pb::DataFormat.TwosComplement)]
+        public long count
+        {
+            get { return _count; }
+            set { _count = value; }
+        }
+    }
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class NextLvunLockItem {
+	public int id;
+	public int lv;
+	public int icon;
+	public int type;
+	public int star;
+}

@@ -1,0 +1,24 @@
+using System;
+using ProtoBuf;
+
+namespace com.protobuf.bean
+{
+    [Serializable, ProtoContract(Name = @"ErrorMsg")]
+    public class ErrorMsg : IExtensible
+    {
+
+        private int _errorCode;
+
+        [ProtoMember(1, IsRequired = true, Name = @"errorCode", DataFormat = DataFormat.TwosComplement)]
+        public int errorCode
+        {
+            get { return _errorCode; }
+            set { _errorCode = value; }
+        }
+
+        private IExtension extensionObject;
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,8 @@
+public class ProductInfo
+{
+	public int templateId;
+
+	public int count;
+
+	public int index;
+}

@@ -1,0 +1,42 @@
+using System;
+using ProtoBuf;
+
+namespace com.protobuf.bean
+{
+  [Serializable, ProtoContract(Name=@"CS_AddUnit")]
+  public class CS_AddUnit : IExtensible
+  {
+    private long _isLandId;
+    private int _type;
+    private int _templateId;
+    private int _count;
+    [ProtoMember(1, IsRequired = true, DataFormat = global::ProtoBuf.DataFormat.TwosComplement, Name=@"isLandId")]
+    public long isLandId
+    {
+      get { return _isLandId; }
+      set { _isLandId = value; }
+    }
+    [ProtoMember(2, IsRequired = true, DataFormat = global::ProtoBuf.DataFormat.TwosComplement, Name=@"type")]
+    public int type
+    {
+      get { return _type; }
+      set { _type = value; }
+    }
+    [ProtoMember(3, IsRequired = true, DataFormat = global::ProtoBuf.DataFormat.TwosComplement, Name=@"templateId")]
+    public int templateId
+    {
+      get { return _templateId; }
+      set { _templateId = value; }
+    }
+    [ProtoMember(4, IsRequired = true, DataFormat = global::ProtoBuf.DataFormat.TwosComplement, Name=@"count")]
+    public int count
+    {
+      get { return _count; }
+      set { _count = value; }
+    }
+
+    private IExtension extensionObject;
+    IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+      { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}
