@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Text;
 using ICSharpCode.SharpZipLib.GZip;
 using System.IO;
-using GameUtility;
 
 public partial class NetCmd {
 	//战报详情

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol;
 //显示画面GAMEFPS值的工具类
 
 public class ShowFPS : MonoBehaviour {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using DragonCommon;
 using UnityEngine;
 
 public class UI_AllianceCreate : MonoBehaviour

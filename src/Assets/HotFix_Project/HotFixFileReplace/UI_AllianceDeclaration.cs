@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DragonCommon;
 using UnityEngine;
 
 public class UI_AllianceDeclaration : MonoBehaviour {

@@ -1,4 +1,3 @@
-using Language;
 using System;
 using System.Collections;
 using System.Collections.Generic;

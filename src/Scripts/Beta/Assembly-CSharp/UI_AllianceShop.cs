@@ -1,4 +1,3 @@
-using Language;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using protobuf.bean;
 using System;
 using com.protobuf.bean;
 using com.protobuf.message;

@@ -1,4 +1,3 @@
-using Cmd;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

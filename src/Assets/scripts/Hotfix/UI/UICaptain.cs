@@ -1,4 +1,3 @@
-using StoryButtonAction;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,3 @@
-using StoryButtonAction;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

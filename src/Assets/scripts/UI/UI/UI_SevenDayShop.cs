@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using quanolix;
 
 public class UI_SevenDayShop : MonoBehaviour {
 

@@ -1,8 +1,6 @@
-using Cross;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using ClientDataModel;
 
 /// <summary>
 /// 新版科技界面

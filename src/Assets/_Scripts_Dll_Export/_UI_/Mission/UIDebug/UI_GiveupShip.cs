@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.IO;
-using Lua_LuaForm;
-using UIWidgets;
 
 public class UI_GiveupShip : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using Lua_LuaForm;
 public class ItemType
 {
 	public int type;

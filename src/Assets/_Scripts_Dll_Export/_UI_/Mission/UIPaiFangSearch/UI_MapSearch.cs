@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Lua_LuaForm;
-using UIWidgets;
 
 public class UI_MapSearch : MonoBehaviour 
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Net;
 
 public class UI_AllianceRank : MonoBehaviour {
 

@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using PathologicalGames;
-using Protocol;
 
 public class UI_FactoryUnlock : MonoBehaviour
 {

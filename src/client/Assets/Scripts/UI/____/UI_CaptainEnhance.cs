@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Ghost.Data;
-using Protocols;
 
 public class UI_CaptainEnhance : MonoBehaviour {
 	

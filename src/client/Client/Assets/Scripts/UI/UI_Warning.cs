@@ -3,7 +3,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
-using Protocol;
 
 public class UI_Warning : MonoBehaviour
 {
@@ -465,30 +464,3 @@ public class UI_Warning : MonoBehaviour
 
 }
 
-public class WarningData
-{
-    public int type = 1;  //1st comming 2jiejie blocking
-
-    public long id;
-
-    public long beginTime;
-    public long endTime;
-
-    public long beginTime2;
-    public long endTime2;
-    public int secsAll2;
-
-    public int icon1;
-    public string guildName1;
-    public string name1;
-
-    public int nation1;
-    public int rank1;
-
-    public int islandid;
-
-    public int x1;
-    public int y1;
-    public int x2;
-    public int y2;
-}

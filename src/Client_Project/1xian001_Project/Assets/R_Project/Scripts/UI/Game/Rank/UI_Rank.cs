@@ -2,18 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
-public class RankItemData
-{
-	public int rank;
-	public int rankChange;
-	public int icon;
-	public string name;
-	public int fightP;
-	public long id;
-	public long leaderid;
-	public string leader;
-}
-
 public class UI_Rank : MonoBehaviour
 {
 
