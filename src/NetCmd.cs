@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using com.game.Public.Message;
 
 using com.protobuf.bean;
 

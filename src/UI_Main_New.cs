@@ -76,7 +76,7 @@ public class UI_Main_New : MonoBehaviour
         Vector3 begPos = transform.Find("zaixian/baoxiang2").localPosition;
         
         iAction.AddAction(transform.Find("zaixian/baoxiang2").gameObject, new ActionForever(new ActionSequence(
-            new ActionAcceleratedMoveTo(0.2f, begPos + new Vector3(0, 3, 0)),
+            new ActionAcceleratedMoveTo(0.2f, begPos + new Vector3(0, 3, 0), false),
             new ActionAcceleratedMoveTo(0.3f, begPos - new Vector3(0, 3, 0), true))));
 
         UITool.AddBoxCollider(transform.Find("zaixian/baoxiang1"));

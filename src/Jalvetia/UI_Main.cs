@@ -160,7 +160,7 @@ public class UI_Main : MonoBehaviour
 			UIFactory.FindUI<UI_Bottom> ().Init (9, () => {
 				UI_MailMain uiAlliance = UIFactory.FindUI<UI_MailMain> ();
 				if (uiAlliance != null)
-					uiAlliance.Init (UI_MailMain.GetMailData (0, 0, 9), 0, 9, uiAlliance.m_ScY);
+					uiAlliance.Init (UI_MailMain.GetMailData (0, 0, 9), 0, 9, uiAlliance.m_ScY, 0);
 			});
 		};
 		

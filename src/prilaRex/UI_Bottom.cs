@@ -4,6 +4,8 @@ using System.Collections;
 using System.Collections.Generic;
 
 public class UI_Bottom : MonoBehaviour {
+	public enum BottomMenu { PORT = 1, BUILDING = 3, LABRARTERY = 5, FACTORY1 = 6, SHOPPING = 10, SSHOP = 13, CHAT = 15, RESOURCEINFO = 17, TAVERN = 18, CAPTAIN = 19, REPAIR = 20, WIRELESS = 21, BATTLEBASE = 23, SETTING = 24, SEVENDAYACTIVTY = 31, ACTIVITY = 31, BATTLECENTE = 36, RECHARGE = 40 }
+	public enum IDType { ORE = 17, SHOP = 40 }
 
 	private long m_Ticks;
 	private Vector3 m_gantanPos;
@@ -133,8 +135,8 @@ public class UI_Bottom : MonoBehaviour {
 		};
 
 		CoroutineHost.GetCoroutineHost().StartCoroutine (UIFactory.TakeBgPhoto (null));
-		UnityEngine.GameObject obj = transform.Find("dibudaohang/anniu/renwu/gantan").gameObject;
-		m_gantanPos = obj.transform.localPosition;
+		UnityEngine.GameObject gantanObj = transform.Find("dibudaohang/anniu/renwu/gantan").gameObject;
+		m_gantanPos = gantanObj.transform.localPosition;
 
         RefreshMailTips();
         RefreshTaskTip2();

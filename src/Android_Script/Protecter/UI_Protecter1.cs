@@ -17,7 +17,7 @@ public class UI_Protecter1 : MonoBehaviour
 			{
                 callback();
 			}
-            UI_Protecter1 aiTownHall = UIFactory.CreateGetUI<UI_Protecter1>(transform: null, is_stackUI: false);
+            UI_Protecter1 aiTownHall = UIFactory.CreateGetUI<UI_Protecter1>(null, false);
             aiTownHall.Init(type);
 		}, true));
     }
@@ -49,7 +49,7 @@ public class UI_Protecter1 : MonoBehaviour
                 {
                     callback();
                 }
-                UI_Protecter1 aiTownHall = UIFactory.CreateGetUI<UI_Protecter1>(transform: null, is_stackUI: false);
+                UI_Protecter1 aiTownHall = UIFactory.CreateGetUI<UI_Protecter1>(null, false);
                 aiTownHall.Init(type, playerInfo);
             }, true));
         }));

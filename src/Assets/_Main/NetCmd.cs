@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using com.protobuf.cl;
 using ProtoBuf;
 using com.protobuf.bean;
 

@@ -13,6 +13,9 @@ public class PlayerData
     static bool isLogin = false;
 
     public static bool IsInGuide = false;
+    public enum FLAG { TASK4EACH = 2 }
+    public enum XinShouHuDun { EXHaust = 2 }
+    public class FlagID { public const int Guide = 1; }
 
     //页面跳转栈
     public static Stack<string> uiStack = new Stack<string>();
@@ -3929,8 +3932,8 @@ public class PlayerData
                                         {
                                             UI_Tips.MessageHint(CoroutineHost.GetCoroutineHost().gameObject, GameLocalData.GetLocalText(GameLocalData.GetTechnologyDBByTID(info.tmpId).name) + GameLocalData.GetLocalText("researchOver"));
                                         }
-                                        UI_BuildingPopup2 temp = UIFactory.FindUI<UI_BuildingPopup2>();
-                                        if (temp != null)
+                                        UI_BuildingPopup2 popup2 = UIFactory.FindUI<UI_BuildingPopup2>();
+                                        if (popup2 != null)
                                         {
                                             UIFactory.DestroyUI<UI_BuildingPopup2>();
                                         }
@@ -4112,7 +4115,7 @@ public class PlayerData
         return time;
     }
 
-    public static float GetTrueNumByBuffFloat(float num, GameLocalData.BUFFTYPE type, long islandId, bool isAdd, int ctype = 0)
+    public static float GetTrueNumByBuffFloat(float num, GameLocalData.BUFFTYPE type, long islandId, bool isAdd = true, int ctype = 0)
     {
         float numAdd = 0;
         bool isPercent = false;
@@ -4166,7 +4169,7 @@ public class PlayerData
         return num;
     }
 
-    public static long GetTrueNumByBuff(float num, GameLocalData.BUFFTYPE type, long islandId, bool isAdd, int ctype = 0, bool isSp = false)
+    public static long GetTrueNumByBuff(float num, GameLocalData.BUFFTYPE type, long islandId, bool isAdd = true, int ctype = 0, bool isSp = false)
     {
         float numAdd = 0;
         float numPer = 0;
@@ -4252,7 +4255,7 @@ public class PlayerData
         return result;
     }
 
-    public static long GetTrueNumByBuff(long num, List<GameLocalData.BUFFTYPE> typeList, long islandId, bool isAdd, int ctype = 1, bool isSp = false)
+    public static long GetTrueNumByBuff(float num, List<GameLocalData.BUFFTYPE> typeList, long islandId, bool isAdd = true, int ctype = 1, bool isSp = false)
     {
         float numAdd = 0;
         float numPer = 0;

@@ -5,6 +5,7 @@ using UnityEngine;
 
 public class UITool
 {
+	public enum UIType { UI_Building1 = 3, UI_Alliance = 4, UI_Themail = 23, UI_groupChat = 30 }
 
 	public static T GetAssetFromDict<T>(string name) where T : UnityEngine.Object
 	{
@@ -933,7 +934,7 @@ public class UITool
 		}));
 	}
 
-	private static void PlaySound(string fileName)
+	public static void PlaySound(string fileName)
 	{
 		if (string.IsNullOrEmpty(fileName))
 		{

@@ -272,12 +272,12 @@ public class UI_FYBuild : MonoBehaviour
 		{
 			obj.transform.Find("4xing").gameObject.SetActive(true);
 			obj.transform.Find("5xing").gameObject.SetActive(false);
-			GameObject tmp = obj.transform.Find("4xing/xing1").gameObject;
+			GameObject tmpStar = obj.transform.Find("4xing/xing1").gameObject;
 			for (int i = 1; i < 4; ++i)
 			{
 				if (i < db.Star)
 				{
-					GameObject bNew = Instantiate(tmp) as GameObject;
+					GameObject bNew = Instantiate(tmpStar) as GameObject;
 					bNew.transform.parent = obj.transform.Find("4xing/xing" + (i + 1));
 					bNew.transform.localScale = new Vector3(1, 1, 1);
 					bNew.transform.localPosition = new Vector3(0, 0, 0);
@@ -288,12 +288,12 @@ public class UI_FYBuild : MonoBehaviour
 		{
 			obj.transform.Find("5xing").gameObject.SetActive(true);
 			obj.transform.Find("4xing").gameObject.SetActive(false);
-			GameObject tmp = obj.transform.Find("5xing/xing1").gameObject;
+			GameObject tmpStar = obj.transform.Find("5xing/xing1").gameObject;
 			for (int i = 1; i < 5; ++i)
 			{
 				if (i < db.Star)
 				{
-					GameObject bNew = Instantiate(tmp) as GameObject;
+					GameObject bNew = Instantiate(tmpStar) as GameObject;
 					bNew.transform.parent = obj.transform.Find("5xing/xing" + (i + 1));
 					bNew.transform.localScale = new Vector3(1, 1, 1);
 					bNew.transform.localPosition = new Vector3(0, 0, 0);

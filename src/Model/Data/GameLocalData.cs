@@ -363,10 +363,28 @@ public class GameLocalData
         AddChuanwuSpacePer = 91,//船务中心空间增加
         AddWeixiuSpacePer = 92,//维修所空间增加
         AddCarryPer = 93,//船务中心空间增加
+        AddteamNum = 62, WeixiuSpace = 76, OreProduct = 20, AirProduct = 21, OilProduct = 22, PopulationSpace = 1, BuildingSpace = 13, EnemyWarning = 16,
+        WarehouseSpace = 10, WarehouseSpace0 = 18, WarehouseSpace1 = 19, WarehouseSpace2 = 36, WarehouseSpace3 = 37,
         AddGoumailiPer = 94,//购买力增加
+        JianCaiMianhao = 95,
+        YanCaiMianhao = 96,
+        YouCaiMianhao = 97,
+        XianJinMianhao = 98,
+        FuHeCaiMianhao = 99,
+        ShipUnKnowBuff = 100,
 
     }
     /**************************Buff end***************************/
+    public enum MATERTYPE { BUILD = 1000, POP = 1001 }
+    public enum BUILDINGSTATUS { CAN_BUILDING = 3, BUILDED = 3 }
+    public enum BUILD { AIGEZHEN = 21 }
+    public enum SCIENCESTATUS { RESEARCHED = 3 }
+    public enum WORKSHOPTYPE { FEICHUAN = 1, LINGJIAN = 2 }
+    public enum BUFVALUETYPE { PERCENT = 2 }
+    public enum PRODUCTTYPE { BUILD = 1, LINGJIAN = 4, FYBUILD = 5 }
+    public enum CHUZHENGTYPE { GIFT = 3 }
+    public enum EVENTSTATE { EVENT_FIGHTAUTO = 2 }
+    public enum GIFTSTATE { STATE_1 = 1 }
 
     /**************************Creature start***************************/
     public static CreatureDB GetCreatureDBByID(int id)

@@ -4,7 +4,7 @@ using System.Threading;
 
 public class ThreadManger
 {
-    public static ThreadManger tm;
+    public static ThreadManger tm = new ThreadManger();
 	private int threadNum = 0;
     private List<Thread> threadList = new List<Thread>();
 
@@ -17,10 +17,10 @@ public class ThreadManger
     {
         Thread thread = new Thread(new ThreadStart(callback));
         thread.IsBackground = true;
+        netThread = threadList.Count;
         thread.Start();
         threadNum ++;
     
-        netThread = threadList.Count;
         threadList.Add(thread);
     }
 

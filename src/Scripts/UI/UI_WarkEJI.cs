@@ -234,7 +234,7 @@ public class UI_WarkEJI : MonoBehaviour {
                         GameLocalData.GetUnlockConditionByTIdLv(iid1,tid1,1),0,
                         PlayerData.GetTrueSecForTech(tid1,0),
                         GameLocalData.GetIsUnlockConditionByTIdLv(iid1,tid1,1),
-                        GameLocalData.GetTechnologyCostDict(tid1,1),conftech.ShowType-1);
+                        GameLocalData.GetTechnologyCostDict(tid1,1),conftech.ShowType-1,0,0);
                     UI_BuildingPopup2.OpenUIBuildingPopup2(gd1);
                 }
                 else {

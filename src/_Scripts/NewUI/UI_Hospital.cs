@@ -563,7 +563,7 @@ public class UI_Hospital : MonoBehaviour
 
 
         
-        costTime = (int)(PlayerData.GetTrueNumByBuff(costTime * 10, GameLocalData.BUFFTYPE.AddweixiuTime, PlayerData.IslandList[PlayerData.MainLandIndex].id) / 10f);
+        costTime = (int)(PlayerData.GetTrueNumByBuff(costTime * 10, GameLocalData.BUFFTYPE.AddweixiuTime, PlayerData.IslandList[PlayerData.MainLandIndex].id, false) / 10f);
 
         setResCost();
 

@@ -1,5 +1,6 @@
 public class ChatInfo
 {
+	public const int CHAT = 1, GUILD = 2, WORLD = 3, UNREAD = 0, READED = 1;
 	public int icon;
 
 	public int status;

@@ -42,7 +42,7 @@ public class CaptainData
     public int quality;
     public string decomposeItem;
 
-    public static CaptainData CreateData(long id, int tmpid, int starNum, int quality,string name, int lv, int icon, int addFleetNum, float addCarry, float addSpeed, float addAirAtk, float addGroundAtk, float addDef, float addXiufu)
+    public static CaptainData CreateData(long id, int tmpid, int starNum, int quality,string name, int lv, int icon, int addFleetNum, float addCarry, float addSpeed, float addAirAtk = 0, float addGroundAtk = 0, float addDef = 0, float addXiufu = 0)
     {
         CaptainData data = new CaptainData();
         data.id = id;

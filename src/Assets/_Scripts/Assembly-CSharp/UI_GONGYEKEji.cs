@@ -224,7 +224,7 @@ public class UI_GONGYEKEji : MonoBehaviour
                     if (scienceInfoByTid1 == null)
                     {
                         TechnologyDB technologyDbByTidLv = GameLocalData.GetTechnologyDBByTIDLV(tid1, 0);
-                        List<TechnologyData> datas = TechnologyData.CreateData(0L, tid1, 3, GameLocalData.GetLocalText(technologyDbByTidLv.name), 0, GameLocalData.GetLocalText(technologyDbByTidLv.Desc), technologyDbByTidLv.Icon, GameLocalData.GetUnlockConditionByTIdLv(motherIslandId1, tid1, 1), 0L, PlayerData.GetTrueSecForTech(tid1, 0), GameLocalData.GetIsUnlockConditionByTIdLv(motherIslandId1, tid1, 1), GameLocalData.GetTechnologyCostDict(tid1, 1), technologyDbByTidLv.ShowType - 1, 0, 0);
+                        TechnologyData datas = TechnologyData.CreateData(0L, tid1, 3, GameLocalData.GetLocalText(technologyDbByTidLv.name), 0, GameLocalData.GetLocalText(technologyDbByTidLv.Desc), technologyDbByTidLv.Icon, GameLocalData.GetUnlockConditionByTIdLv(motherIslandId1, tid1, 1), 0L, PlayerData.GetTrueSecForTech(tid1, 0), GameLocalData.GetIsUnlockConditionByTIdLv(motherIslandId1, tid1, 1), GameLocalData.GetTechnologyCostDict(tid1, 1), technologyDbByTidLv.ShowType - 1, 0, 0);
                         UI_BuildingPopup2.OpenUIBuildingPopup2(datas, null);
                     }
                     else
@@ -235,7 +235,7 @@ public class UI_GONGYEKEji : MonoBehaviour
                         else
                             lv = scienceInfoByTid1.level;
                         TechnologyDB technologyDbByTidLv = GameLocalData.GetTechnologyDBByTIDLV(tid1, lv);
-                        List<TechnologyData> datas = TechnologyData.CreateData(scienceInfoByTid1.id, tid1, scienceInfoByTid1.status, GameLocalData.GetLocalText(technologyDbByTidLv.name), lv, GameLocalData.GetLocalText(technologyDbByTidLv.Desc), technologyDbByTidLv.Icon, GameLocalData.GetUnlockConditionByTIdLv(motherIslandId1, tid1, lv + 1), scienceInfoByTid1.endTime, PlayerData.GetTrueSecForTech(tid1, lv), GameLocalData.GetIsUnlockConditionByTIdLv(motherIslandId1, tid1, lv + 1), GameLocalData.GetTechnologyCostDict(tid1, lv + 1), technologyDbByTidLv.ShowType - 1, 0, scienceInfoByTid1.guildHelp);
+                        TechnologyData datas = TechnologyData.CreateData(scienceInfoByTid1.id, tid1, scienceInfoByTid1.status, GameLocalData.GetLocalText(technologyDbByTidLv.name), lv, GameLocalData.GetLocalText(technologyDbByTidLv.Desc), technologyDbByTidLv.Icon, GameLocalData.GetUnlockConditionByTIdLv(motherIslandId1, tid1, lv + 1), scienceInfoByTid1.endTime, PlayerData.GetTrueSecForTech(tid1, lv), GameLocalData.GetIsUnlockConditionByTIdLv(motherIslandId1, tid1, lv + 1), GameLocalData.GetTechnologyCostDict(tid1, lv + 1), technologyDbByTidLv.ShowType - 1, 0, scienceInfoByTid1.guildHelp);
                         UI_BuildingPopup2.OpenUIBuildingPopup2(datas, null);
                     }
                 };

@@ -1174,9 +1174,9 @@ public class UI_Task : MonoBehaviour
         iscreating = false;
 
     }
-    private void SetTaskObj(GameObject obj, LimitTimeTask data, int index)
+    private void SetTaskObj(GameObject obj, LimitTimeTask data, int taskIndex)
     {
-        obj.name = index.ToString();
+        obj.name = taskIndex.ToString();
 
         obj.transform.Find("huoyuedu").GetComponent<UILabel>().text = GameLocalData.GetLocalText("activityNum") + data.activity;
         UITool.ChangeSprIcon(obj.transform.Find("icon/tu").GetComponent<UISprite>(), data.icon);

@@ -108,7 +108,7 @@ public class UI_Technology : MonoBehaviour
 				int num3 = 0;
 				if (technologyDBByTIDLV != null)
 				{
-					num3 = (int)PlayerData.GetTrueNumByBuff(technologyDBByTIDLV.Time * 10, GameLocalData.BUFFTYPE.ResearchSpe, PlayerData.IslandList[PlayerData.MainLandIndex].id);
+					num3 = (int)PlayerData.GetTrueNumByBuff(technologyDBByTIDLV.Time * 10, GameLocalData.BUFFTYPE.ResearchSpe, PlayerData.IslandList[PlayerData.MainLandIndex].id, false);
 				}
 				int num4 = 1;
 				if (scienceInfo.level > 1)
@@ -125,7 +125,7 @@ public class UI_Technology : MonoBehaviour
 			else
 			{
 				Debug.Log("TechnologyId: " + localTechDB[i].TechnologyId);
-				num2 = (int)PlayerData.GetTrueNumByBuff(GameLocalData.GetTechnologyDBByTIDLV(localTechDB[i].TechnologyId, 1).Time * 10, GameLocalData.BUFFTYPE.ResearchSpe, PlayerData.IslandList[PlayerData.MainLandIndex].id);
+				num2 = (int)PlayerData.GetTrueNumByBuff(GameLocalData.GetTechnologyDBByTIDLV(localTechDB[i].TechnologyId, 1).Time * 10, GameLocalData.BUFFTYPE.ResearchSpe, PlayerData.IslandList[PlayerData.MainLandIndex].id, false);
 				technologyData = TechnologyData.CreateData(0L, localTechDB[i].TechnologyId, 3, GameLocalData.GetLocalText(localTechDB[i].name), 0, GameLocalData.GetLocalText(localTechDB[i].Desc), GameLocalData.GetTechnologyDBByTIDLV(localTechDB[i].TechnologyId, 1).Icon, GameLocalData.GetUnlockConditionByTIdLv(PlayerData.IslandList[PlayerData.MainLandIndex].id, localTechDB[i].TechnologyId, 1), 0L, num2, GameLocalData.GetIsUnlockConditionByTIdLv(PlayerData.IslandList[PlayerData.MainLandIndex].id, localTechDB[i].TechnologyId, 1), GameLocalData.GetTechnologyCostDict(localTechDB[i].TechnologyId, 1), num, localTechDB[i].Sequence, 0);
 			}
 			list.Add(technologyData);
@@ -806,11 +806,11 @@ public class UI_Technology : MonoBehaviour
 					int total = 0;
 					if (scienceInfo.status == 1)
 					{
-						total = (int)PlayerData.GetTrueNumByBuff(GameLocalData.GetTechnologyDBByTIDLV(scienceInfo.tmpId, 1).Time * 10, GameLocalData.BUFFTYPE.ResearchSpe, PlayerData.IslandList[PlayerData.MainLandIndex].id) / 10;
+						total = (int)PlayerData.GetTrueNumByBuff(GameLocalData.GetTechnologyDBByTIDLV(scienceInfo.tmpId, 1).Time * 10, GameLocalData.BUFFTYPE.ResearchSpe, PlayerData.IslandList[PlayerData.MainLandIndex].id, false) / 10;
 					}
 					else
 					{
-						total = (int)PlayerData.GetTrueNumByBuff(GameLocalData.GetTechnologyDBByTIDLV(scienceInfo.tmpId, scienceInfo.level + 1).Time * 10, GameLocalData.BUFFTYPE.ResearchSpe, PlayerData.IslandList[PlayerData.MainLandIndex].id) / 10;
+						total = (int)PlayerData.GetTrueNumByBuff(GameLocalData.GetTechnologyDBByTIDLV(scienceInfo.tmpId, scienceInfo.level + 1).Time * 10, GameLocalData.BUFFTYPE.ResearchSpe, PlayerData.IslandList[PlayerData.MainLandIndex].id, false) / 10;
 					}
 					UI_SpeedUpPopup.CreateSpeedUpPopup(m_TechnologyList[m_Data.curType][num3].id, m_TechnologyList[m_Data.curType][num3].buildTime, total, 7, 5, delegate(long sid, int itemid, int cost)
 					{

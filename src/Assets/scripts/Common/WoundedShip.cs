@@ -54,10 +54,10 @@ public class HospitalData
             }
             ws.maxCnt = PlayerData.RepairList[idLand][i].count;
             string[] costRep = tempUnitsDB.RepairResource.Split('|');
-            ws.costOre = (int)PlayerData.GetTrueNumByBuff(long.Parse(costRep[0]), new List<GameLocalData.BUFFTYPE>() { GameLocalData.BUFFTYPE.WeixiuCost }, PlayerData.GetMotherIslandID());//总数的消耗
-            ws.costGas = (int)PlayerData.GetTrueNumByBuff(long.Parse(costRep[1]), new List<GameLocalData.BUFFTYPE>() { GameLocalData.BUFFTYPE.WeixiuCost }, PlayerData.GetMotherIslandID());//总数的消耗
-            ws.costOil = (int)PlayerData.GetTrueNumByBuff(long.Parse(costRep[2]), new List<GameLocalData.BUFFTYPE>() { GameLocalData.BUFFTYPE.WeixiuCost }, PlayerData.GetMotherIslandID());//总数的消耗
-            ws.costTime = (int)PlayerData.GetTrueNumByBuff(tempUnitsDB.RepairTime, new List<GameLocalData.BUFFTYPE>() { GameLocalData.BUFFTYPE.WeixiuTime }, PlayerData.GetMotherIslandID());//总数的消耗
+            ws.costOre = (int)PlayerData.GetTrueNumByBuff(long.Parse(costRep[0]), new List<GameLocalData.BUFFTYPE>() { GameLocalData.BUFFTYPE.WeixiuCost }, PlayerData.GetMotherIslandID(), false);//总数的消耗
+            ws.costGas = (int)PlayerData.GetTrueNumByBuff(long.Parse(costRep[1]), new List<GameLocalData.BUFFTYPE>() { GameLocalData.BUFFTYPE.WeixiuCost }, PlayerData.GetMotherIslandID(), false);//总数的消耗
+            ws.costOil = (int)PlayerData.GetTrueNumByBuff(long.Parse(costRep[2]), new List<GameLocalData.BUFFTYPE>() { GameLocalData.BUFFTYPE.WeixiuCost }, PlayerData.GetMotherIslandID(), false);//总数的消耗
+            ws.costTime = (int)PlayerData.GetTrueNumByBuff(tempUnitsDB.RepairTime, new List<GameLocalData.BUFFTYPE>() { GameLocalData.BUFFTYPE.WeixiuTime }, PlayerData.GetMotherIslandID(), false);//总数的消耗
             hospitalData.woundedList.Add(ws);
         }
         return hospitalData;

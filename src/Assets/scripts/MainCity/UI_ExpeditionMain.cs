@@ -4,6 +4,9 @@ using System;
 
 public partial class UI_ExpeditionMain : MonoBehaviour
 {
+    public enum emChuzhengType { chuzheng = 1 }
+    public enum emActionType { collect = 1, station = 2, raid = 3, halt = 4, move = 5, recycle = 6, reconnaissance = 7, jijie = 13 }
+    public enum jijietype_ { bloodRaid = 2 }
     bool m_CourseMode = false;
     bool m_IsSend = false;
     bool m_IsRefreshMap = false;

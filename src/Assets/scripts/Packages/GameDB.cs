@@ -13,6 +13,7 @@ public class ActiveDB
 [System.Serializable]
 public class ActivityDB
 {
+    public const int RELIC_WAR = 1, STATE_OFF = 1, STATE_ON = 2;
     public string Name;
     public string Name1;
     public string icon;

@@ -220,7 +220,6 @@ public class TcpConnector
       this.client.BeginConnect(IPv4orIPv6, TcpConnector.Port, new AsyncCallback(this.ConnectCallback), (object) this.client);
       TcpConnector.LastSyncSec = Time.realtimeSinceStartup;
       Debug.Log((object) ("msg dict len: " + (object) this.curMsgIDList.Count));
-      this.client = (TcpClient) null;
       return true;
     }
     catch (Exception ex)

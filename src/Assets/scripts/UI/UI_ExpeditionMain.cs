@@ -7,7 +7,7 @@ public partial class UI_ExpeditionMain : MonoBehaviour
 {
 	private void RefreshDistanceFromIsland()
 	{
-		Property setting = GameLocalData.GetSettingDBByParam("PerPointDistance");
+		SettingDB setting = GameLocalData.GetSettingDBByParam("PerPointDistance");
 		int perpoint = int.Parse(setting.Value);
 		int dis = 0;
 		if(PlayerData.GetFlagValue(PlayerData.FlagID.Guide))

@@ -171,58 +171,58 @@ public class UI_PlayerInfo : MonoBehaviour
         data.arr3 = new float[] { data.fightsucTimes, data.fightfailTimes, data.attsucTimes, data.attfailTimes, 
                                     data.defsucTimes, data.winRate, data.scoutTimes, data.hornor };
 
-        data.oreExtraProduct = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.OreProductPer) / 100f;
-        data.gasExtraProduct = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.GasProductPer) / 100f;
-        data.oilExtraProduct = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.OilProductPer) / 100f;
-        data.cashExtraProduct = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.CashProduct) / 100f;
-        data.buildSpeed = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.JianzaoSudu) / 100f;
-        data.fybuildSpeed = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.FangYuJianJianzao) / 100f;
-        data.researchSpeed = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.YanjiuSudu) / 100f;
+        data.oreExtraProduct = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.OrePro) / 100f;
+        data.gasExtraProduct = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.GasPro) / 100f;
+        data.oilExtraProduct = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.OilPro) / 100f;
+        data.cashExtraProduct = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.CashPro) / 100f;
+        data.buildSpeed = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.BuildSpeed) / 100f;
+        data.fybuildSpeed = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.FYBuildSpeed) / 100f;
+        data.researchSpeed = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.ResearchSpe) / 100f;
         data.arr4 = new float[] { data.oreExtraProduct, data.gasExtraProduct, data.oilExtraProduct, data.cashExtraProduct, 
                                     data.buildSpeed, data.fybuildSpeed, data.researchSpeed };
 
-        data.materialMitigate1 = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.JianCaiMianhao) / 100f;
-        data.materialMitigate3 = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.YanCaiMianhao) / 100f;
-        data.materialMitigate5 = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.YouCaiMianhao) / 100f;
-        data.materialMitigate6 = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.XianJinMianhao) / 100f;
-        data.materialMitigate7 = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.FuHeCaiMianhao) / 100f;
-        data.shipBodyBuild = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.ShipJiagouJianzao) / 100f;
-        data.shipCannonBuild = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.ShipYecaoJianzao) / 100f;
-        data.shipPhotonBuild = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.ShipJiguangJianzao) / 100f;
-        data.shipEngineBuild = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.ShipRanliaoJianzao) / 100f;
-        data.shipArmourBuild = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.ShipZhuangtaoJianzao) / 100f;
-        data.shipShieldBuild = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.ShipDunpaiJianzao) / 100f;
-        data.shipBuild = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.ShipJianzaoTime) / 100f;
-        data.shipReply = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.ShipHuifuSpeed) / 100f;
-        data.shipconsumedown = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.ShipCostDown) / 100f;
-        data.robresdown = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.JiehcuoChougNum) / 100f;
-        data.fixspace = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.KuanzhaoJitadaxiao) / 100f;
-        data.fixcostdown = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.KuanzhaoJiajianfei) / 100f;
-        data.fixtimedown = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.KuanzhaoTiemadaxiao) / 100f;
-        data.caijispeed = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.CaiJiXiaoLV) / 100f;
-        data.shipspace = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.ShipCaizhongHuoWu) / 100f;
-        data.shiptransportNum = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.ShipUnKnowBuff) / 100f;
-        data.shipspeed = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.ShipSpeedNUm) / 100f;
+        data.materialMitigate1 = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.JianCaiMianhao) / 100f;
+        data.materialMitigate3 = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.YanCaiMianhao) / 100f;
+        data.materialMitigate5 = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.YouCaiMianhao) / 100f;
+        data.materialMitigate6 = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.XianJinMianhao) / 100f;
+        data.materialMitigate7 = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.FuHeCaiMianhao) / 100f;
+        data.shipBodyBuild = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.AddShipBodySpe) / 100f;
+        data.shipCannonBuild = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.AddShipPaoSpe) / 100f;
+        data.shipPhotonBuild = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.AddguangziSpe) / 100f;
+        data.shipEngineBuild = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.AddyinqinSpe) / 100f;
+        data.shipArmourBuild = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.AddzhuangjiaSpe) / 100f;
+        data.shipShieldBuild = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.AddHUdunSpe) / 100f;
+        data.shipBuild = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.ShipBuildSpeed) / 100f;
+        data.shipReply = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.AddRecover) / 100f;
+        data.shipconsumedown = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.JianOilCost) / 100f;
+        data.robresdown = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.AddResProtect) / 100f;
+        data.fixspace = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.AddWeixiuSpacePer) / 100f;
+        data.fixcostdown = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.WeixiuCost) / 100f;
+        data.fixtimedown = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.AddweixiuTime) / 100f;
+        data.caijispeed = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.AddCaijiSpe) / 100f;
+        data.shipspace = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.AddCarryPer) / 100f;
+        data.shiptransportNum = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.ShipUnKnowBuff) / 100f;
+        data.shipspeed = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.JianFleetSpe) / 100f;
         data.arr5 = new float[] { data.materialMitigate1, data.materialMitigate3, data.materialMitigate5, data.materialMitigate6, 
                                     data.materialMitigate7, data.shipBodyBuild, data.shipCannonBuild, data.shipPhotonBuild, 
                                     data.shipEngineBuild, data.shipArmourBuild, data.shipShieldBuild, data.shipBuild, data.shipReply,
                                     data.shipconsumedown, data.robresdown, data.fixspace, data.fixcostdown, data.fixtimedown, data.caijispeed, 
                                     data.shipspace, data.shiptransportNum, data.shipspeed };
 
-        data.shipHp = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.ShipHp) / 100f;
-        data.shipAtk = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.ShipAtk) / 100f;
-        data.shipDef = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.ShipDef) / 100f;
-        data.shipMove = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.ShipMove) / 100f;
-        data.fybuildHp = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.FangyujianHp) / 100f;
-        data.fybuildAtk = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.FangyujianAtk) / 100f;
-        data.fybuildDef = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.FangyujianAtk) / 100f;
-        data.fybuildCnt = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.FangyujianSpace) / 100f;
+        data.shipHp = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.AddShipHp) / 100f;
+        data.shipAtk = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.AddFleetAtk) / 100f;
+        data.shipDef = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.AddShipDef) / 100f;
+        data.shipMove = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.AddShipSpe) / 100f;
+        data.fybuildHp = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.AddFYHp) / 100f;
+        data.fybuildAtk = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.AddFYAtk) / 100f;
+        data.fybuildDef = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.AddFYAtk) / 100f;
+        data.fybuildCnt = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.Jianfangyu) / 100f;
         data.arr6 = new float[] { data.shipHp, data.shipAtk, data.shipDef, data.shipMove, data.fybuildHp,
                                     data.fybuildAtk, data.fybuildDef, data.fybuildCnt };
 
-        data.powerMaxadd = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.JinliShangxian) / 100f;
-        data.powerSpeed = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.JinliHuifu) / 100f;
-        data.powerCost = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)BUFFTYPE.JinliXiaohao) / 100f;
+        data.powerMaxadd = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.AddtiliPercent) / 100f;
+        data.powerSpeed = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.AddtiliRecoverPercent) / 100f;
+        data.powerCost = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.AddtiliCost) / 100f;
         data.arr7 = new float[] { data.powerMaxadd, data.powerSpeed, data.powerCost };
 
         return data;

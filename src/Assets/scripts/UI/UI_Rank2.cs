@@ -234,7 +234,7 @@ public class UI_Rank2 : MonoBehaviour
 				{
 					StartCoroutine(NetCmd.AddFriend(m_ItemList[index1].id, new Action(() =>
 					{
-						UI_Tips.MessageHint(CoroutineHost.GetCoroutineHost().gameObject, GameLocalData.GetLocalText("applyfriendsucc"), 0.5f);
+						UI_Tips.MessageHint(CoroutineHost.GetCoroutineHost().gameObject, GameLocalData.GetLocalText("applyfriendsucc"));
 					})));
 				}
 				else if (PlayerData.MyAlliance.canEnterTime < ServerData.SystemTime)

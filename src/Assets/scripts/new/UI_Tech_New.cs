@@ -208,7 +208,7 @@ public class UI_Tech_New : MonoBehaviour {
 		transform.Find("zhuye/rikou/keji4/keji4max").gameObject.SetActive(GameLocalData.GetTechShowTypeIsMaxLv(4));
 		if(data.curTid>0)
 		{
-			TechDB techdb=GameLocalData.GetTechnologyDBByTIDLV(data.curTid,data.lv);
+			TechnologyDB techdb=GameLocalData.GetTechnologyDBByTIDLV(data.curTid,data.lv);
 			int type=techdb.ShowType;
 			switch(type)
 			{

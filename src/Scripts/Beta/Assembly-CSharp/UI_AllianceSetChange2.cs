@@ -22,14 +22,14 @@ public class UI_AllianceSetChange2 : MonoBehaviour
 		list2.Add(UIFactory.GetResPath<UI_AllianceSetChange2>());
 		coroutineHost.StartCoroutine(ResourceMgr.LoadResBundle(list2, delegate
 		{
-			UI_AllianceSetChange2 uI_AllianceSetChange = UIFactory.CreateGetUI<UI_AllianceSetChange2>(null, isPopUI: false);
+			UI_AllianceSetChange2 uI_AllianceSetChange = UIFactory.CreateGetUI<UI_AllianceSetChange2>(null, false);
 			uI_AllianceSetChange.init(type, list);
 		}, resbundle: true));
 	}
 
 	private void Awake()
 	{
-		UICommon.ScreenAutoFit(base.gameObject, isexecute: true);
+		UICommon.ScreenAutoFit(base.gameObject, true);
 		UIFactory.GrayShade(-1, base.gameObject, 0.7f);
 		UIEventListener.Get(base.transform.Find("anniu/gp1/lbl/guanbi").gameObject).onClick = delegate
 		{

@@ -13,7 +13,7 @@ public class UI_AllianceSetting : MonoBehaviour
 		list.Add(UIFactory.GetResPath<UI_AllianceSetting>());
 		coroutineHost.StartCoroutine(ResourceMgr.LoadResBundle(list, delegate
 		{
-			UI_AllianceSetting uI_AllianceSetting = UIFactory.CreateGetUI<UI_AllianceSetting>(null, isPopUI: false);
+			UI_AllianceSetting uI_AllianceSetting = UIFactory.CreateGetUI<UI_AllianceSetting>(null, false);
 			uI_AllianceSetting.Init(post);
 			callback();
 		}, resbundle: true));

@@ -28,14 +28,14 @@ public class UI_AllianceSetting3 : MonoBehaviour
 		list.Add(UIFactory.GetResPath<UI_AllianceSetting3>());
 		coroutineHost.StartCoroutine(ResourceMgr.LoadResBundle(list, delegate
 		{
-			UI_AllianceSetting3 uI_AllianceSetting = UIFactory.CreateGetUI<UI_AllianceSetting3>(null, isPopUI: false);
+			UI_AllianceSetting3 uI_AllianceSetting = UIFactory.CreateGetUI<UI_AllianceSetting3>(null, false);
 			uI_AllianceSetting.Init(type, curId);
 		}, resbundle: true));
 	}
 
 	private void Awake()
 	{
-		UICommon.ScreenAutoFit(base.gameObject, isexecute: true);
+		UICommon.ScreenAutoFit(base.gameObject, true);
 		UIFactory.GrayShade(-1, base.gameObject, 0.7f);
 		UIEventListener.Get(base.transform.Find("guanbi").gameObject).onClick = delegate
 		{

@@ -8,6 +8,7 @@ namespace com.protobuf.bean {
     private string _guildName = "";
     private int _id;
     private int _type;
+    private int _guildIcon;
     [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"name", DataFormat = global::ProtoBuf.DataFormat.Default), global::System.ComponentModel.DefaultValue("")]
     public string name
     {
@@ -48,6 +49,13 @@ namespace com.protobuf.bean {
     {
       get { return _type; }
       set { _type = value; }
+    }
+
+    [global::ProtoBuf.ProtoMember(7, IsRequired = false, Name=@"guildIcon", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValue(default(int))]
+    public int guildIcon
+    {
+      get { return _guildIcon; }
+      set { _guildIcon = value; }
     }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

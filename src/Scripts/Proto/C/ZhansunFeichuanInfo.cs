@@ -5,6 +5,7 @@ namespace com.protobuf.bean {
     private int _templateId;
     private int _count;
     private long _id;
+    private int _count2;
     [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"templateId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int templateId
     {
@@ -24,6 +25,13 @@ namespace com.protobuf.bean {
     {
       get { return _id; }
       set { _id = value; }
+    }
+
+    [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"count2", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValue(default(int))]
+    public int count2
+    {
+      get { return _count2; }
+      set { _count2 = value; }
     }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 public class UI_SecretShop : MonoBehaviour
 {
@@ -222,8 +221,8 @@ public class UI_SecretShop : MonoBehaviour
 
             if (i % 2 == 1 && m_GoodObjList.Count >= 2)
             {
-                m_GoodObjList[i].gameObject.AddAction(new ActionBezierTo(0.2f, obj.transform.localPosition + new Vector3((i % 2) * dx + (-offect/5f), (i / 2) * dy, 0f), obj.transform.localPosition + new Vector3((i % 2) * dx, (i / 2) * dy, 0f)));
-                m_GoodObjList[i-1].gameObject.AddAction(new ActionBezierTo(0.2f, obj.transform.localPosition + new Vector3((i - 1) % 2 * dx + (offect/5f), (i - 1) / 2 * dy, 0f), obj.transform.localPosition + new Vector3((i - 1) % 2 * dx, (i - 1) / 2 * dy, 0f)));
+                iAction.AddAction(m_GoodObjList[i].gameObject, new ActionBezierTo(0.2f, obj.transform.localPosition + new Vector3((i % 2) * dx + (-offect/5f), (i / 2) * dy, 0f), obj.transform.localPosition + new Vector3((i % 2) * dx, (i / 2) * dy, 0f)));
+                iAction.AddAction(m_GoodObjList[i-1].gameObject, new ActionBezierTo(0.2f, obj.transform.localPosition + new Vector3((i - 1) % 2 * dx + (offect/5f), (i - 1) / 2 * dy, 0f), obj.transform.localPosition + new Vector3((i - 1) % 2 * dx, (i - 1) / 2 * dy, 0f)));
                 yield return new WaitForSeconds(0.1f);
             }
         }

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using com.protobuf.bean;
-using com.protobuf.message;
 
 public partial class NetCmd 
 {

@@ -2,6 +2,8 @@ using UnityEngine;
 
 public class CommonPopup
 {
+	public static class BUTTON_TYPE { public const int CONFIRM = 1, BUTTON = 2; }
+	public static class PopupType { public const int QUERY = 1, Type1 = 1; }
 	public string content;
 	public string confirm;
 	public System.Action callback1;
@@ -11,7 +13,7 @@ public class CommonPopup
 	//提示弹出的秒数
 	public int sec;
 
-	public static CommonPopup CreateData(int type, string content, string confirm, System.Action callback,int sec = 0)
+	public static CommonPopup CreateData(int type, string content, string confirm = "", System.Action callback = null,int sec = 0)
 	{
 		CommonPopup data = new CommonPopup();
 		data.type = type;

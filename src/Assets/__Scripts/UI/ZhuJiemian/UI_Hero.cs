@@ -5,6 +5,7 @@ using UnityEngine;
 
 public class UI_Hero : MonoBehaviour
 {
+	public enum HERO_PAGE { HERO_HELP = 1, HERO_CALL = 2 }
 	private int m_Page = 1;
 	private bool m_Isxiangqing = false;
 	//已拥有英雄
@@ -64,8 +65,8 @@ public class UI_Hero : MonoBehaviour
 				{
 					callback();
 				}
-			},
-            true)));
+			}),
+            true));
 	}
 
     public void RefreshHeroExp()

@@ -1,7 +1,6 @@
 using ProtoBuf;
 using System;
 using System.Collections.Generic;
-using com.protobuf.global;
 namespace com.protobuf.bean
 {
         [ProtoContract(Name = "SC_NewMail_Broadcast")]

@@ -2,7 +2,6 @@ using ProtoBuf;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using com.protobuf.global;
 namespace com.protobuf.bean
 {
         [ProtoContract(Name = "CS_GetFightReportList")]

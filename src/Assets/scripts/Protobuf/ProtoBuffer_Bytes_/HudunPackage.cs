@@ -1,6 +1,5 @@
 using ProtoBuf;
 using System;
-using com.protobuf.global;
 namespace com.protobuf.bean
 {
         [ProtoContract(Name = "CS_GetMapPointList")]

@@ -569,7 +569,7 @@ public class UI_Expedition1 : MonoBehaviour
                                 m_Data.Distance * 50f * TDB.Parameter / m_Data.Speed,
                                 GameLocalData.BUFFTYPE.JianFleetSpe,
                                 PlayerData.IslandList[PlayerData.MainLandIndex].id
-                                );
+                                , false);
                             m_Data.Time = (int)(TDB.BaseTime + m_Data.Time / 100f);
                         }
                         else
@@ -578,7 +578,7 @@ public class UI_Expedition1 : MonoBehaviour
                                 m_Data.Distance * 50f / m_Data.Speed,
                                 GameLocalData.BUFFTYPE.JianFleetSpe,
                                 PlayerData.IslandList[PlayerData.MainLandIndex].id
-                                );
+                                , false);
 
                         }
 

@@ -265,7 +265,7 @@ public class UI_MailChat : MonoBehaviour
 		float lowobjH = m_LowObj.GetComponent<BoxCollider>().size.y;
 		if(y-lowobjH/2f < - H/2f)
 		{
-			iAction iAct = new ActionScrvMoveBy(0.5f, new Vector3(0,y+H/2f-lowobjH+40,0));
+			ActionBase iAct = new ActionScrvMoveBy(0.5f, new Vector3(0,y+H/2f-lowobjH+40,0));
 			iAction.AddAction(m_ScObj, iAct);
 		}
 	}
@@ -332,7 +332,7 @@ public class UI_MailChat : MonoBehaviour
 			float y = m_TopObj.transform.localPosition.y - m_ScObj.GetComponent<UIPanel>().clipOffset.y;
 			float H = m_ScObj.GetComponent<UIPanel>().baseClipRegion.w;
 			float topobjH = m_TopObj.GetComponent<BoxCollider>().size.y;
-			iAction iAct = new ActionScrvMoveBy(0.5f, new Vector3(0,y-H/2f+topobjH-40,0));
+			ActionBase iAct = new ActionScrvMoveBy(0.5f, new Vector3(0,y-H/2f+topobjH-40,0));
 			iAction.AddAction(m_ScObj, iAct);
 		};
 
@@ -601,7 +601,7 @@ public class UI_MailChat : MonoBehaviour
 			float lowobjH = m_LowObj.GetComponent<BoxCollider>().size.y;
 			if(y-lowobjH/2f < - H/2f)
 			{
-				iAction iAct = new ActionScrvMoveBy(0.01f, new Vector3(0,y+H/2f-lowobjH + 40,0));
+				ActionBase iAct = new ActionScrvMoveBy(0.01f, new Vector3(0,y+H/2f-lowobjH + 40,0));
 				iAction.AddAction(m_ScObj, iAct);
 				this.transform.Find("sc/ScrollView/aaa").gameObject.SetActive(false);
 			}
@@ -950,7 +950,7 @@ public class UI_MailChat : MonoBehaviour
 				}
 				else
 				{
-					iAction iAct = new ActionScrvMoveBy(0.5f, new Vector3(0,y+H/2f-newobj+40,0));
+					ActionBase iAct = new ActionScrvMoveBy(0.5f, new Vector3(0,y+H/2f-newobj+40,0));
 					iAction.AddAction(m_ScObj, iAct);
 				}
 			}

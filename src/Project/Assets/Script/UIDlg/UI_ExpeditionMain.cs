@@ -34,7 +34,7 @@ public partial class UI_ExpeditionMain : MonoBehaviour
                 m_ObjDetail.transform.Find("caidan/xinxi/zijicaiji").gameObject.SetActive(false);
                 m_ObjDetail.transform.Find("caidan/xinxi/bierencaiji").gameObject.SetActive(false);
                 UITool.ChangeSprIcon(m_ObjDetail.transform.Find("caidan/xinxi/wurencaiji/ziyuantu").GetComponent<UISprite>(), GameLocalData.GetTypedefDBByID(GameLocalData.TiliId).icon);
-                m_ObjDetail.transform.Find("caidan/xinxi/wurencaiji/xxnr3").GetComponent<UILabel>().text = PlayerData.GetTrueNumByBuff(jungleTimes.PhysicalCapacity, GameLocalData.BUFFTYPE.AddtiliCost, PlayerData.GetMotherIslandID()).ToString();
+                m_ObjDetail.transform.Find("caidan/xinxi/wurencaiji/xxnr3").GetComponent<UILabel>().text = PlayerData.GetTrueNumByBuff(jungleTimes.PhysicalCapacity, GameLocalData.BUFFTYPE.AddtiliCost, PlayerData.GetMotherIslandID(), false).ToString();
             }
             else
             {
@@ -43,7 +43,7 @@ public partial class UI_ExpeditionMain : MonoBehaviour
                 m_ObjDetail.transform.Find("caidan/xinxi/zijicaiji").gameObject.SetActive(false);
                 m_ObjDetail.transform.Find("caidan/xinxi/bierencaiji").gameObject.SetActive(false);
                 UITool.ChangeSprIcon(m_ObjDetail.transform.Find("caidan/xinxi/chakanwj/zdltb").GetComponent<UISprite>(), GameLocalData.GetTypedefDBByID(GameLocalData.TiliId).icon);
-                m_ObjDetail.transform.Find("caidan/xinxi/chakanwj/xxnr1").GetComponent<UILabel>().text = PlayerData.GetTrueNumByBuff(jungleTimes.PhysicalCapacity, GameLocalData.BUFFTYPE.AddtiliCost, PlayerData.GetMotherIslandID()).ToString();
+                m_ObjDetail.transform.Find("caidan/xinxi/chakanwj/xxnr1").GetComponent<UILabel>().text = PlayerData.GetTrueNumByBuff(jungleTimes.PhysicalCapacity, GameLocalData.BUFFTYPE.AddtiliCost, PlayerData.GetMotherIslandID(), false).ToString();
                 string[] itemParts = jungleTimes.UseItemId.Split(new char[]
                 {
                     '|'

@@ -1734,7 +1734,7 @@ public class UI_Factory01 : MonoBehaviour {
 	}
 
 	//设置type
-	public void Init(Factory01Data data,int type,int topworkshoptype,int workshoptype,int workshoptype2,float scY1, float scY2,float clipY1,float clipY2,int curPid,int curindex = 0){
+	public void Init(Factory01Data data,int type,int topworkshoptype,int workshoptype,int workshoptype2,float scY1, float scY2,float clipY1,float clipY2,int curPid = 0,int curindex = 0){
 		m_type = type;
 		m_CurTopWorkShop = topworkshoptype;
 		m_CurWorkShop = workshoptype;

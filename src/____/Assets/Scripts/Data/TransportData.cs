@@ -30,7 +30,7 @@ public class TransportData
 	public int volume;
 	
 	
-	public static TransportData CreateData(int id, int icon, string name, long maxCnt, long CurCnt, int volume)
+	public static TransportData CreateData(int id, int icon, string name, long maxCnt, long CurCnt = 0, int volume = 1)
 	{
 		TransportData data = new TransportData ();
 		data.id = id;

@@ -6,6 +6,7 @@ using System.IO;
 
 public class UI_MainChat : MonoBehaviour
 {
+	public static class PAGE_STATE { public const int INIT = -1, ALLIANCE = 2, WORLD = 3; }
 	public static int CurPage = -1;
 	// 频率计数器
 	long m_Ticks = 0;

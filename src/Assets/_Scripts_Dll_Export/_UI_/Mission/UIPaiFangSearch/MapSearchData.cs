@@ -3,6 +3,7 @@ using UnityEngine;
 using System.Collections.Generic;
 public class ItemType
 {
+	public const int FEICHUAN = 1, MARKET = 1, POP = 2, TILI = 3;
 	public int type;
 	public int icon;
 	public string name;

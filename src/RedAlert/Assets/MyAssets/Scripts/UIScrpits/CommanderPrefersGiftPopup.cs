@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 public class UI_HeroSkillPopup : MonoBehaviour
 {
+    public static class eType { public const int Max = 4; }
     #region 通用方法
     void Awake()
     {

@@ -48,7 +48,7 @@ public class UI_MonsterDetail : MonoBehaviour
 			UI_ExpeditionMain uime = UIFactory.FindUI<UI_ExpeditionMain>();
 			if(uime != null)
 			{
-				uime.ClickAction(this.m_Data.x.ToString()+ "_" + this.m_Data.y.ToString(),UI_MapLogic.TouchType.monster);
+				uime.ClickAction(this.m_Data.x.ToString()+ "_" + this.m_Data.y.ToString(),(int)UI_ExpeditionMain.emActionType.raid);
 				UIFactory.DestroyUI<UI_MonsterDetail>();
 			}
 		};

@@ -828,7 +828,7 @@ public class UI_CaptainEnhance : MonoBehaviour {
 				}
 		        UI_BuildingPopup1.CreateBuildingPopup1(BuildingPopupData.CreateData(4,
 		        	                              m_Data.captainList[m_CurIndex].skillList[index].name,
-		        	                              0,m_Data.captainList[m_CurIndex].skillList[index].cost1,0,m_Data.captainList[m_CurIndex].skillList[index].lv + 1,0,0,0,m_Data.captainList[m_CurIndex].skillList[index].cost2,0,0),(()=>{
+		        	                              0,m_Data.captainList[m_CurIndex].skillList[index].cost1,0,m_Data.captainList[m_CurIndex].skillList[index].lv + 1,0,0,0,m_Data.captainList[m_CurIndex].skillList[index].cost2,0,0),()=>{
 		        	                              	if(m_Data.captainList[m_CurIndex].skillList[index].cost1 <= PlayerData.SciencePoint)
 	                                                {
 													   UITool.PlaySound("m_clickskills");
@@ -840,10 +840,10 @@ public class UI_CaptainEnhance : MonoBehaviour {
 		        	                              		ResourceDiscountDB _d = GameLocalData.GetResourceDiscountDBByType(12,m_Data.captainList[m_CurIndex].skillList[index].cost1);
 		        	                              		m_Data.captainList[m_CurIndex].skillList[index].cost2 = Mathf.CeilToInt((float)_d.ParameterA/10000 *  m_Data.captainList[m_CurIndex].skillList[index].cost1 + _d.ParameterB);
 						       // 刷新显示 不刷新选中
-						                                	for(int i = 0 ; i < m_CaptainObjList.Count; i ++){
-					                                        int j = int.Parse(m_CaptainObjList[i].name);
+						                                	for(int k = 0 ; k < m_CaptainObjList.Count; k ++){
+					                                        int j = int.Parse(m_CaptainObjList[k].name);
 					                                            if(j == m_CurIndex){
-						                                            setCaptainIconIsSelect(m_CaptainObjList[i],m_Data.captainList[m_CurIndex],true);
+						                                            setCaptainIconIsSelect(m_CaptainObjList[k],m_Data.captainList[m_CurIndex],true);
 						                                         break;
 					                                        }
 				                                        }
@@ -860,10 +860,10 @@ public class UI_CaptainEnhance : MonoBehaviour {
 		        	                                    m_Data.captainList[m_CurIndex].skillList[index].cost1 = GameLocalData.GetSkillDBBySkillID(m_Data.captainList[m_CurIndex].skillList[index].skillid,
 		        	                              		                                                          m_Data.captainList[m_CurIndex].skillList[index].lv + 1).ConsumeSkillPoint;
 						       // 刷新显示 不刷新选中
-						                                	for(int i = 0 ; i < m_CaptainObjList.Count; i ++){
-					                                        int j = int.Parse(m_CaptainObjList[i].name);
+						                                	for(int k = 0 ; k < m_CaptainObjList.Count; k ++){
+					                                        int j = int.Parse(m_CaptainObjList[k].name);
 					                                            if(j == m_CurIndex){
-						                                            setCaptainIconIsSelect(m_CaptainObjList[i],m_Data.captainList[m_CurIndex],true);
+						                                            setCaptainIconIsSelect(m_CaptainObjList[k],m_Data.captainList[m_CurIndex],true);
 						                                         break;
 					                                        }
 				                                        }
@@ -872,7 +872,7 @@ public class UI_CaptainEnhance : MonoBehaviour {
 													  //  not enough diamond
 													  UI_Tips.MessageHint(gameObject,string.Format(GameLocalData.GetLocalText("Lack"),GameLocalData.GetLocalText(GameLocalData.GetTypedefDBByID(1).Name)));
 												}
-		        	                              }));
+		        	                              });
 		     };
 		   }else{
 		      switch(data.skillList[i].unlockQuality){

@@ -126,7 +126,7 @@ public partial class UI_ExpeditionMain : MonoBehaviour
 						}
 					}
 					JungleTimesDB jungleTimes = GameLocalData.GetJungleTimes(monsterDetailData.tid);
-					monsterDetailData.costTili = (int)PlayerData.GetTrueNumByBuff(jungleTimes.PhysicalCapacity, GameLocalData.BUFFTYPE.AddtiliCost, PlayerData.GetMotherIslandID());
+					monsterDetailData.costTili = (int)PlayerData.GetTrueNumByBuff(jungleTimes.PhysicalCapacity, GameLocalData.BUFFTYPE.AddtiliCost, PlayerData.GetMotherIslandID(), false);
 					string[] useItem = jungleTimes.UseItemId.Split('|');
 					if (useItem.Length > 1)
 					{
@@ -218,7 +218,7 @@ public partial class UI_ExpeditionMain : MonoBehaviour
 				if (m_MapInfoList[_index].templateId > 2000 && m_MapInfoList[_index].templateId < 5001)
 				{
 					JungleTimesDB jungleTimes = GameLocalData.GetJungleTimes(m_MapInfoList[_index].templateId);
-					if (jungleTimes != null && (int)PlayerData.GetTrueNumByBuffFloat(jungleTimes.PhysicalCapacity, GameLocalData.BUFFTYPE.AddtiliCost, PlayerData.GetMotherIslandID()) > PlayerData.GetTili())
+					if (jungleTimes != null && (int)PlayerData.GetTrueNumByBuffFloat(jungleTimes.PhysicalCapacity, GameLocalData.BUFFTYPE.AddtiliCost, PlayerData.GetMotherIslandID(), false) > PlayerData.GetTili())
 					{
 						if (PlayerData.RoleInfo.tiliusercount >= GameLocalData.GetVipDBByLv(PlayerData.VipInfo.lv).PhysicalTime)
 						{
@@ -566,7 +566,7 @@ public partial class UI_ExpeditionMain : MonoBehaviour
 		buffTypes.Add(GameLocalData.BUFFTYPE.AlShipSpeed);
 		int buffedSpeed = (int)PlayerData.GetTrueNumByBuff(markingSpeed, buffTypes, PlayerData.IslandList[PlayerData.MainLandIndex].id, true, 1);
 		speed = buffedSpeed;
-		travelTime = (int)PlayerData.GetTrueNumByBuff((float)dis * 50f / (float)speed, GameLocalData.BUFFTYPE.JianFleetSpe, PlayerData.IslandList[PlayerData.MainLandIndex].id);
+		travelTime = (int)PlayerData.GetTrueNumByBuff((float)dis * 50f / (float)speed, GameLocalData.BUFFTYPE.JianFleetSpe, PlayerData.IslandList[PlayerData.MainLandIndex].id, false);
 		SpaceShipInfo spaceShipInfo = PlayerData.GetSpaceShipInfo(PlayerData.IslandList[PlayerData.MainLandIndex].id, GameLocalData.SpyUnitID);
 		if (spaceShipInfo != null && spaceShipInfo.count > 0)
 		{

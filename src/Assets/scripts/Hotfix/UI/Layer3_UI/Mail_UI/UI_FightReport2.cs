@@ -252,7 +252,7 @@ public class UI_FightReport2 : MonoBehaviour
         {
             UI_FightReport2 my = UIFactory.CreateGetUI<UI_FightReport2>();
             my.Init(data, 0);
-        }), true);
+        }, true));
     }
 
     #endregion

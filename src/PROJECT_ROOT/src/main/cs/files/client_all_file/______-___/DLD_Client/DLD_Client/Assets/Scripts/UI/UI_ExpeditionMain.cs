@@ -295,7 +295,7 @@ public partial class UI_ExpeditionMain : MonoBehaviour
         {
             yield return null;
         }
-        this.SendGetMapList(this.m_Data.x, this.m_Data.y, delegate
+        SendGetMapList(this.m_Data.x, this.m_Data.y, delegate
         {
             this.m_DragObj.GetComponent<MonoBehaviour>().StopAllCoroutines();
             this.m_DragObj.GetComponent<MonoBehaviour>().StartCoroutine(this.refreshMap(PlayerData.MapInfoList));

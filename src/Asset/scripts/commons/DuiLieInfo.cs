@@ -1,0 +1,5 @@
+public class DuiLieInfo
+{
+	public int type;
+	public int count;
+}

@@ -1,0 +1,6 @@
+public class FightReportId
+{
+	public long id;
+	public int types;
+	public long time;
+}

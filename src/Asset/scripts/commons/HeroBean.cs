@@ -1,0 +1,5 @@
+public class HeroBean
+{
+	public int id;
+	public int lv;
+}

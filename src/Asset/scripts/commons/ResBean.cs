@@ -1,0 +1,5 @@
+public class ResBean
+{
+	public int type;
+	public string value;
+}

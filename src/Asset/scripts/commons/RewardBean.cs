@@ -1,0 +1,6 @@
+public class RewardBean
+{
+	public int id;
+	public int type;
+	public int c;
+}

@@ -1,0 +1,6 @@
+public class SpaceShipInfo
+{
+	public long feichuanId;
+	public int templateId;
+	public int count;
+}

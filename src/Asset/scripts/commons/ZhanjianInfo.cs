@@ -1,0 +1,5 @@
+public class ZhanjianInfo
+{
+	public int tempId;
+	public int count;
+}

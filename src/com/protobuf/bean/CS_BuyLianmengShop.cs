@@ -1,0 +1,28 @@
+using System;
+using ProtoBuf;
+
+namespace com.protobuf.bean
+{
+  [Serializable, ProtoContract(Name=@"CS_BuyLianmengShop")]
+  public class CS_BuyLianmengShop : IExtensible
+  {
+    private int _id;
+    private int _count;
+    [ProtoMember(1, IsRequired = true, DataFormat = global::ProtoBuf.DataFormat.TwosComplement, Name=@"id")]
+    public int id
+    {
+      get { return _id; }
+      set { _id = value; }
+    }
+    [ProtoMember(2, IsRequired = true, DataFormat = global::ProtoBuf.DataFormat.TwosComplement, Name=@"count")]
+    public int count
+    {
+      get { return _count; }
+      set { _count = value; }
+    }
+
+    private IExtension extensionObject;
+    IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+      { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

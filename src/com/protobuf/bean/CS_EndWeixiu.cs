@@ -1,0 +1,21 @@
+using System;
+using ProtoBuf;
+
+namespace com.protobuf.bean
+{
+  [Serializable, ProtoContract(Name=@"CS_EndWeixiu")]
+  public class CS_EndWeixiu : IExtensible
+  {
+    private long _islandId;
+    [ProtoMember(1, IsRequired = true, DataFormat = global::ProtoBuf.DataFormat.TwosComplement, Name=@"islandId")]
+    public long islandId
+    {
+      get { return _islandId; }
+      set { _islandId = value; }
+    }
+
+    private IExtension extensionObject;
+    IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+      { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

@@ -1,0 +1,64 @@
+using System;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace com.protobuf.bean
+{
+  [Serializable, ProtoContract(Name=@"FriendApplyInfo")]
+  public class FriendApplyInfo : IExtensible
+  {
+    private long _roleId;
+    private string _name = string.Empty;
+    private int _icon;
+    private int _vipLv;
+    private int _countryId;
+    private string _guildName = string.Empty;
+    private long _fightScore;
+    [ProtoMember(1, IsRequired = true, DataFormat = global::ProtoBuf.DataFormat.TwosComplement, Name=@"roleId")]
+    public long roleId
+    {
+      get { return _roleId; }
+      set { _roleId = value; }
+    }
+    [ProtoMember(2, IsRequired = false, DataFormat = global::ProtoBuf.DataFormat.Default, Name=@"name"), DefaultValue("")]
+    public string name
+    {
+      get { return _name; }
+      set { _name = value; }
+    }
+    [ProtoMember(3, IsRequired = true, DataFormat = global::ProtoBuf.DataFormat.TwosComplement, Name=@"icon")]
+    public int icon
+    {
+      get { return _icon; }
+      set { _icon = value; }
+    }
+    [ProtoMember(4, IsRequired = true, DataFormat = global::ProtoBuf.DataFormat.TwosComplement, Name=@"vipLv")]
+    public int vipLv
+    {
+      get { return _vipLv; }
+      set { _vipLv = value; }
+    }
+    [ProtoMember(5, IsRequired = true, DataFormat = global::ProtoBuf.DataFormat.TwosComplement, Name=@"countryId")]
+    public int countryId
+    {
+      get { return _countryId; }
+      set { _countryId = value; }
+    }
+    [ProtoMember(6, IsRequired = false, DataFormat = global::ProtoBuf.DataFormat.Default, Name=@"guildName"), DefaultValue("")]
+    public string guildName
+    {
+      get { return _guildName; }
+      set { _guildName = value; }
+    }
+    [ProtoMember(7, IsRequired = true, DataFormat = global::ProtoBuf.DataFormat.TwosComplement, Name=@"fightScore")]
+    public long fightScore
+    {
+      get { return _fightScore; }
+      set { _fightScore = value; }
+    }
+
+    private IExtension extensionObject;
+    IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+      { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

@@ -1,0 +1,28 @@
+using System;
+using ProtoBuf;
+
+namespace com.protobuf.bean
+{
+  [Serializable, ProtoContract(Name=@"MailIdInfo")]
+  public class MailIdInfo : IExtensible
+  {
+    private long _id;
+    private long _time;
+    [ProtoMember(1, IsRequired = true, DataFormat = global::ProtoBuf.DataFormat.TwosComplement, Name=@"id")]
+    public long id
+    {
+      get { return _id; }
+      set { _id = value; }
+    }
+    [ProtoMember(2, IsRequired = true, DataFormat = global::ProtoBuf.DataFormat.TwosComplement, Name=@"time")]
+    public long time
+    {
+      get { return _time; }
+      set { _time = value; }
+    }
+
+    private IExtension extensionObject;
+    IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+      { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

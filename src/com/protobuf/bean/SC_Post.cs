@@ -1,0 +1,35 @@
+using System;
+using ProtoBuf;
+
+namespace com.protobuf.bean
+{
+  [Serializable, ProtoContract(Name=@"SC_Post")]
+  public class SC_Post : IExtensible
+  {
+    private int _errorCode;
+    private long _roleId;
+    private int _post;
+    [ProtoMember(1, IsRequired = true, DataFormat = global::ProtoBuf.DataFormat.TwosComplement, Name=@"errorCode")]
+    public int errorCode
+    {
+      get { return _errorCode; }
+      set { _errorCode = value; }
+    }
+    [ProtoMember(2, IsRequired = true, DataFormat = global::ProtoBuf.DataFormat.TwosComplement, Name=@"roleId")]
+    public long roleId
+    {
+      get { return _roleId; }
+      set { _roleId = value; }
+    }
+    [ProtoMember(3, IsRequired = true, DataFormat = global::ProtoBuf.DataFormat.TwosComplement, Name=@"post")]
+    public int post
+    {
+      get { return _post; }
+      set { _post = value; }
+    }
+
+    private IExtension extensionObject;
+    IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+      { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

@@ -1,0 +1,49 @@
+using System;
+using ProtoBuf;
+
+namespace com.protobuf.bean
+{
+  [Serializable, ProtoContract(Name=@"SC_YIJI_Team_Status_Broadcast")]
+  public class SC_YIJI_Team_Status_Broadcast : IExtensible
+  {
+    private int _x;
+    private int _y;
+    private long _teamId;
+    private long _beginTime;
+    private long _endTime;
+    [ProtoMember(1, IsRequired = true, DataFormat = global::ProtoBuf.DataFormat.TwosComplement, Name=@"x")]
+    public int x
+    {
+      get { return _x; }
+      set { _x = value; }
+    }
+    [ProtoMember(2, IsRequired = true, DataFormat = global::ProtoBuf.DataFormat.TwosComplement, Name=@"y")]
+    public int y
+    {
+      get { return _y; }
+      set { _y = value; }
+    }
+    [ProtoMember(3, IsRequired = true, DataFormat = global::ProtoBuf.DataFormat.TwosComplement, Name=@"teamId")]
+    public long teamId
+    {
+      get { return _teamId; }
+      set { _teamId = value; }
+    }
+    [ProtoMember(4, IsRequired = true, DataFormat = global::ProtoBuf.DataFormat.TwosComplement, Name=@"beginTime")]
+    public long beginTime
+    {
+      get { return _beginTime; }
+      set { _beginTime = value; }
+    }
+    [ProtoMember(5, IsRequired = true, DataFormat = global::ProtoBuf.DataFormat.TwosComplement, Name=@"endTime")]
+    public long endTime
+    {
+      get { return _endTime; }
+      set { _endTime = value; }
+    }
+
+    private IExtension extensionObject;
+    IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+      { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

@@ -1,0 +1,7 @@
+namespace com.protobuf.bean
+{
+  public class TKMsgEmGuildPost
+  {
+    public const int LEADER = 1;
+  }
+}
