@@ -45,6 +45,9 @@ public class GameServer
     {
         var s = new GameServer();
         s.world = JObject.Parse(File.ReadAllText(worldPath ?? Path.Combine(AppContext.BaseDirectory, "world.json")));
+        // The world's times are written against its SC_GetTime clock: move them to now, and answer SC_GetTime with the real clock.
+        long shift = Now - (long)s.world["replies"]["SC_GetTime"]["time"];
+        foreach (var v in s.world.Descendants().OfType<JValue>().Where(v => v.Type == JTokenType.Integer && (long)v >= 1000000000000L).ToList()) v.Value = (long)v + shift;
         s.version = Regex.Replace(File.ReadAllText(settingPath ?? Path.Combine(AppContext.BaseDirectory, "Setting.txt")), "[\r\n ]", "");
         s.gate = s.Listen(gatePort, s.Gate);
         s.game = s.Listen(gamePort, s.Game);
@@ -145,6 +148,8 @@ public class GameServer
             Send(s, enc, Ids[b.Name], Build(Messages[Cls(b.Name)], b.Value, request));
     }
 
+    static long Now => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+
     static string Cls(string name) => Alias.TryGetValue(name, out var c) ? c : name;
 
     static object Build(Type t, JToken values, object request)
@@ -152,6 +157,7 @@ public class GameServer
         var o = Activator.CreateInstance(t);
         t.GetProperty("errorCode")?.SetValue(o, com.protobuf.bean.TKMsgErrorCL.msgok);
         if (values != null) using (var r = values.CreateReader()) Json.Populate(r, o);
+        if (t.Name == "SC_GetTime") t.GetProperty("time").SetValue(o, Now);
         if (request != null)
             foreach (var p in request.GetType().GetProperties())
             {

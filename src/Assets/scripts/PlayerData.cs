@@ -4255,7 +4255,7 @@ public class PlayerData
         return result;
     }
 
-    public static long GetTrueNumByBuff(float num, List<GameLocalData.BUFFTYPE> typeList, long islandId, bool isAdd = true, int ctype = 1, bool isSp = false)
+    public static long GetTrueNumByBuff(long num, List<GameLocalData.BUFFTYPE> typeList, long islandId, bool isAdd = true, int ctype = 1, bool isSp = false)
     {
         float numAdd = 0;
         float numPer = 0;

@@ -193,7 +193,7 @@ public class UI_Building1 : MonoBehaviour
 					if (fangyuBuildingInfo != null)
 					{
 						DefenseBudlingDB defenseBudlingDB = GameLocalData.GetDefenseBudlingDB(buildLocalList[i].BudlingId, num);
-						int num5 = (int)PlayerData.GetTrueNumByBuff((float)defenseBudlingDB.MaxNumber, new List<GameLocalData.BUFFTYPE>
+						int num5 = (int)PlayerData.GetTrueNumByBuff((long)defenseBudlingDB.MaxNumber, new List<GameLocalData.BUFFTYPE>
 						{
 							GameLocalData.BUFFTYPE.Jianfangyu
 						}, PlayerData.IslandList[PlayerData.MainLandIndex].id, true, 1, false);
@@ -216,7 +216,7 @@ public class UI_Building1 : MonoBehaviour
 							DefenseBudlingDB defenseBudlingDB2 = GameLocalData.GetDefenseBudlingDB(buildLocalList[i].BudlingId, num);
 							if (defenseBudlingDB2 != null)
 							{
-								num5 = (int)PlayerData.GetTrueNumByBuff((float)defenseBudlingDB2.MaxNumber, new List<GameLocalData.BUFFTYPE>
+								num5 = (int)PlayerData.GetTrueNumByBuff((long)defenseBudlingDB2.MaxNumber, new List<GameLocalData.BUFFTYPE>
 								{
 									GameLocalData.BUFFTYPE.Jianfangyu
 								}, PlayerData.IslandList[PlayerData.MainLandIndex].id, true, 1, false);
@@ -782,7 +782,7 @@ public class UI_Building1 : MonoBehaviour
 			actions.btnhelp = row.obj.transform.Find("qiuzhuanniu").gameObject;
 			actions.btnhelp.SetActive(false);
 			long _baseadd = 0L;
-			int num2 = (int)PlayerData.GetTrueNumByBuff((float)_baseadd, new List<GameLocalData.BUFFTYPE>
+			int num2 = (int)PlayerData.GetTrueNumByBuff((long)_baseadd, new List<GameLocalData.BUFFTYPE>
 			{
 				GameLocalData.BUFFTYPE.AddAlhelp
 			}, PlayerData.IslandList[PlayerData.MainLandIndex].id, true, 1, false);
@@ -822,7 +822,7 @@ public class UI_Building1 : MonoBehaviour
 							{
 								GameLocalData.BUFFTYPE.Jianfangyu
 							};
-							fangyuBuildingInfo.count = (long)((int)PlayerData.GetTrueNumByBuff((float)_baseadd2, bufflist, PlayerData.IslandList[PlayerData.MainLandIndex].id, true, 1, false));
+							fangyuBuildingInfo.count = (long)((int)PlayerData.GetTrueNumByBuff((long)_baseadd2, bufflist, PlayerData.IslandList[PlayerData.MainLandIndex].id, true, 1, false));
 							this.refreshObj(id);
 							this.SetAnim(_id);
 							UI_Tips.MessageHint(CoroutineHost.GetCoroutineHost().gameObject, GameLocalData.GetLocalText(GameLocalData.GetBuildingDBByBID(id).name) + GameLocalData.GetLocalText("buildOver"));
@@ -1188,7 +1188,7 @@ public class UI_Building1 : MonoBehaviour
 							{
 								GameLocalData.BUFFTYPE.Jianfangyu
 							};
-							fangyuBuildingInfo.count = (long)((int)PlayerData.GetTrueNumByBuff((float)_baseadd, bufflist, PlayerData.IslandList[PlayerData.MainLandIndex].id, true, 1, false));
+							fangyuBuildingInfo.count = (long)((int)PlayerData.GetTrueNumByBuff((long)_baseadd, bufflist, PlayerData.IslandList[PlayerData.MainLandIndex].id, true, 1, false));
 							this.refreshObj(id);
 							this.SetAnim(_id);
 							UI_Tips.MessageHint(CoroutineHost.GetCoroutineHost().gameObject, GameLocalData.GetLocalText(GameLocalData.GetBuildingDBByBID(id).name) + GameLocalData.GetLocalText("buildOver"));
@@ -1363,7 +1363,7 @@ public class UI_Building1 : MonoBehaviour
 			}
 			BuildingDB buildingDBByBID = GameLocalData.GetBuildingDBByBID(this.m_BuildingList[this.m_Data.curType][index].buildingID);
 			DefenseBudlingDB defenseBudlingDB = GameLocalData.GetDefenseBudlingDB(fyBuilding.tmpId, level);
-			int num4 = (int)PlayerData.GetTrueNumByBuff((float)defenseBudlingDB.MaxNumber, new List<GameLocalData.BUFFTYPE>
+			int num4 = (int)PlayerData.GetTrueNumByBuff((long)defenseBudlingDB.MaxNumber, new List<GameLocalData.BUFFTYPE>
 			{
 				GameLocalData.BUFFTYPE.Jianfangyu
 			}, PlayerData.IslandList[PlayerData.MainLandIndex].id, true, 1, false);
@@ -1394,7 +1394,7 @@ public class UI_Building1 : MonoBehaviour
 				DefenseBudlingDB defenseBudlingDB2 = GameLocalData.GetDefenseBudlingDB(buildingDBByBID2.BudlingId, level2);
 				if (defenseBudlingDB2 != null)
 				{
-					num7 = (int)PlayerData.GetTrueNumByBuff((float)defenseBudlingDB2.MaxNumber, new List<GameLocalData.BUFFTYPE>
+					num7 = (int)PlayerData.GetTrueNumByBuff((long)defenseBudlingDB2.MaxNumber, new List<GameLocalData.BUFFTYPE>
 					{
 						GameLocalData.BUFFTYPE.Jianfangyu
 					}, PlayerData.IslandList[PlayerData.MainLandIndex].id, true, 1, false);
@@ -2101,7 +2101,7 @@ public class UI_Building1 : MonoBehaviour
 				{
 					GameLocalData.BUFFTYPE.Jianfangyu
 				};
-				fangyuBuildingInfo.count = (long)((int)PlayerData.GetTrueNumByBuff((float)_baseadd, bufflist, PlayerData.IslandList[PlayerData.MainLandIndex].id, true, 1, false));
+				fangyuBuildingInfo.count = (long)((int)PlayerData.GetTrueNumByBuff((long)_baseadd, bufflist, PlayerData.IslandList[PlayerData.MainLandIndex].id, true, 1, false));
 				if (TimeTools.GetSpanTime(endtime) <= 0)
 				{
 					this.actions.owner.SetAnim(_id);
