@@ -30,6 +30,7 @@ public class GameServer
     public int GatePort { get; private set; }
     public int GamePort { get; private set; }
     JObject world;
+    public JObject World => world; // tests change what the server answers
     string version;
     TcpListener gate, game;
     readonly List<TcpClient> clients = new();

@@ -7,6 +7,8 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public sealed class GameSession : IDisposable
 {
     public readonly GameServer Server;
@@ -58,6 +60,14 @@ public sealed class GameSession : IDisposable
     public static GameObject Find(MonoBehaviour ui, string path) => ui.transform.Find(path).gameObject;
 
     public static void Tap(GameObject go) => UIEventListener.Get(go).onClick(go);
+
+    public static void Tap(MonoBehaviour ui, string path) => Tap(Find(ui, path));
+
+    public T WaitUI<T>(int maxFrames = 300) where T : MonoBehaviour
+    {
+        RunUntil(() => UIFactory.FindUI<T>() != null, maxFrames);
+        return UIFactory.FindUI<T>();
+    }
 
     public void Dispose() => Server.Stop();
 }
