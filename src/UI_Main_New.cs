@@ -164,7 +164,7 @@ public class UI_Main_New : MonoBehaviour
 
         UITool.AddBoxCollider(transform.Find("daoyu/mingrendiaoxiang/mingren"));
         UIEventListener.Get(transform.Find("daoyu/mingrendiaoxiang/mingren").gameObject).onDrag = dragObj;
-        UIEventListener.Get(transform.Find("daoyu/mingrendiaoxiang/mingren").gameObject).onClick = delegate(GameObject _obj) { UIFactory.FindUI<UI_Bottom>().Init((int)UI_Bottom.BottomMenu.CAPTAIN); };
+        UIEventListener.Get(transform.Find("daoyu/mingrendiaoxiang/mingren").gameObject).onClick = delegate(GameObject _obj) { UIFactory.FindUI<UI_Bottom>().Init((int)UI_Bottom.BottomMenu.CAPTAIN, delegate() { UIFactory.FindUI<UI_CaptainProtecter>().Init(UI_CaptainProtecter.CreateData(), 0); }); };
 
         UITool.AddBoxCollider(transform.Find("daoyu/heishi/heishi"));
         transform.Find("daoyu/heishi").gameObject.AddComponent<UIPanel>(); //神秘商店挡住光效
@@ -680,6 +680,7 @@ public class UI_Main_New : MonoBehaviour
         RefreshTask();
         RefreshBuild();
 
+        CancelInvoke("refreshUpdate");
         Invoke("refreshUpdate", 1f);
     }
 

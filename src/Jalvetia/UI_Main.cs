@@ -113,7 +113,7 @@ public class UI_Main : MonoBehaviour
 				BuildingDB bdb = GameLocalData.GetBuildingDBByBIDLv(18, 1);
 				int _type = UI_Building1.GetFrameBuildType(bdb);
 				UIFactory.FindUI<UI_Bottom>().Init(3, delegate {
-					UIFactory.FindUI<UI_Building1>().refreshListButtonLine(_type, bdb.BudlingId);
+					UIFactory.FindUI<UI_Building_New>().PointAt(bdb.BudlingId);
 				});
 			}));
 		};

@@ -132,7 +132,7 @@ public class UI_AllianceOtherInfo : MonoBehaviour
                         int type = UI_Building1.GetFrameBuildType(bdb);
                         (UIFactory.FindUI<UI_Bottom>() as UI_Bottom)
                             .Init ((int)UITool.UIType.UI_Building1, delegate () {
-                            (UIFactory.FindUI<UI_Building1>() as UI_Building1).refreshListButtonLine(type, bdb.BudlingId);
+                            UIFactory.FindUI<UI_Building_New>().PointAt(bdb.BudlingId);
                         });
                     }, 0));
                 }

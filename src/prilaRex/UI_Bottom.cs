@@ -768,7 +768,7 @@ public class UI_Bottom : MonoBehaviour {
 				iswait = true;
 				if (m_InitParam.Count == 5)
 				{
-					UI_AllianceOtherInfo.Create(long.Parse(m_InitParam[0]), int.Parse(m_InitParam[1]), int.Parse(m_InitParam[2]), int.Parse(m_InitParam[3]), int.Parse(m_InitParam[4]), ()=>{
+					UI_AllianceOtherInfo.Create(long.Parse(m_InitParam[0]), int.Parse(m_InitParam[1]), int.Parse(m_InitParam[2]), float.Parse(m_InitParam[3]), float.Parse(m_InitParam[4]), ()=>{
 						iswait = false;
 						closeCurFrame(m_CurType, type);
 					});

@@ -143,10 +143,10 @@ public class GameServer
         var reqName = Cls(name);
         var request = Messages.TryGetValue(reqName, out var rt) ? ProtoBuf.Serializer.NonGeneric.Deserialize(rt, new MemoryStream(payload)) : null;
         Console.WriteLine($"GameServer: {name}");
-        if (reqName.StartsWith("CS_") && Messages.TryGetValue(Cls("SC_" + reqName.Substring(3)), out var reply))
-            Send(s, enc, id, Build(reply, world["replies"]?[reply.Name], request));
         foreach (var b in (world["broadcasts"]?[name] as JObject)?.Properties() ?? Enumerable.Empty<JProperty>())
             Send(s, enc, Ids[b.Name], Build(Messages[Cls(b.Name)], b.Value, request));
+        if (reqName.StartsWith("CS_") && Messages.TryGetValue(Cls("SC_" + reqName.Substring(3)), out var reply))
+            Send(s, enc, id, Build(reply, world["replies"]?[reply.Name], request));
     }
 
     static long Now => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
@@ -164,7 +164,8 @@ public class GameServer
             {
                 var q = t.GetProperty(p.Name);
                 var v = p.GetValue(request);
-                if (q != null && q.CanWrite && q.PropertyType == p.PropertyType && v != null && (v is string || v.GetType().IsPrimitive || v.GetType().IsEnum)) q.SetValue(o, v);
+                if (q != null && values?[p.Name] == null && q.CanWrite && q.PropertyType == p.PropertyType && v != null && (v is string || v.GetType().IsPrimitive || v.GetType().IsEnum)) q.SetValue(o, v);
+                else if (q != null && q.PropertyType == p.PropertyType && v is List<long> ids) ((List<long>)q.GetValue(o)).AddRange(ids);
             }
         return o;
     }

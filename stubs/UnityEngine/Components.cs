@@ -165,9 +165,24 @@ namespace UnityEngine
         public void Release() { }
     }
 
+    public enum EventType { MouseUp = 1, Used = 12 }
+    public sealed class Event
+    {
+        public static Event current { get; set; }
+        public EventType type { get; set; }
+        public Vector2 mousePosition { get; set; }
+        public void Use() { type = EventType.Used; }
+    }
+
     public static class GUI
     {
-        public static bool Button(Rect position, string text) => false;
+        public static bool Button(Rect position, string text)
+        {
+            var e = Event.current;
+            if (e == null || e.type != EventType.MouseUp || !position.Contains(e.mousePosition)) return false;
+            e.Use();
+            return true;
+        }
         public static string TextField(Rect position, string text) => text;
     }
 

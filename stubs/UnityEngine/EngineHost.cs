@@ -74,6 +74,7 @@ namespace UnityEngine
                     Step(c);
             }
             foreach (var b in Live()) Message(b, "LateUpdate");
+            if (Event.current != null) { foreach (var b in Live()) Message(b, "OnGUI"); Event.current = null; }
             foreach (var c in coroutines.ToArray()) if (c.m_Wait is WaitForEndOfFrame) Step(c);
             foreach (var d in destroys.ToArray())
                 if (d.Value <= Time.time) { destroys.Remove(d); DestroyNow(d.Key); }
@@ -140,7 +141,7 @@ namespace UnityEngine
                 if (!s_Messages.TryGetValue(b.GetType(), out d))
                 {
                     d = new Dictionary<string, MethodInfo>();
-                    foreach (var n in new[] { "Awake", "Start", "Update", "LateUpdate", "FixedUpdate", "OnEnable", "OnDisable", "OnDestroy" })
+                    foreach (var n in new[] { "Awake", "Start", "Update", "LateUpdate", "FixedUpdate", "OnGUI", "OnEnable", "OnDisable", "OnDestroy" })
                         d[n] = FindMethod(b.GetType(), n, null, true);
                     s_Messages[b.GetType()] = d;
                 }

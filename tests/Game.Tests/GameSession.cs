@@ -14,6 +14,9 @@ public sealed class GameSession : IDisposable
     public readonly GameServer Server;
     public readonly List<string> Errors = new List<string>();
     public readonly string Root;
+    public readonly string[] StartErrors;
+    public readonly string StartName;
+    public readonly string[] StartTopBar; // diamonds, ore, gas, oil as the main screen showed them once it was up
 
     public GameSession()
     {
@@ -32,6 +35,11 @@ public sealed class GameSession : IDisposable
         EngineHost.LogMessageReceived += (type, message) => { if (type == "Exception") lock (Errors) Errors.Add(message); };
         StartScene.Load();
         RunUntil(() => UIFactory.FindUI<UI_Main_New>() != null && UIFactory.FindUI<UI_Bottom>() != null && UIFactory.FindUI<UI_Login>() == null, 3000);
+        StartErrors = Errors.ToArray();
+        var main = UIFactory.FindUI<UI_Main_New>();
+        StartName = PlayerData.RoleInfo.name;
+        StartTopBar = new[] { "dingbu/huobi/zuanshi/neir1ong1", "dingbu/ziyuan/diamond/d_neirong", "dingbu/ziyuan/qiti/qt_neirong", "dingbu/ziyuan/qiyou/qy_neirong" }
+            .Select(p => main.transform.Find(p).GetComponent<UILabel>().text).ToArray();
     }
 
     static string FindRoot()

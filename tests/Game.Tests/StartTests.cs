@@ -11,13 +11,9 @@ public class StartTests
     [Fact]
     public void StartReachesMainScreenWithTheWorldsPlayer()
     {
-        var main = UIFactory.FindUI<UI_Main_New>();
-        Assert.NotNull(main);
-        Assert.Equal("Nova", PlayerData.RoleInfo.name);
-        Assert.Equal("500", main.transform.Find("dingbu/huobi/zuanshi/neir1ong1").GetComponent<UILabel>().text);
-        Assert.Equal("65.00K", main.transform.Find("dingbu/ziyuan/diamond/d_neirong").GetComponent<UILabel>().text);
-        Assert.Equal("38.00K", main.transform.Find("dingbu/ziyuan/qiti/qt_neirong").GetComponent<UILabel>().text);
-        Assert.Equal("42.00K", main.transform.Find("dingbu/ziyuan/qiyou/qy_neirong").GetComponent<UILabel>().text);
-        Assert.Empty(game.Errors);
+        Assert.NotNull(UIFactory.FindUI<UI_Main_New>());
+        Assert.Equal("Nova", game.StartName);
+        Assert.Equal(new[] { "500", "65.00K", "38.00K", "42.00K" }, game.StartTopBar);
+        Assert.Empty(game.StartErrors);
     }
 }

@@ -424,7 +424,7 @@ public class UI_MailMain : MonoBehaviour
 					{
 						for (int i = 0; i < idList.Count; i++)
 						{
-							if (PlayerData.ChatDic[idList[i]].status == 0)
+							if (PlayerData.ChatDic[idList[i]].status == 1)
 							{
 								PlayerData.ChatDic[idList[i]].status = 1;
 								PlayerData.ChatDic[idList[i]].hasChange = true;

@@ -516,6 +516,13 @@ public partial class NetCmd {
 				c.tmpId = obj.wujiangInfo[i].tmpId;
 				c.teamId = obj.wujiangInfo[i].teamId;
 				c.quality = obj.wujiangInfo[i].pinzhi;
+				for (int j = 0; j < obj.wujiangInfo[i].skillInfo.Count; j++) {
+					SkillInfo s = new SkillInfo();
+					s.id = obj.wujiangInfo[i].skillInfo[j].id;
+					s.lv = obj.wujiangInfo[i].skillInfo[j].lv;
+					s.useDate = obj.wujiangInfo[i].skillInfo[j].useDate;
+					c.skillInfo.Add(s);
+				}
 				captains.Add(c);
 			}
 			callback(captains);

@@ -1051,7 +1051,7 @@ public partial class NetCmd
                     case ChatInfo.CHAT:
                         UI_MailChat chatUI = UIFactory.FindUI<UI_MailChat>();
                         ChatContentInfo info;
-                        if (chatUI != null)
+                        if (chatUI != null && (chatUI.GetCurGroupId() == obj.groupId || chatUI.GetCurGroupId() == 0))
                         {
                             info = new ChatContentInfo();
                             info.icon = obj.info.icon;
@@ -1080,7 +1080,7 @@ public partial class NetCmd
                         }
                         if (PlayerData.ChatDic.ContainsKey(obj.groupId))
                         {
-                            if (PlayerData.ChatDic[obj.groupId].status == ChatInfo.READED)
+                            if (PlayerData.ChatDic[obj.groupId].status == ChatInfo.READED && (chatUI == null || chatUI.GetCurGroupId() != obj.groupId))
                             {
                                 PlayerData.UnreadMailCnt[(int)MailType.REPORT] += 1;
                             }

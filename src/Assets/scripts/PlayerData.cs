@@ -4853,12 +4853,12 @@ public class PlayerData
 
     public static void DelWorldChat()
     {
-        MemTools.DelFile(MemTools.s_MemPath + "/" + Roleid + "_type" + 2 + "_chatcontent.txt");
+        MemTools.DelFile(MemTools.s_MemPath + "/" + Roleid + "_type" + 3 + "_chatcontent.txt");
     }
 
     public static void DelGuildChat()
     {
-        MemTools.DelFile(MemTools.s_MemPath + "/" + Roleid + "_type" + 3 + "_chatcontent.txt");
+        MemTools.DelFile(MemTools.s_MemPath + "/" + Roleid + "_type" + 2 + "_chatcontent.txt");
     }
 
     public static void DelChatInfo(List<long> idlist)

@@ -157,6 +157,7 @@ public class UI_Hospital : MonoBehaviour
                     if (index <= m_Data.woundedList.Count - 1)
                         refreshObj(m_Data.woundedList[index], index, shipList[i]);
                 }
+                setShipList(m_ShipIndexMin, m_ShipScY, 0);
                 setDoingRepair();
                 refreshCostRes();
 
@@ -225,6 +226,7 @@ public class UI_Hospital : MonoBehaviour
                 }
 
                 PlayerData.RepairShipInfo[islandId].endTime = 0;
+                setShipList(m_ShipIndexMin, m_ShipScY, 0);
                 
                 refreshCostRes();
                 transform.Find("weixiu2").gameObject.SetActive(false);

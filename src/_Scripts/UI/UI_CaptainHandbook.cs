@@ -115,7 +115,8 @@ public class UI_CaptainHandbook : MonoBehaviour
 						lv = PlayerData.CaptainList[k].lv,
 						name = GameLocalData.GetLocalText(herosDBByID.Name),
 						starNum = herosDBByID.Star,
-						quality = PlayerData.CaptainList[k].quality
+						quality = PlayerData.CaptainList[k].quality,
+						decomposeItem = GameLocalData.GetHreoShopDB(PlayerData.CaptainList[k].tmpId).Price
 					};
 					captainHandbookData.decomposeList.Add(item2);
 				}
@@ -306,7 +307,7 @@ public class UI_CaptainHandbook : MonoBehaviour
 			gameObject3.SetActive(true);
 			for (int k = 0; k < 5; k++)
 			{
-				if (i < list[k])
+				if (k < list[i])
 				{
 					gameObject3.transform.Find("s" + (k + 1)).gameObject.SetActive(true);
 				}

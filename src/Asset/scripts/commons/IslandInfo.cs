@@ -9,7 +9,7 @@ public class IslandInfo
 	public int pre;
 	public int pop;
 	public int pop2;
-	public int popNow;
+	public int popNow { get { return pop; } }
 	public long shiyou;
 	public long kuangshi;
 	public long qiti;

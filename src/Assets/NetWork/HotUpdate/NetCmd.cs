@@ -528,7 +528,7 @@ public partial class NetCmd
                 }
                 else
                 {
-                    if (obj.type == 1)
+                    if (obj.type == 2)
                     {
                         PlayerData.SetTechGuildHelpTimes(obj.id, 0);
                     }
@@ -624,6 +624,11 @@ public partial class NetCmd
         {
             if (obj != null)
             {
+                if (obj.errorCode != 1)
+                {
+                    DealErr(obj.errorCode);
+                    return;
+                }
                 if (callback != null)
                 {
                     callback();

@@ -72,8 +72,8 @@ public class YijiData
 		data.self.roleid = info.info.roomRoleId;
 		data.self.gid = info.info.roomGuildId;
 
-        data.self.guildIcon = info.info.atkerInfo.guildIcon;
-        data.self.guildName = info.info.atkerInfo.guildName;
+        if(info.info.atkerInfo != null) data.self.guildIcon = info.info.atkerInfo.guildIcon;
+        if(info.info.atkerInfo != null) data.self.guildName = info.info.atkerInfo.guildName;
 		if(info.info.heroInfo != null)
 		{
             data.self.heroId = info.info.heroInfo.id;
@@ -81,7 +81,7 @@ public class YijiData
             data.self.heroStar = info.info.heroInfo.star;
             data.self.heroLv = info.info.heroInfo.lv;
 		}
-		data.self.name = info.info.atkerInfo.name;
+		if(info.info.atkerInfo != null) data.self.name = info.info.atkerInfo.name;
         data.self.x = info.x;
         data.self.y = info.y;
         data.posList = new List<YijiPosData>();

@@ -101,7 +101,7 @@ public class UI_GameCourseAnim : MonoBehaviour
         {
             if (m_TextIndex < m_TextAll.Length)
             {
-                if(m_Length < m_TextAll[m_TextIndex].Length)
+                if(m_Length <= m_TextAll[m_TextIndex].Length)
                 {
                     m_Length = m_TextAll[m_TextIndex].Length;
                     m_Group.transform.Find("text").GetComponent<UILabel>().text = m_TextAll[m_TextIndex];

@@ -255,7 +255,7 @@ public class UI_Rank2 : MonoBehaviour
 							int buildType = UI_Building1.GetFrameBuildType(buildingDB);
 							UIFactory.FindUI<UI_Bottom>().Init(3, new Action(() =>
 							{
-								UIFactory.FindUI<UI_Building1>().refreshListButtonLine(buildType, buildingDB.BudlingId);
+								UIFactory.FindUI<UI_Building_New>().PointAt(buildingDB.BudlingId);
 							}));
 						}), 0));
 					}

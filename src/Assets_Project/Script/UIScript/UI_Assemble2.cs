@@ -394,7 +394,7 @@ public class UI_Assemble2 : MonoBehaviour {
 						int __type = UI_Building1.GetFrameBuildType(bdb);
 						UIFactory.DestroyUI<UI_Assemble2>();
 						UIFactory.FindUI<UI_Bottom>().Init(3,()=>{
-							UIFactory.FindUI<UI_Building1>().refreshListButtonLine(__type, bdb.BudlingId);
+							UIFactory.FindUI<UI_Building_New>().PointAt(bdb.BudlingId);
 						});
 					}
 					break;

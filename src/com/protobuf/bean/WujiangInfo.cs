@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace com.protobuf.bean
@@ -14,6 +15,7 @@ namespace com.protobuf.bean
     private int _pinzhi;
     private long _teamId;
     private long _islandId;
+    private readonly List<WujiangSkillInfo> _skillInfo = new List<WujiangSkillInfo>();
     [ProtoMember(1, IsRequired = true, DataFormat = global::ProtoBuf.DataFormat.TwosComplement, Name=@"id")]
     public long id
     {
@@ -61,6 +63,11 @@ namespace com.protobuf.bean
     {
       get { return _islandId; }
       set { _islandId = value; }
+    }
+    [ProtoMember(9, DataFormat = global::ProtoBuf.DataFormat.Default, Name=@"skillInfo")]
+    public List<WujiangSkillInfo> skillInfo
+    {
+      get { return _skillInfo; }
     }
 
     private IExtension extensionObject;

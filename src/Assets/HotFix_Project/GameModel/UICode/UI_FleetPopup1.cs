@@ -816,7 +816,7 @@ public class UI_FleetPopup1 : MonoBehaviour
                     numc = m_MaxCnt - othercnt;
                 }
 
-                if(int.Parse(v.Value.text)!=numc)
+                if(v.Value.text != numc + string.Empty)
                 {
                     v.Value.text = numc + string.Empty;
                     refreshCntUI(index, parent, numc);

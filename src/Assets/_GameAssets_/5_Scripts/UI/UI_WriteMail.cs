@@ -52,7 +52,7 @@ public class UI_WriteMail : MonoBehaviour
                 UIFactory.DestroyUI<UI_WriteMail>();
                 UI_Bottom bot = UIFactory.FindUI<UI_Bottom>();
                 bot.AddInitParam(groupid.ToString());
-                bot.AddInitParam(mData.name);
+                bot.AddInitParam(mInput1.GetComponent<UIInput>().value);
                 bot.Init(30,null);
             }));
         };

@@ -555,6 +555,7 @@ public class UI_Hero : MonoBehaviour
 			int expMax2 = GameLocalData.GetHerosLevelDB(cp.tmpId, lv+1);
             Debug.Log("isBack----"+isBack);
             Debug.Log("StartLvup()1");
+			expCur -= expMax;
 			if (expCur > expMax2)
 			{
 				RefreshXiangqing(cp.tmpId, expMax2, lv, m_XiangqingType);
@@ -563,7 +564,6 @@ public class UI_Hero : MonoBehaviour
 			}
 			UITool.CreateAnim(transform.Find("xiangqing/zuocenr/herolv/jindutiaodi"), "SE_herolvup", 1, null, true, true, 5);
 			StartCoroutine(StartLvUpAnim(GameLocalData.GetLocalText("cpNum"), hdb.CommanderNumber.Split('|')[1]));
-			expCur -= expMax;
 			expMax = expMax2;
 			yield return null;
 		}

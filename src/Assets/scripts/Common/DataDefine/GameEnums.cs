@@ -39,7 +39,7 @@ public class BuildingType { public enum Type { ALLIANCE = 15 } public const Type
 public enum DefenseBudlingType { FANGYU = 2 }
 public enum SPEED_TYPE { BUILD = 1, SCINECE = 5, FANGYU_BUILD = 10 }
 public enum GOLD_MAIN_TYPE { ACCELERATE = 5 }
-public enum VIPTHING { TECHNOLOGY = 1, BUILDING = 2 }
+public enum VIPTHING { BUILDING = 1, TECHNOLOGY = 2 }
 public enum RealSpyLevel { Level2 = 2, Level3 = 3, Level4 = 4, Level6 = 6, Level9 = 9, Level12 = 12, Level15 = 15, Level18 = 18, Level19 = 19, Level24 = 24, Level30 = 30 }
 public static class SEnum
 {

@@ -28,7 +28,7 @@ public class UI_BuildingHelp : MonoBehaviour {
     }
 
 	public static void OpenUITechologyHelp(int techID) {
-		TechnologyDB data = GameLocalData.GetTechnologyDBByID (techID);
+		TechnologyDB data = GameLocalData.GetTechnologyDBByTID (techID);
 		if (data == null || data.help <= 0) {
 			return;
 		}

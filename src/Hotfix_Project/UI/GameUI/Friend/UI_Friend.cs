@@ -177,8 +177,8 @@ public class UI_Friend : MonoBehaviour {
 				stringList.Add(m_IndexMin1.ToString());
 			else
 				stringList.Add(m_IndexMin2.ToString());
-			stringList.Add(transform.Find("sc/ScrollView").localPosition.y.ToString());
-			stringList.Add(transform.Find("sc/ScrollView").GetComponent<UIPanel>().clipOffset.y.ToString());
+			stringList.Add(transform.Find("haoyouliebiao/sc/ScrollView").localPosition.y.ToString());
+			stringList.Add(transform.Find("haoyouliebiao/sc/ScrollView").GetComponent<UIPanel>().clipOffset.y.ToString());
 
 			UITool.AddLastUI<UI_Friend>(stringList);
 
@@ -190,11 +190,12 @@ public class UI_Friend : MonoBehaviour {
 		};
 
 		UIEventListener.Get(m_PopupObj.transform.Find("shanchu/anniu1").gameObject).onClick = delegate (GameObject __obj) {
+			long roleid = m_Data.friendList[m_CurIndex].roleid;
 			StartCoroutine(NetCmd.DelFriend(m_Data.friendList[m_CurIndex].roleid,delegate () {
 				int j = -1;
 				for(int i = 0; i < PlayerData.FriendList.Count;++i)
 				{
-					if(PlayerData.FriendList[i].roleId == m_Data.friendList[m_CurIndex].roleid)
+					if(PlayerData.FriendList[i].roleId == roleid)
 					{
 						j = i;
 						break;

@@ -49,7 +49,7 @@ public class UI_Factory01 : MonoBehaviour {
 		long islandId = PlayerData.IslandList [PlayerData.MainLandIndex].id;//母星
 		data.productList.Clear ();
 		data.prodctListStartTime.Clear ();
-		for(int i = 1;i < 3;i++){ 
+		for(int i = 1;i < 4;i++){ 
 			int workshop = -1;//4造飞船 5造零件
 			switch (i) {
 			case 1:

@@ -381,7 +381,7 @@ public class UI_BuildingPopup2 : MonoBehaviour
                                 dic.Add(kv.Key, kv.Value / 2);
                             }
                             List<string> names = PlayerData.CheckResOverMethod(PlayerData.IslandList[PlayerData.MainLandIndex].id, dic);
-                            if (names == null)
+                            if (names == null || names.Count == 0)
                             {
                                 cancelBuilding(PlayerData.IslandList[PlayerData.MainLandIndex].id,m_BData.id != 0? m_BData.id:  m_BData.buildingID, m_BData.type);
                             }

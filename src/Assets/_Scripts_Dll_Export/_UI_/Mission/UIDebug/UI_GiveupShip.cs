@@ -197,7 +197,7 @@ public class UI_GiveupShip : MonoBehaviour
 			{
 				n111 = m_Max;
 			}
-			if(int.Parse(base.transform.Find ("tan/num").GetComponent<UILabel>().text) != n111)
+			if(base.transform.Find ("tan/num").GetComponent<UILabel>().text != n111.ToString())
 			{
 				base.transform.Find ("tan/num1").GetComponent<UIInput>().value = n111.ToString();
 

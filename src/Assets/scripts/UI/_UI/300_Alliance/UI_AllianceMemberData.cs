@@ -245,7 +245,7 @@ public class UI_AllianceMember : MonoBehaviour
 
         str = 0 + "|" + dB.Right2;
 
-        string[] strs = str.Split(('|'));
+        string[] strs = str.Split(new char[] { '|' }, System.StringSplitOptions.RemoveEmptyEntries);
 
         GameObject item1 = obj.transform.Find("wanjia").gameObject;
         item1.SetActive(false);

@@ -133,7 +133,7 @@ public class UI_TaskPopup : MonoBehaviour
         m_Data.id = data.id;
         m_Data.icon = data.icon;
         m_Data.isAccept = true;
-        m_Data.isGetReward = false;
+        m_Data.isGetReward = data.isGetReward;
         m_Data.reward = data.reward;
         m_Data.process = data.process;
         m_Data.processMax = data.processMax;

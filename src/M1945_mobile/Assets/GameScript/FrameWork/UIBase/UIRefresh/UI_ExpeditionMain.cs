@@ -324,7 +324,7 @@ public partial class UI_ExpeditionMain :  MonoBehaviour {
     void SelectTeam(long id, string teamName,string name)
     {
 
-        if (m_LineshipDic[m_LineDic[id]].transform.Find("zidan") != null)
+        if (m_LineDic.ContainsKey(id) && m_LineshipDic[m_LineDic[id]].transform.Find("zidan") != null)
         {
             return;
         }
@@ -332,7 +332,7 @@ public partial class UI_ExpeditionMain :  MonoBehaviour {
         //查找数据;
         for (int i = 0; i < m_Data.mapLineData.Count; ++i)
         {
-            if (m_Data.mapLineData[i].id == id)
+            if (m_Data.mapLineData[i].id == id && m_LineDic.ContainsKey(id))
             {
                 int findLineIndex = i;
                 refreshObjDetailInfo2(id, findLineIndex, teamName, name, m_Data.mapLineData[findLineIndex].state);
