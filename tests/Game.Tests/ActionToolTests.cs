@@ -1,12 +1,13 @@
 // The action library, screen transitions and tools: the music and clouds between map and city, each action's end value, sequences and timing, TimeTools, the FPS/GM box.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 [Collection("game")]
-public class ActionToolTests
+public class ActionToolTests : IDisposable
 {
     readonly GameSession game;
     readonly int errors;
@@ -73,17 +74,17 @@ public class ActionToolTests
         NoNewErrors();
     }
 
-    GameObject Obj(Vector3 pos = default, Vector3? scale = null, Vector3? euler = null)
+    readonly List<GameObject> made = new List<GameObject>();
+    GameObject Obj(Vector3 pos = default, Vector3 euler = default)
     {
         var go = new GameObject("act");
         go.transform.localPosition = pos;
-        go.transform.localScale = scale ?? Vector3.one;
-        go.transform.localEulerAngles = euler ?? Vector3.zero;
+        go.transform.localEulerAngles = euler;
         made.Add(go);
         return go;
     }
-    readonly List<GameObject> made = new List<GameObject>();
-    void Clean() { made.ForEach(UnityEngine.Object.Destroy); game.Frames(1); }
+    void Clean() { made.ForEach(UnityEngine.Object.Destroy); made.Clear(); game.Frames(1); }
+    public void Dispose() => Clean();
 
     [Fact]
     public void EachActionEndsOnWhatItNames()
@@ -112,6 +113,9 @@ public class ActionToolTests
         var mat = new Material(Shader.Find("Unlit/Transparent"));
         Run(Obj(), new ActionMatFloatAnim(0.5f, mat, "_Cutoff", 0.2f, 0.7f));
         Run(Obj(), new ActionMatVectorAnim(0.5f, mat, "_Param", Vector4.zero, new Vector4(1, 2, 3, 4)));
+        var scroll = Obj(new Vector3(0, 100, 0)).AddComponent<UIPanel>();
+        scroll.clipOffset = new Vector2(0, -100);
+        Run(scroll.gameObject, new ActionScrvMoveBy(0.5f, new Vector3(0, 40, 0)));
         var audio = Obj().AddComponent<AudioSource>();
         audio.volume = 0.8f;
         Run(audio.gameObject, new ActionAudioFade(0.5f, audio, 0.2f));
@@ -137,7 +141,8 @@ public class ActionToolTests
         Near(0.7f, mat.GetFloat("_Cutoff"));
         Assert.Equal(new Vector4(1, 2, 3, 4), mat.GetVector("_Param"));
         Near(0.2f, audio.volume);
-        Clean();
+        Near(new Vector3(0, 60, 0), scroll.transform.localPosition);     // the view slides, its clip follows: the content stays put
+        Assert.Equal(new Vector2(0, -60), scroll.clipOffset);
         NoNewErrors();
     }
 
@@ -170,7 +175,6 @@ public class ActionToolTests
         Assert.InRange(times[4] - times[3], 0.2f, 0.27f);
         Assert.Equal(1f, ratios.Last());
         Assert.True(ratios.Zip(ratios.Skip(1), (a, b) => a < b).All(x => x) && ratios.Count >= 10);
-        Clean();
         NoNewErrors();
     }
 
@@ -189,7 +193,6 @@ public class ActionToolTests
         float lo = float.MaxValue, hi = float.MinValue;
         for (int i = 0; i < 60; i++) { game.Frames(1); lo = Math.Min(lo, chest.localPosition.y); hi = Math.Max(hi, chest.localPosition.y); }
         Assert.InRange(hi - lo, 5.5f, 6f);
-        Clean();
         NoNewErrors();
     }
 
@@ -205,7 +208,6 @@ public class ActionToolTests
         Assert.InRange(done - t0, t.Duration, t.Duration + 0.15f);
         var root = GameObject.Find("UI Root").transform;
         Assert.DoesNotContain(Enumerable.Range(0, root.childCount), i => root.GetChild(i).name.Contains("Transition"));
-        Clean();
         NoNewErrors();
     }
 
@@ -261,7 +263,7 @@ public class ActionToolTests
     [Fact]
     public void CornerTapsOpenTheFpsBoxWhoseGmButtonSendsTheCommand()
     {
-        var fps = Obj().AddComponent<ShowFPS>();
+        Obj().AddComponent<ShowFPS>();
         game.Frames(1);
         Vector2[] at = { new Vector2(40, 70), new Vector2(600, 70), new Vector2(40, 1060), new Vector2(600, 1060), new Vector2(320, 568), new Vector2(160, 568), new Vector2(480, 568) };
         bool Trace(params int[] spots)
@@ -274,7 +276,7 @@ public class ActionToolTests
         }
         void Click(float x, float y) { Event.current = new Event { type = EventType.MouseUp, mousePosition = new Vector2(x, y) }; game.Frames(1); }
         var console = Console.Out;
-        var heard = new System.IO.StringWriter();
+        var heard = new StringWriter();
         try
         {
             Assert.False(Trace(0, 1, 2, 3));                 // the four corners alone
@@ -284,7 +286,7 @@ public class ActionToolTests
             Assert.True(Trace(0, 1, 5, 6, 2, 3));            // corners and both sides: the box opens
             Click(60, 10);                                   // "gm"
             Assert.True(ShowFPS.s_ShowGMCommand);
-            Console.SetOut(System.IO.TextWriter.Synchronized(heard));
+            Console.SetOut(TextWriter.Synchronized(heard));
             Click(300, 160);                                 // "send"
             Assert.False(ShowFPS.s_ShowGMCommand);
             game.RunUntil(() => heard.ToString().Contains("GameServer: GMCOMMAND_MSG"), 60);

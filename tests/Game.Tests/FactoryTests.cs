@@ -54,7 +54,7 @@ public class FactoryTests
         var add = game.Server.World["replies"]["SC_AddUnit"];
         var sync = game.Server.World["replies"]["SC_GeneteZiyuan"];
         var start = add["startTime"];
-        add["startTime"] = Now - 27000;
+        add["startTime"] = Now - 26000;
         sync["currentCoin"] = 119900;
         try
         {

@@ -7,16 +7,19 @@ using UnityEngine;
 using Xunit;
 
 [Collection("game")]
-public class FleetMapTests
+public class FleetMapTests : IDisposable
 {
     const long Island = 20001, Fleet = 70001;
     readonly GameSession game;
-    public FleetMapTests(GameSession game) { this.game = game; }
+    readonly int errors;
+    public FleetMapTests(GameSession game) { this.game = game; errors = game.Errors.Count; }
+    public void Dispose() => Assert.Equal("", string.Join("\n", game.Errors.Skip(errors)));
 
     static IEnumerable<Transform> Kids(Transform t) => t.Cast<Transform>();
     static IEnumerable<Transform> All(Transform t) => new[] { t }.Concat(Kids(t).SelectMany(All));
     static string Text(Component ui, string path) => ui.transform.Find(path).GetComponent<UILabel>().text;
-    static Transform Tile(string xy) => All(UIFactory.FindUI<UI_MapSky>().transform).First(t => t.name == xy && Kids(t).Any(c => c.name == "aaa"));
+    static Transform Tile(string xy) => All(UIFactory.FindUI<UI_MapSky>().transform).FirstOrDefault(t => t.name == xy && Kids(t).Any(c => c.name == "aaa"));
+    static bool LineDrawn() => All(UIFactory.FindUI<UI_MapSky>().transform).Any(t => t.name == Fleet.ToString());
 
     UI_ExpeditionMain OpenMap()
     {
@@ -30,7 +33,9 @@ public class FleetMapTests
     {
         GameSession.Tap(Tile(xy).Find("mapdikuai").gameObject);
         game.Frames(2);
-        return All(Tile(xy).parent).Last(t => t.name == xy && Kids(t).Any(c => c.name == "caidan"));
+        var detail = All(Tile(xy).parent).Last(t => t.name == xy && Kids(t).Any(c => c.name == "caidan"));
+        game.RunUntil(() => !detail.Find("caidan/xinxi/wurencaiji").gameObject.activeInHierarchy || Text(detail, "caidan/xinxi/wurencaiji/xxnr3") != "");
+        return detail;
     }
 
     void TapAction(Transform detail, int action) =>
@@ -46,9 +51,7 @@ public class FleetMapTests
 
     UI_Expedition1 MarchTo(string xy, int action)
     {
-        var detail = TapTile(xy);
-        game.RunUntil(() => !detail.Find("caidan/xinxi/wurencaiji").gameObject.activeInHierarchy || Text(detail, "caidan/xinxi/wurencaiji/xxnr3") != "");
-        TapAction(detail, action);
+        TapAction(TapTile(xy), action);
         return game.WaitUI<UI_Expedition1>();
     }
 
@@ -79,7 +82,6 @@ public class FleetMapTests
     [Fact]
     public void MapDrawsTheWorldAndSendsAFleetToGather()
     {
-        int errors = game.Errors.Count;
         try
         {
             var map = OpenMap();
@@ -89,7 +91,7 @@ public class FleetMapTests
             Assert.Equal("Pirate Scout", Text(Tile("52_53"), "aaa/neir1ong1"));
 
             var detail = TapTile("47_48");
-            game.RunUntil(() => Text(detail, "caidan/xinxi/wurencaiji/xxnr3") == "5000");
+            Assert.Equal("5000", Text(detail, "caidan/xinxi/wurencaiji/xxnr3"));
             Assert.Equal("X:47 Y: 48", Text(detail, "zuobiao/zuobiao"));
             TapAction(detail, 1);
             var ex = game.WaitUI<UI_Expedition1>();
@@ -109,8 +111,7 @@ public class FleetMapTests
             var line = PlayerData.GetLine(Fleet);
             Assert.Equal(new[] { 50, 50, 47, 48 }, new[] { line.departX, line.departY, line.arriveX, line.arriveY });
             Assert.Equal(2, PlayerData.GetTeamInfo(Fleet).status);
-            game.RunUntil(() => All(Tile("47_48").parent).Any(t => t.name == Fleet.ToString()));
-            Assert.Equal(errors, game.Errors.Count);
+            game.RunUntil(() => LineDrawn());
         }
         finally { FleetBackHome(); Home(); }
     }
@@ -198,7 +199,7 @@ public class FleetMapTests
             var ex = MarchTo("47_48", 1);
             GameSession.Tap(ex, "kuang2/sc/ScrollView/0/anniu");
             GameSession.Tap(ex, "kuang/kuang1");
-            game.RunUntil(() => PlayerData.GetLine(Fleet) != null && All(Tile("47_48").parent).Any(t => t.name == Fleet.ToString()));
+            game.RunUntil(() => PlayerData.GetLine(Fleet) != null && LineDrawn());
             GameSession.Tap(map, "tishi/tishidi");
             var jump = game.WaitUI<UI_ExpeditionPopup1>();
             jump.transform.Find("tan/zuobiao/num11").GetComponent<UIInput>().value = "120";
@@ -206,9 +207,9 @@ public class FleetMapTests
             game.Frames(2);
             GameSession.Tap(jump, "tan/anniu");
             game.RunUntil(() => Text(map, "tishi/X1112") == "X:120" && Text(map, "tishi/Y1112") == "Y:130");
-            Assert.DoesNotContain(All(UIFactory.FindUI<UI_MapSky>().transform), t => t.name == Fleet.ToString());
+            Assert.False(LineDrawn());
             GameSession.Tap(map, "0/caikuang");
-            game.RunUntil(() => Text(map, "tishi/X1112") == "X:47" && Text(map, "tishi/Y1112") == "Y:48" && All(Tile("47_48").parent).Any(t => t.name == Fleet.ToString()));
+            game.RunUntil(() => Text(map, "tishi/X1112") == "X:47" && Text(map, "tishi/Y1112") == "Y:48" && LineDrawn());
         }
         finally { FleetBackHome(); Home(); }
     }
@@ -346,9 +347,6 @@ public class FleetMapTests
             scouts.count = 0;
             Assert.Equal("No scout ship", Hint(() => TapAction(TapTile("48_53"), 7)));
             scouts.count = count;
-            TapAction(TapTile("52_53"), 14);
-            game.WaitUI<UI_MonsterDetail>();
-            UIFactory.DestroyUI<UI_MonsterDetail>();
             TapAction(TapTile("48_53"), 7);
             var spy = game.WaitUI<UI_Expedition2>();
             Assert.Equal("Orion(X: 48, Y: 53)", Text(spy, "kuang1/wanjia"));
@@ -365,7 +363,7 @@ public class FleetMapTests
     }
 
     [Fact]
-    public void FavouritesAndSearchRecentreTheMap()
+    public void DraggingFavouritesAndSearchMoveTheMap()
     {
         var replies = game.Server.World["replies"] as JObject;
         var points = replies["SC_GetSimpleMapPointList"];
@@ -374,6 +372,9 @@ public class FleetMapTests
         {
             replies["SC_GetSimpleMapPointList"] = JObject.Parse("{ \"info\": [ { \"id\": 10, \"templateId\": 2001, \"x\": 60, \"y\": 52 }, { \"id\": 3, \"templateId\": 2001, \"x\": 52, \"y\": 53 } ] }");
             var map = OpenMap();
+            var ground = Tile("50_50").Find("mapdikuai").gameObject;
+            UIEventListener.Get(ground).onDrag(ground, new Vector2(-300, 0));
+            game.RunUntil(() => Text(map, "tishi/X1112") == "X:52" && PlayerData.MapInfoList[0].x == 48 && Tile("56_50") != null);
             GameSession.Tap(TapTile("52_53").Find("zuobiao/shoucnagkuang").gameObject);
             var save = game.WaitUI<UI_Collect2>();
             Assert.Equal("Pirate Scout", save.transform.Find("mingzi/inputBox").GetComponent<UIInput>().value);
@@ -449,7 +450,7 @@ public class FleetMapTests
     }
 
     [Fact]
-    public void RallyOnAnEnemyIslandWaitsTheChosenTimeAndCanBeDisbanded()
+    public void RallyOnAnEnemyIslandIsDeclaredAndCanBeDisbanded()
     {
         try
         {
@@ -477,5 +478,68 @@ public class FleetMapTests
             game.RunUntil(() => UIFactory.FindUI<UI_Assemble2>() == null);
         }
         finally { FleetBackHome(); Home(); }
+    }
+
+    [Fact]
+    public void MovingTheIslandAndAbandoningAColonyAskFirst()
+    {
+        var island = PlayerData.IslandList[PlayerData.MainLandIndex];
+        try
+        {
+            OpenMap();
+            TapAction(TapTile("49_49"), 9);
+            Assert.Equal("Move your Main island from 50,50 to 49,49? Relocation items: 0 (or 200 diamonds)", Text(game.WaitUI<UI_CommonPopup>(), "pannel/neirong"));
+            Confirm();
+            game.RunUntil(() => island.x == 49 && island.y == 49);
+
+            TapAction(TapTile("52_49"), 12);
+            var ask = game.WaitUI<UI_CommonPopup>();
+            Assert.Equal("Abandon this island?", Text(ask, "pannel/neirong"));
+            Assert.False(ask.transform.Find("pannel/anniu/an1").GetComponent<BoxCollider>().enabled);
+            game.RunUntil(() => ask.transform.Find("pannel/anniu/an1").GetComponent<BoxCollider>().enabled);
+            Confirm();
+            game.RunUntil(() => PlayerData.GetMapInfo(52, 49).templateId == 0);
+            Assert.Single(PlayerData.IslandList);
+        }
+        finally { island.x = 50; island.y = 50; Home(); }
+    }
+
+    [Fact]
+    public void PointInfoScreensShowTableAndServerDataAndLeadToAnAttack()
+    {
+        var replies = game.Server.World["replies"] as JObject;
+        var detail = replies["SC_GetPointDetailInfo"];
+        try
+        {
+            var map = OpenMap();
+            TapAction(TapTile("47_48"), 14);
+            var ore = game.WaitUI<UI_CollectionInfo>();
+            Assert.Equal("Ore Deposit", Text(ore, "caiji/shiu"));
+            Assert.Equal("5000", Text(ore, "caiji/shiu33"));
+            Assert.Equal("7200/h", Text(ore, "caiji/shiu44"));
+            GameSession.Tap(ore, "guanbi");
+
+            replies["SC_GetPointDetailInfo"] = JObject.Parse("{ \"tansuoDtInfo\": { \"name\": \"Vega\", \"beginTime\": " + (ServerData.SystemTime - 90000) + ", \"endTime\": 0 } }");
+            TapAction(TapTile("49_52"), 14);
+            var wreck = game.WaitUI<UI_ExpeditionPopup2>();
+            game.Frames(5);
+            Assert.Equal("Total 10:00", Text(wreck, "tansuo/shiu4"));
+            Assert.Matches("^Explored for 01:3[0-9]$", Text(wreck, "tansuo/shiu2"));
+            UIFactory.DestroyUI<UI_ExpeditionPopup2>();
+
+            TapAction(TapTile("52_53"), 14);
+            var monster = game.WaitUI<UI_MonsterDetail>();
+            Assert.Equal("Pirate Scout", Text(monster, "biaoti"));
+            Assert.Equal("X:52 Y:53", Text(monster, "toubu/zuobiaoshu"));
+            GameSession.Tap(monster, "diban/anniu");
+            var ex = game.WaitUI<UI_Expedition1>();
+            Assert.Equal("Distance: 36", Text(ex, "wenzi/juli99"));
+            GameSession.Tap(ex, "guanbi");
+
+            GameSession.Tap(map, "ditu/bigMap");
+            GameSession.Tap(game.WaitUI<UI_BigMap>(), "guanbi");
+            game.RunUntil(() => UIFactory.FindUI<UI_BigMap>() == null && UIFactory.FindUI<UI_Expedition1>() == null);
+        }
+        finally { replies["SC_GetPointDetailInfo"] = detail; Home(); }
     }
 }

@@ -74,6 +74,7 @@ public class MailChatTests
     [Fact]
     public void MailReportsAndChatFromTheMainScreen()
     {
+        int errs = game.Errors.Count;
         var bag = PlayerData.GetItemInfo(510001);
         long cash = PlayerData.GetIslandCash(20001);
         try
@@ -110,7 +111,7 @@ public class MailChatTests
             GameSession.Tap(chat, "fanhui/fanhui");
             game.RunUntil(() => F<UI_MailChat>() == null && F<UI_MailMain>() != null);
             Home();
-            Assert.Empty(game.Errors);
+            Assert.Empty(game.Errors.Skip(errs));
         }
         finally
         {
@@ -122,6 +123,7 @@ public class MailChatTests
     [Fact]
     public void UnreadCountsFollowReadingAndDeleting()
     {
+        int errs = game.Errors.Count;
         var mail = OpenMail();
         var before = PlayerData.UnreadMailCnt.ToArray();
         int badge = int.Parse(Text(F<UI_Bottom>(), "dibudaohang/anniu/youjian/hong/shuliangg"));
@@ -145,12 +147,13 @@ public class MailChatTests
         Assert.DoesNotContain(PlayerData.MailIDList, m => m.id == 100001);
         Assert.False(On(mail, "bottom/anniu/gongye/reddot"));
         Home();
-        Assert.Empty(game.Errors);
+        Assert.Empty(game.Errors.Skip(errs));
     }
 
     [Fact]
     public void ReportsAndMailsOpenThePageOfTheirKind()
     {
+        int errs = game.Errors.Count;
         var saved = new[] { Reply("SC_OpenFightReport").DeepClone(), Reply("SC_OpenMail").DeepClone() };
         var content = Reply("SC_OpenFightReport")["reportInfo"];
         try
@@ -221,7 +224,7 @@ public class MailChatTests
             GameSession.Tap(F<UI_InviteMail>(), "youjian/guanbi");
             game.RunUntil(() => F<UI_InviteMail>() == null && F<UI_FightReportSpecial>() == null);
             Home();
-            Assert.Empty(game.Errors);
+            Assert.Empty(game.Errors.Skip(errs));
         }
         finally
         {
@@ -233,6 +236,7 @@ public class MailChatTests
     [Fact]
     public void WrittenMailGoesToTheChosenPlayersChat()
     {
+        int errs = game.Errors.Count;
         var saved = new[] { Reply("SC_Chat").DeepClone(), game.Server.World["broadcasts"]["CS_Chat"].DeepClone() };
         try
         {
@@ -296,7 +300,7 @@ public class MailChatTests
             Assert.Equal(0, PlayerData.UnreadMailCnt[3]);
             Assert.False(On(mail, "bottom/anniu/fangyu/reddot"));
             Home();
-            Assert.Empty(game.Errors);
+            Assert.Empty(game.Errors.Skip(errs));
         }
         finally
         {
@@ -308,6 +312,7 @@ public class MailChatTests
     [Fact]
     public void MainChatChannelsHornAndHistory()
     {
+        int errs = game.Errors.Count;
         var saved = game.Server.World["broadcasts"]["CS_Chat"].DeepClone();
         try
         {
@@ -343,7 +348,7 @@ public class MailChatTests
             PlayerData.DelGuildChat();
             Assert.False(File.Exists(history + "2_chatcontent.txt"));
             Assert.True(File.Exists(history + "3_chatcontent.txt"));
-            Assert.Empty(game.Errors);
+            Assert.Empty(game.Errors.Skip(errs));
         }
         finally
         {

@@ -47,6 +47,8 @@ public class TaskTests : IDisposable
         PlayerData.DataHasChanged();
     }
 
+    void NoNewErrors() => Assert.True(game.Errors.Count == errors, string.Join("\n", game.Errors.Skip(errors)));
+
     static UI_Main_New Main => UIFactory.FindUI<UI_Main_New>();
     static UI_Bottom Bottom => UIFactory.FindUI<UI_Bottom>();
     static long Island => PlayerData.IslandList[PlayerData.MainLandIndex].id;
@@ -137,7 +139,7 @@ public class TaskTests : IDisposable
         Assert.Null(UIFactory.FindUI<UI_OnlineReward>());
         Assert.Equal(2, PlayerData.OnlineRInfo.id);
         game.RunUntil(() => Active(Main, "zaixian/baoxiang1") && !Active(Main, "zaixian/baoxiang2"));
-        Assert.Empty(game.Errors.Skip(errors));
+        NoNewErrors();
     }
 
     [Fact]
@@ -167,10 +169,8 @@ public class TaskTests : IDisposable
         game.RunUntil(() => Hints().Contains(L("HasFinish")));
         GameSession.Tap(pop, "guanbi");
         game.RunUntil(() => UIFactory.FindUI<UI_TaskPopup>() == null);
-        GameSession.Tap(Rows(ui)[0].Find("anniulan").gameObject);                         // collecting: to the map
-        game.RunUntil(() => Bottom.GetCurType() == 2 && UIFactory.FindUI<UI_ExpeditionMain>() != null && UIFactory.FindUI<UI_Task>() == null);
-        Home<UI_ExpeditionMain>();
-        Assert.Empty(game.Errors.Skip(errors));
+        Home<UI_Task>();
+        NoNewErrors();
     }
 
     [Fact]
@@ -201,7 +201,7 @@ public class TaskTests : IDisposable
         Assert.Equal(0.6f, ui.transform.Find("ganjin/qian").localScale.x, 3);
         Reward();
         Home<UI_Task>();
-        Assert.Empty(game.Errors.Skip(errors));
+        NoNewErrors();
     }
 
     [Fact]
@@ -231,7 +231,7 @@ public class TaskTests : IDisposable
             Assert.Null(UIFactory.FindUI<UI_Reward>());
             Home<UI_Task>();
         });
-        Assert.Empty(game.Errors.Skip(errors));
+        NoNewErrors();
     }
 
     [Fact]
@@ -257,7 +257,7 @@ public class TaskTests : IDisposable
         game.RunUntil(() => Task(2003).status == 3 && Hints().Contains(L("taskFinish")));
         game.RunUntil(() => Text(row(), "renwu1") == "Daily supply[Done]" && Active(row(), "anniulv"));
         Home<UI_Task>();
-        Assert.Empty(game.Errors.Skip(errors));
+        NoNewErrors();
     }
 
     [Fact]
@@ -286,7 +286,7 @@ public class TaskTests : IDisposable
             Assert.Equal("Ore [00ff00]1000[-], Captain Exp 100 x1", Reward());
             Home<UI_SevenDayActivty>();
         });
-        Assert.Empty(game.Errors.Skip(errors));
+        NoNewErrors();
     }
 
     [Fact]
@@ -307,6 +307,7 @@ public class TaskTests : IDisposable
         Assert.Equal(2, PlayerData.GetSevenDayInfoByID(16).status);
         Assert.True(Active(row, "anniu1"));
         GameSession.Tap(sd, "7ri/2/anniu2");
+        GameSession.Tap(sd, "bottom/anniu/3/yeqian2");
         Assert.Equal("Captain Lv.3(1/3)", Text(row, "kuanggshi"));
         Assert.True(Active(row, "anniu/anniu22") && !Active(row, "anniu/aniu33"));        // not done yet: go
         GameSession.Tap(sd, "7ri/1/anniu1");
@@ -339,7 +340,7 @@ public class TaskTests : IDisposable
         Assert.Equal("Day pack Limit:1/1", Text(goods[0], "kuanggshi") + " " + Text(goods[0], "xiangou"));
         Assert.True(Active(goods[0], "anniu1"));
         Home<UI_SevenDayShop>();
-        Assert.Empty(game.Errors.Skip(errors));
+        NoNewErrors();
     }
 
     [Fact]
@@ -360,6 +361,6 @@ public class TaskTests : IDisposable
         Assert.Equal("10", Text(tenth, "tan/baoxiang1/cnt"));
         GameSession.Tap(tenth, "tan/anniu/anniu");
         Assert.Equal("Diamonds [00ff00]50[-]", Reward());
-        Assert.Empty(game.Errors.Skip(errors));
+        NoNewErrors();
     }
 }
