@@ -169,7 +169,7 @@ public class ActionToolTests : IDisposable
         Seconds(0.8f);
         // a lone callback runs at its first step, a sequence's first one step later (it starts its first action first)
         Assert.Equal(new[] { "now", "first", "delayed", "index 7", "own act at 10", "given True" }, log);
-        Assert.Equal(times[0], times[1]);
+        Assert.InRange(times[1] - times[0], 0f, 0.034f);
         Assert.InRange(times[2] - times[0], 0.2f, 0.27f);
         Assert.InRange(times[3] - times[0], 0.3f, 0.37f);
         Assert.InRange(times[4] - times[3], 0.2f, 0.27f);

@@ -420,7 +420,7 @@ public class FleetMapTests : IDisposable
             Assert.Equal("X:100  Y:100", Text(wall, "yijizuobiao/hxzb"));
             GameSession.Tap(wall, "yijizuobiao/hxzb");
             var map = game.WaitUI<UI_ExpeditionMain>();
-            game.RunUntil(() => Text(map, "tishi/X1112") == "X:100" && Text(map, "tishi/Y1112") == "Y:100");
+            game.RunUntil(() => Text(map, "tishi/X1112") == "X:100" && Text(map, "tishi/Y1112") == "Y:100" && Tile("104_106") != null);
             Home();
 
             OpenMap();
@@ -441,10 +441,13 @@ public class FleetMapTests : IDisposable
             game.RunUntil(() => UIFactory.FindUI<UI_Yiji>() == null);
 
             info.Remove("atkerInfo");
+            PlayerData.GetMapInfo(46, 45).yInfo.roleId = PlayerData.Roleid;
             TapAction(TapTile("46_45"), 15);
             station = game.WaitUI<UI_Yiji>();
             Assert.Equal("Vanguard", Text(station, "sc/ScrollView/0/cdmc"));
-            GameSession.Tap(station, "fanhui");
+            GameSession.Tap(station, "bgroup1/an");
+            Confirm();
+            game.RunUntil(() => UIFactory.FindUI<UI_Yiji>() == null);
         }
         finally { info["atkerInfo"] = attacker; Home(); }
     }

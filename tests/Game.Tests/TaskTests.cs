@@ -12,7 +12,7 @@ public class TaskTests : IDisposable
     readonly GameSession game;
     readonly int errors;
     readonly List<TaskInfo> tasks;
-    readonly int honor, honorWeek, onlineId, onlineCount;
+    readonly int honor, onlineId, onlineCount;
     readonly long onlineTime, ore;
     readonly int[] chests;
     readonly Dictionary<int, int> sevenDay, sevenShop;
@@ -22,7 +22,7 @@ public class TaskTests : IDisposable
         this.game = game;
         errors = game.Errors.Count;
         tasks = PlayerData.TaskList.Select(t => new TaskInfo { id = t.id, type = t.type, status = t.status, count = t.count }).ToList();
-        honor = PlayerData.HonorPoint; honorWeek = PlayerData.HonorPointWeek;
+        honor = PlayerData.HonorPoint;
         chests = PlayerData.HonorRewardList.Select(h => h.state).ToArray();
         sevenDay = PlayerData.SevenDayInfoDict.ToDictionary(p => p.Key, p => p.Value.status);
         sevenShop = PlayerData.SevenDayShopInfoDict.ToDictionary(p => p.Key, p => p.Value.count);
@@ -35,7 +35,7 @@ public class TaskTests : IDisposable
     {
         PlayerData.TaskList.Clear();
         PlayerData.TaskList.AddRange(tasks);
-        PlayerData.HonorPoint = honor; PlayerData.HonorPointWeek = honorWeek;
+        PlayerData.HonorPoint = honor;
         for (int i = 0; i < chests.Length; i++) PlayerData.HonorRewardList[i].state = chests[i];
         foreach (var p in sevenDay) PlayerData.SevenDayInfoDict[p.Key].status = p.Value;
         PlayerData.SevenDayShopInfoDict.Clear();
