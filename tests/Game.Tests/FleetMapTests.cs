@@ -150,8 +150,7 @@ public class FleetMapTests : IDisposable
             var ex = MarchTo("47_48", 1);
             Assert.Equal("Choose a fleet", Hint(() => GameSession.Tap(ex, "kuang/kuang1")));
             GameSession.Tap(ex, "kuang2/sc/ScrollView/0/anniu");
-            island.shiyou = 20;
-            Assert.Equal("Not enough Oil", Hint(() => GameSession.Tap(ex, "kuang/kuang1")));
+            Assert.Equal("Not enough Oil", Hint(() => { island.shiyou = 20; GameSession.Tap(ex, "kuang/kuang1"); }));
             island.shiyou = oil;
             for (int i = 1; i <= 2; i++) PlayerData.AddTeam(Island, new TeamInfo { id = 79990 + i, name = "Busy " + i, status = 2, action = 1, info = new List<ZhanjianInfo>() });
             Assert.Equal("No actions left", Hint(() => GameSession.Tap(ex, "kuang/kuang1")));
