@@ -4,6 +4,7 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static GameSession;
 
 [Collection("game")]
 public class AllianceTests
@@ -344,7 +345,6 @@ public class AllianceTests
     static T F<T>() where T : MonoBehaviour => UIFactory.FindUI<T>();
     static void Tap(GameObject go) => GameSession.Tap(go);
     static void Tap(MonoBehaviour ui, string path) => GameSession.Tap(ui, path);
-    static string Text(Component c, string path) => c.transform.Find(path).GetComponent<UILabel>().text;
     static string Hint() => F<UI_Tips>() == null ? null : Text(F<UI_Tips>(), "tishi/tishiyu");
     static string Kids(Transform t) => string.Join(",", t.Cast<Transform>().Where(c => c.gameObject.activeSelf && int.TryParse(c.name, out _)).Select(c => c.name));
 

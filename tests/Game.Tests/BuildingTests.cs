@@ -3,6 +3,7 @@ using System;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static GameSession;
 
 [Collection("game")]
 public class BuildingTests
@@ -12,7 +13,6 @@ public class BuildingTests
     public BuildingTests(GameSession game) { this.game = game; errors = game.Errors.Count; queue = PlayerData.GetFactoryProduct(1).count; }
 
     static long Island => PlayerData.GetMotherIslandID();
-    static string Text(MonoBehaviour ui, string path) => ui.transform.Find(path).GetComponent<UILabel>().text;
     static bool Shown(MonoBehaviour ui, string path) => ui.transform.Find(path).gameObject.activeInHierarchy;
     static BuildingInfo Building(int tid) => PlayerData.GetBuildingInfoByTid(Island, tid);
     static string Tip() { var t = UIFactory.FindUI<UI_Tips>(); return t == null ? null : Text(t, "tishi/tishiyu"); }

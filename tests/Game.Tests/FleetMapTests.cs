@@ -5,6 +5,7 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static GameSession;
 
 [Collection("game")]
 public class FleetMapTests : IDisposable
@@ -17,7 +18,6 @@ public class FleetMapTests : IDisposable
 
     static IEnumerable<Transform> Kids(Transform t) => t.Cast<Transform>();
     static IEnumerable<Transform> All(Transform t) => new[] { t }.Concat(Kids(t).SelectMany(All));
-    static string Text(Component ui, string path) => ui.transform.Find(path).GetComponent<UILabel>().text;
     static Transform Tile(string xy) => All(UIFactory.FindUI<UI_MapSky>().transform).FirstOrDefault(t => t.name == xy && Kids(t).Any(c => c.name == "aaa"));
     static bool LineDrawn() => All(UIFactory.FindUI<UI_MapSky>().transform).Any(t => t.name == Fleet.ToString());
 

@@ -3,6 +3,7 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static GameSession;
 
 [Collection("game")]
 public class FriendCaptainTests
@@ -10,7 +11,6 @@ public class FriendCaptainTests
     readonly GameSession game;
     public FriendCaptainTests(GameSession game) { this.game = game; lock (game.Errors) game.Errors.Clear(); }
 
-    static string Text(Component ui, string path) => ui.transform.Find(path).GetComponent<UILabel>().text;
 
     static Transform[] Rows(Component ui, string list) => ui.transform.Find(list).Cast<Transform>()
         .Where(t => t.gameObject.activeSelf && int.TryParse(t.name, out _)).OrderBy(t => int.Parse(t.name)).ToArray();

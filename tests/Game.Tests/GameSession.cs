@@ -71,6 +71,8 @@ public sealed class GameSession : IDisposable
 
     public static void Tap(MonoBehaviour ui, string path) => Tap(Find(ui, path));
 
+    public static string Text(Component ui, string path) => ui.transform.Find(path).GetComponent<UILabel>().text;
+
     public T WaitUI<T>(int maxFrames = 300) where T : MonoBehaviour
     {
         RunUntil(() => UIFactory.FindUI<T>() != null, maxFrames);

@@ -8,6 +8,7 @@ using System.Text;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static GameSession;
 
 [Collection("game")]
 public class MailChatTests
@@ -16,7 +17,6 @@ public class MailChatTests
     public MailChatTests(GameSession game) { this.game = game; }
 
     static T F<T>() where T : MonoBehaviour => UIFactory.FindUI<T>();
-    static string Text(Component ui, string path) => ui.transform.Find(path).GetComponent<UILabel>().text;
     static bool On(Component ui, string path) => ui.transform.Find(path).gameObject.activeSelf;
     static IEnumerable<Transform> Rows(Component ui, string list) => ui.transform.Find(list).Cast<Transform>().Where(t => t.gameObject.activeSelf && t.name.All(char.IsDigit));
     static GameObject Row(UI_MailMain mail, string text) => Rows(mail, "sc/ScrollView").FirstOrDefault(t => Text(t, "liebiao/biaoti").Contains(text) || Text(t, "liebiao/fubiao").Contains(text))?.gameObject;

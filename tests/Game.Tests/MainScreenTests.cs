@@ -6,6 +6,7 @@ using System.Reflection;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static GameSession;
 
 [Collection("game")]
 public class MainScreenTests
@@ -22,7 +23,6 @@ public class MainScreenTests
     static UI_Main_New Main => UIFactory.FindUI<UI_Main_New>();
     static UI_Bottom Bottom => UIFactory.FindUI<UI_Bottom>();
     static IslandInfo Island => PlayerData.IslandList[PlayerData.MainLandIndex];
-    static string Text(MonoBehaviour ui, string path) => ui.transform.Find(path).GetComponent<UILabel>().text;
     static bool Active(MonoBehaviour ui, string path) => ui.transform.Find(path).gameObject.activeSelf;
     // looks without Find: on the art-less stand-in, Find of a missing child makes one
     static bool Has(Transform t, string child) => Enumerable.Range(0, t.childCount).Any(i => t.GetChild(i).name == child);

@@ -5,6 +5,7 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static GameSession;
 
 [Collection("game")]
 public class ShopTests
@@ -15,7 +16,6 @@ public class ShopTests
 
     static UI_Main_New Main => UIFactory.FindUI<UI_Main_New>();
     static UI_Bottom Bottom => UIFactory.FindUI<UI_Bottom>();
-    static string Text(MonoBehaviour ui, string path) => ui.transform.Find(path).GetComponent<UILabel>().text;
     static bool Active(MonoBehaviour ui, string path) => ui.transform.Find(path).gameObject.activeSelf;
 
     static string Hints()

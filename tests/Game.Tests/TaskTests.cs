@@ -5,6 +5,7 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static GameSession;
 
 [Collection("game")]
 public class TaskTests : IDisposable
@@ -53,7 +54,6 @@ public class TaskTests : IDisposable
     static UI_Bottom Bottom => UIFactory.FindUI<UI_Bottom>();
     static long Island => PlayerData.IslandList[PlayerData.MainLandIndex].id;
     static TaskInfo Task(int id) => PlayerData.TaskList.First(t => t.id == id);
-    static string Text(Component c, string path) => c.transform.Find(path).GetComponent<UILabel>().text;
     static bool Active(Component c, string path) => c.transform.Find(path).gameObject.activeSelf;
     static string L(string key) => GameLocalData.GetLocalText(key);
 

@@ -1054,7 +1054,7 @@ public class PlayerData
             if (instance.bufList[i].expiredTime == 0 || TimeTools.GetSpanTime(instance.bufList[i].expiredTime) > 0)
             {
                 BuffDB db = GameLocalData.GetBuffDBByID(instance.bufList[i].bufId);
-                if (db.Type == (int)GameLocalData.BUFFTYPE.AddteamNum)
+                if (db.Type == (int)GameLocalData.BUFFTYPE.FleetNum)
                 {
                     num += db.Value;
                 }
@@ -1132,7 +1132,7 @@ public class PlayerData
             if (instance.bufList[i].expiredTime == 0 || TimeTools.GetSpanTime(instance.bufList[i].expiredTime) > 0)
             {
                 BuffDB db = GameLocalData.GetBuffDBByID(instance.bufList[i].bufId);
-                if (db.Type == (int)GameLocalData.BUFFTYPE.WeixiuSpace)
+                if (db.Type == (int)GameLocalData.BUFFTYPE.AddweixiuSpace)
                 {
                     all += db.Value;
                 }
@@ -1496,11 +1496,11 @@ public class PlayerData
         int value = 0;
         if (type == 1)
         {
-            value = GetBuff1ByID(islandId, (int)GameLocalData.BUFFTYPE.OreProduct);
+            value = GetBuff1ByID(islandId, (int)GameLocalData.BUFFTYPE.OrePro);
         }
         else
         {
-            value = GetBuff2ByID(islandId, (int)GameLocalData.BUFFTYPE.OreProduct);
+            value = GetBuff2ByID(islandId, (int)GameLocalData.BUFFTYPE.OrePro);
         }
 
         return basenum + (int)Mathf.FloorToInt(basenum * (value / 10000f));
@@ -1528,11 +1528,11 @@ public class PlayerData
         int value = 0;
         if (type == 1)
         {
-            value = GetBuff1ByID(islandId, (int)GameLocalData.BUFFTYPE.AirProduct);
+            value = GetBuff1ByID(islandId, (int)GameLocalData.BUFFTYPE.GasPro);
         }
         else
         {
-            value = GetBuff2ByID(islandId, (int)GameLocalData.BUFFTYPE.AirProduct);
+            value = GetBuff2ByID(islandId, (int)GameLocalData.BUFFTYPE.GasPro);
         }
 
         return basenum + (int)Mathf.FloorToInt(basenum * (value / 10000f));
@@ -1560,11 +1560,11 @@ public class PlayerData
         if (type == 1)
         {
 
-            value = GetBuff1ByID(islandId, (int)GameLocalData.BUFFTYPE.OilProduct);
+            value = GetBuff1ByID(islandId, (int)GameLocalData.BUFFTYPE.OilPro);
         }
         else
         {
-            value = GetBuff2ByID(islandId, (int)GameLocalData.BUFFTYPE.OilProduct);
+            value = GetBuff2ByID(islandId, (int)GameLocalData.BUFFTYPE.OilPro);
         }
 
         return basenum + (int)Mathf.FloorToInt(basenum * (value / 10000f));
@@ -1696,7 +1696,7 @@ public class PlayerData
             if (BufList[i].expiredTime == 0 || TimeTools.GetSpanTime(BufList[i].expiredTime) > 0)
             {
                 BuffDB db = GameLocalData.GetBuffDBByID(BufList[i].bufId);
-                if (db.Type == (int)GameLocalData.BUFFTYPE.WarehouseSpace)
+                if (db.Type == (int)GameLocalData.BUFFTYPE.CangkuSpace)
                 {
                     all += db.Value;
                 }
@@ -1714,7 +1714,7 @@ public class PlayerData
             if (BufList[i].expiredTime == 0 || TimeTools.GetSpanTime(BufList[i].expiredTime) > 0)
             {
                 BuffDB db = GameLocalData.GetBuffDBByID(BufList[i].bufId);
-                if (db.Type == (int)GameLocalData.BUFFTYPE.PopulationSpace)
+                if (db.Type == (int)GameLocalData.BUFFTYPE.PeopleMax)
                 {
                     all += db.Value;
                 }
@@ -1757,7 +1757,7 @@ public class PlayerData
 			if (BufList[i].expiredTime == 0 || TimeTools.GetSpanTime(BufList[i].expiredTime) > 0)
 			{
 				BuffDB db = GameLocalData.GetBuffDBByID(BufList[i].bufId);
-				if (db.Type == (int)GameLocalData.BUFFTYPE.BuildingSpace)
+				if (db.Type == (int)GameLocalData.BUFFTYPE.BuildSpace)
 				{
 					all += db.Value;
 				}
@@ -2912,7 +2912,7 @@ public class PlayerData
             if (instance.bufList[i].expiredTime == 0 || TimeTools.GetSpanTime(instance.bufList[i].expiredTime) > 0)
             {
                 BuffDB db = GameLocalData.GetBuffDBByID(instance.bufList[i].bufId);
-                if (db.GroupId == (int)GameLocalData.BUFFTYPE.EnemyWarning)
+                if (db.GroupId == (int)GameLocalData.BUFFTYPE.YujingBanjin)
                 {
                     int panxin = int.Parse(GameLocalData.GetSettingDBByParam("PerPointDistance").Value);
                     int subpan = db.Value * panxin;

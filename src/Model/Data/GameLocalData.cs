@@ -363,8 +363,7 @@ public class GameLocalData
         AddChuanwuSpacePer = 91,//船务中心空间增加
         AddWeixiuSpacePer = 92,//维修所空间增加
         AddCarryPer = 93,//船务中心空间增加
-        AddteamNum = 62, WeixiuSpace = 76, OreProduct = 20, AirProduct = 21, OilProduct = 22, PopulationSpace = 1, BuildingSpace = 13, EnemyWarning = 16,
-        WarehouseSpace = 10, WarehouseSpace0 = 18, WarehouseSpace1 = 19, WarehouseSpace2 = 36, WarehouseSpace3 = 37,
+        WarehouseSpace0 = 18, WarehouseSpace1 = 19, WarehouseSpace2 = 36, WarehouseSpace3 = 37,
         AddGoumailiPer = 94,//购买力增加
         JianCaiMianhao = 95,
         YanCaiMianhao = 96,
