@@ -153,21 +153,69 @@ public class GameServer
 
     static string Cls(string name) => Alias.TryGetValue(name, out var c) ? c : name;
 
+    static long lastId = 1000000;
+
+    // A reply: its world values, where "@name" takes the request's field of that name and "@new" a new id; then the request's fields win over
+    // them by name, but for the world's top-level fields written "=name" (a result that only shares the request's name, as a count left).
     static object Build(Type t, JToken values, object request)
     {
         var o = Activator.CreateInstance(t);
         t.GetProperty("errorCode")?.SetValue(o, com.protobuf.bean.TKMsgErrorCL.msgok);
-        if (values != null) using (var r = values.CreateReader()) Json.Populate(r, o);
+        var world = (JObject)Refer((JContainer)(values ?? new JObject()).DeepClone(), request);
+        var kept = new JObject(world.Properties().Where(p => p.Name.StartsWith("=")).ToList().Select(p => { p.Remove(); return new JProperty(p.Name.Substring(1), p.Value); }));
+        Populate(world, o);
+        if (request != null) Copy(request, o);
+        Populate(kept, o);
         if (t.Name == "SC_GetTime") t.GetProperty("time").SetValue(o, Now);
-        if (request != null)
-            foreach (var p in request.GetType().GetProperties())
-            {
-                var q = t.GetProperty(p.Name);
-                var v = p.GetValue(request);
-                if (q != null && values?[p.Name] == null && q.CanWrite && q.PropertyType == p.PropertyType && v != null && (v is string || v.GetType().IsPrimitive || v.GetType().IsEnum)) q.SetValue(o, v);
-                else if (q != null && q.PropertyType == p.PropertyType && v is List<long> ids) ((List<long>)q.GetValue(o)).AddRange(ids);
-            }
         return o;
+    }
+
+    static void Populate(JObject values, object o) { using (var r = values.CreateReader()) Json.Populate(r, o); }
+
+    static JToken Refer(JContainer values, object request)
+    {
+        foreach (var v in values.Descendants().OfType<JValue>().Where(v => v.Value is string s && Regex.IsMatch(s, @"^@\w+$")).ToList())
+        {
+            var name = ((string)v.Value).Substring(1);
+            var p = request?.GetType().GetProperty(name);
+            var r = name == "new" ? new JValue(Interlocked.Increment(ref lastId)) : p == null ? null : JToken.FromObject(p.GetValue(request));
+            if (r != null) v.Replace(r); else (v.Parent as JProperty ?? (JToken)v).Remove();
+        }
+        return values;
+    }
+
+    // Fields of the same name, in nested messages and list elements too; an empty list in the request leaves the world's.
+    static void Copy(object from, object to)
+    {
+        foreach (var p in from.GetType().GetProperties())
+        {
+            var q = to.GetType().GetProperty(p.Name);
+            var v = p.GetValue(from);
+            if (q == null || v == null || q.GetIndexParameters().Length > 0) continue;
+            if (v is string || v.GetType().IsPrimitive || v.GetType().IsEnum)
+            {
+                if (q.PropertyType == p.PropertyType && q.CanWrite) q.SetValue(to, v);
+            }
+            else if (v is System.Collections.IList list)
+            {
+                if (list.Count == 0 || !(q.GetValue(to) is System.Collections.IList target) || !q.PropertyType.IsGenericType) continue;
+                var et = q.PropertyType.GetGenericArguments()[0];
+                target.Clear();
+                foreach (var e in list)
+                {
+                    if (et == typeof(string) || et.IsPrimitive || et.IsEnum) { if (e.GetType() == et) target.Add(e); continue; }
+                    var n = Activator.CreateInstance(et);
+                    Copy(e, n);
+                    target.Add(n);
+                }
+            }
+            else if (!typeof(System.Collections.IList).IsAssignableFrom(q.PropertyType) && q.PropertyType.IsClass && q.PropertyType != typeof(string))
+            {
+                var n = q.GetValue(to) ?? Activator.CreateInstance(q.PropertyType);
+                Copy(v, n);
+                if (q.CanWrite) q.SetValue(to, n);
+            }
+        }
     }
 
     static void Send(NetworkStream s, SimpleEncrypt enc, int id, object msg)

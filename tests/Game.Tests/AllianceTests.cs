@@ -40,12 +40,12 @@ public class AllianceTests
 
             Tap(rank, "chuangjian/createBtn");
             var create = game.WaitUI<UI_AllianceCreate>();
-            create.transform.Find("lianmmc/inputBox").GetComponent<UIInput>().value = "New League";
+            create.transform.Find("lianmmc/inputBox").GetComponent<UIInput>().value = "Orion Pact";
             game.Frames(6);
             Tap(create, "anniu/anniu");
             main = game.WaitUI<UI_AllianceMain>();
             game.Frames(5);
-            Assert.Equal("New League", Text(main, "meitou/lianmmc"));
+            Assert.Equal("Orion Pact", Text(main, "meitou/lianmmc"));
             Assert.Equal("Nova", Text(main, "leirong/tubiao/wjmc"));
             Assert.Equal("1/30", Text(main, "leirong/tubiao/renshu"));
             Assert.Equal(1, PlayerData.MyAlliance.post);

@@ -166,7 +166,7 @@ public class FactoryTests
         var replies = (JObject)game.Server.World["replies"];
         var start = replies["SC_AddUnit"]["startTime"];
         replies["SC_AddUnit"]["startTime"] = Now;
-        replies["SC_ReduceUnit"] = new JObject { ["count"] = 0 };
+        replies["SC_ReduceUnit"] = new JObject { ["=count"] = 0 };
         try
         {
             var f = OpenFactory();

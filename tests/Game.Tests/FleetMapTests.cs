@@ -134,9 +134,12 @@ public class FleetMapTests : IDisposable
             Assert.Equal("Speed: 18", Text(ex, "wenzi/zuida99"));
             Assert.Equal("Space: 80", Text(ex, "wenzi/kongjian99"));
             Assert.Equal("Single trip: 60s", Text(ex, "wenzi/danceng99"));
-            GameSession.Tap(ex, "guanbi");
+            Assert.Equal("Fleet departed", Hint(() => GameSession.Tap(ex, "kuang/kuang1")));
+            game.RunUntil(() => PlayerData.GetLine(Fleet) != null && LineDrawn());
+            var line = PlayerData.GetLine(Fleet);
+            Assert.Equal(new[] { 51, 51, 3 }, new[] { line.arriveX, line.arriveY, line.action });
         }
-        finally { team.info = ships; Home(); }
+        finally { team.info = ships; FleetBackHome(); Home(); }
     }
 
     [Fact]
@@ -217,6 +220,7 @@ public class FleetMapTests : IDisposable
     public void HarbourCreatesAFleetWithShipsAndCaptainThenDisbandsIt()
     {
         var ayla = PlayerData.GetCaptain(80001);
+        long hawks = 0;
         try
         {
             var fm = OpenHarbour();
@@ -226,34 +230,76 @@ public class FleetMapTests : IDisposable
             naming.transform.Find("mingzi/inputBox").GetComponent<UIInput>().value = "Fleet 1";
             game.Frames(2);
             Assert.Equal("Fleet name already used", Hint(() => GameSession.Tap(naming, "anniu")));
-            naming.transform.Find("mingzi/inputBox").GetComponent<UIInput>().value = "Raiders";
+            naming.transform.Find("mingzi/inputBox").GetComponent<UIInput>().value = "Hawks";
             game.Frames(2);
             GameSession.Tap(naming, "anniu");
             var edit = game.WaitUI<UI_FleetPopup1>();
             edit.transform.Find("sc/ScrollView/0/num1").GetComponent<UIInput>().value = "500";
             game.Frames(2);
             Assert.Equal("20", Text(edit, "sc/ScrollView/0/num"));
-            edit.transform.Find("sc/ScrollView/0/num1").GetComponent<UIInput>().value = "5";
+            edit.transform.Find("sc/ScrollView/0/num1").GetComponent<UIInput>().value = "4";
+            edit.transform.Find("sc/ScrollView/1/num1").GetComponent<UIInput>().value = "3";
             game.Frames(2);
-            Assert.Equal("5/100", Text(edit, "dier/fcsz99"));
-            Assert.Equal("250", Text(edit, "yunzailiang999"));
+            Assert.Equal("7/100", Text(edit, "dier/fcsz99"));
             GameSession.Tap(edit, "di1");
             var captains = game.WaitUI<UI_FleetPopup2>();
             GameSession.Tap(captains, "sc/ScrollView/0");
             game.RunUntil(() => UIFactory.FindUI<UI_FleetPopup2>() == null);
             Assert.Equal("Ayla", Text(edit, "diyi/mingc"));
-            Assert.Equal("5/113", Text(edit, "dier/fcsz99"));
+            Assert.Equal("7/113", Text(edit, "dier/fcsz99"));
             Assert.Equal("Fleet created", Hint(() => GameSession.Tap(edit, "anniu/anniu3")));
             game.RunUntil(() => UIFactory.FindUI<UI_FleetPopup1>() == null && Text(fm, "chuandui/anniu/chuanjian1") == "2/5");
-            Assert.Equal(70002, ayla.teamId);
+            hawks = ayla.teamId;
+            Assert.Equal(new[] { "Hawks", "7" }, new[] { Text(fm, "chuandui/sc/ScrollView/1/diyifendui"), Text(fm, "chuandui/sc/ScrollView/1/100") });
+            Assert.Equal("101x4 102x3", string.Join(" ", PlayerData.GetTeamInfo(Island, hawks).info.Select(z => z.tempId + "x" + z.count)));
 
-            GameSession.Tap(fm, "chuandui/sc/ScrollView/1");
+            GameSession.Tap(fm, "chuandui/anniu/gotobuild");
+            naming = game.WaitUI<UI_FleetPopup3>();
+            naming.transform.Find("mingzi/inputBox").GetComponent<UIInput>().value = "Falcons";
+            game.Frames(2);
+            GameSession.Tap(naming, "anniu");
             edit = game.WaitUI<UI_FleetPopup1>();
-            Assert.Equal("Fleet disbanded", Hint(() => GameSession.Tap(edit, "dier/anniu1")));
+            Assert.Equal("Fleet created", Hint(() => GameSession.Tap(edit, "anniu/anniu3")));
+            game.RunUntil(() => Text(fm, "chuandui/anniu/chuanjian1") == "3/5");
+            Assert.Equal(3, PlayerData.TeamDic[Island].Select(t => t.id).Distinct().Count());
+
+            foreach (var row in new[] { "2", "1" })
+            {
+                GameSession.Tap(fm, "chuandui/sc/ScrollView/" + row);
+                edit = game.WaitUI<UI_FleetPopup1>();
+                Assert.Equal("Fleet disbanded", Hint(() => GameSession.Tap(edit, "dier/anniu1")));
+                game.RunUntil(() => UIFactory.FindUI<UI_FleetPopup1>() == null);
+            }
             game.RunUntil(() => Text(fm, "chuandui/anniu/chuanjian1") == "1/5");
-            Assert.Null(PlayerData.GetTeamInfo(Island, 70002));
+            Assert.Null(PlayerData.GetTeamInfo(Island, hawks));
         }
-        finally { PlayerData.DelTeam(Island, 70002); ayla.teamId = 0; Home(); }
+        finally { PlayerData.TeamDic[Island].RemoveAll(t => t.id != Fleet); ayla.teamId = 0; Home(); }
+    }
+
+    [Fact]
+    public void HarbourEditsAFleetsNameAndShips()
+    {
+        var team = PlayerData.GetTeamInfo(Island, Fleet);
+        var ships = team.info;
+        try
+        {
+            var fm = OpenHarbour();
+            GameSession.Tap(fm, "chuandui/sc/ScrollView/0");
+            var edit = game.WaitUI<UI_FleetPopup1>();
+            GameSession.Tap(edit, "gaiming");
+            var naming = game.WaitUI<UI_FleetPopup3>();
+            naming.transform.Find("mingzi/inputBox").GetComponent<UIInput>().value = "Strikers";
+            game.Frames(2);
+            GameSession.Tap(naming, "anniu");
+            edit.transform.Find("sc/ScrollView/0/num1").GetComponent<UIInput>().value = "0";
+            edit.transform.Find("sc/ScrollView/1/num1").GetComponent<UIInput>().value = "6";
+            game.Frames(2);
+            Assert.Equal("Fleet saved", Hint(() => GameSession.Tap(edit, "anniu/anniu3")));
+            game.RunUntil(() => UIFactory.FindUI<UI_FleetPopup1>() == null && Text(fm, "chuandui/sc/ScrollView/0/diyifendui") == "Strikers");
+            Assert.Equal("6", Text(fm, "chuandui/sc/ScrollView/0/100"));
+            Assert.Equal("102x6", string.Join(" ", team.info.Select(z => z.tempId + "x" + z.count)));
+        }
+        finally { team.name = "Fleet 1"; team.info = ships; PlayerData.DataHasChanged(); Home(); }
     }
 
     [Fact]

@@ -270,13 +270,12 @@ public class MailChatTests
             Assert.NotNull(F<UI_WriteMail>());
             Reply("SC_Chat")["errorCode"] = 1;
             Reply("SC_Chat")["groupId"] = 130002;
-            Say(body, 130002);
+            Say("@content", 130002); // the server stand-in sends back what was written
             GameSession.Tap(write, "xieyoujian/neirong/send/shengji");
             var chat = game.WaitUI<UI_MailChat>();
             Assert.Equal("Orion", Text(chat, "toubu/haoyoumingc"));
             Assert.Equal(130002, chat.GetCurGroupId());
 
-            Say("Hi Orion", 130002);
             Send(chat, "Hi Orion");
             game.RunUntil(() => Lines(chat).Contains("Hi Orion"));
             Say("Are you there?", 130001, 10002, "Vega");
@@ -321,14 +320,12 @@ public class MailChatTests
             game.RunUntil(() => chat.GetType() == 2 || chat.GetType() == 3);
             if (chat.GetType() == 2) GameSession.Tap(chat, "qundaoliaotiao/anniu2");
             game.RunUntil(() => chat.GetType() == 3);
-            Say("Hello world");
-            Send(chat, "Hello world");
-            game.RunUntil(() => Lines(chat).Contains("Hello world"));
-            Assert.Equal("Hello world", PlayerData.WorldChat.lastContent);
+            Send(chat, "Hello galaxy!");
+            game.RunUntil(() => Lines(chat).Contains("Hello galaxy!"));
+            Assert.Equal("Hello galaxy!", PlayerData.WorldChat.lastContent);
 
             GameSession.Tap(chat, "lianmengliaotian/anniu2");
             game.RunUntil(() => chat.GetType() == 2);
-            Say("Hello alliance");
             Send(chat, "Hello alliance");
             game.RunUntil(() => Lines(chat).Contains("Hello alliance"));
             Assert.Equal("Hello alliance", PlayerData.MyAlliance.chatinfo.lastContent);
