@@ -49,6 +49,7 @@ public class AllianceTests
             Assert.Equal("Nova", Text(main, "leirong/tubiao/wjmc"));
             Assert.Equal("1/30", Text(main, "leirong/tubiao/renshu"));
             Assert.Equal(1, PlayerData.MyAlliance.post);
+            Assert.Equal(1, PlayerData.MyAlliance.memberList.Single().vipLv);   // the world's VIP exp 150: VIP 1
 
             game.Server.World["broadcasts"]["CS_ProcessReq"] = JObject.Parse(@"{ ""SC_JoinGuild_ALL_Broadcast"": { ""member"": { ""roleId"": 10005, ""name"": ""Lyra"", ""icon"": 3, ""post"": 4, ""vipLv"": 0, ""fightScore"": 3900, ""lastLogoutDate"": 0, ""x"": 61, ""y"": 44 } } }");
             Tap(main, "anniu/liebiao/anniukuang");

@@ -372,6 +372,25 @@ public class BuildingTests
     }
 
     [Fact]
+    public void MarchInsideTheWarningRangeRaisesTheWarningFrame()
+    {
+        Assert.Null(UIFactory.FindUI<UI_WaringFrame>());       // the world's buff list holds the radar's warning range (buff 128: 10 points)
+        var line = new LineInfo { teamId = 80007, atkerId = 10006, definerId = PlayerData.Roleid, departX = 54, departY = 50, arriveX = 50, arriveY = 50, time = ServerData.SystemTime + 600000, seconds = 600 };
+        try
+        {
+            PlayerData.AddLineList(line);                  // what SC_LineChangeBroadcast does with a march at my island
+            PlayerData.RefreshWarningDict(line.teamId);
+            game.WaitUI<UI_WaringFrame>();
+            Assert.Equal(errors, game.Errors.Count);
+        }
+        finally
+        {
+            PlayerData.DelLine(line.teamId);
+            game.RunUntil(() => UIFactory.FindUI<UI_WaringFrame>() == null);
+        }
+    }
+
+    [Fact]
     public void ResearchOneTechnologyAtATimeFromTheLab()
     {
         try

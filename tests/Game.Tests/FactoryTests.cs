@@ -108,6 +108,35 @@ public class FactoryTests
     }
 
     [Fact]
+    public void SupplyBoxOpensItsUseWindowAndIsUsed()
+    {
+        int errors = game.Errors.Count;
+        var box = new ItemInfo { itemId = 90010, templateId = 550001, count = 1, attr = "" };
+        var casts = (JObject)game.Server.World["broadcasts"];
+        var oreBroadcasts = casts["CS_UseItem"];
+        casts.Remove("CS_UseItem");
+        PlayerData.AddBagInfo(box);
+        try
+        {
+            GameSession.Tap(UIFactory.FindUI<UI_Bottom>(), "dibudaohang/anniu/beibao/beibao_tubiao");
+            var st = game.WaitUI<UI_Storage>();
+            game.Frames(2);
+            GameSession.Tap(Row(st, "bag/sc1/ScrollView", "daojum", "Supply Box").gameObject);
+            var use = game.WaitUI<UI_StoragePopup2>();
+            Assert.Equal("Supply Box", L(use, "tan/wenzi/mingzi"));
+            GameSession.Tap(use, "tan/anniu/anniu");
+            game.RunUntil(() => UIFactory.FindUI<UI_StoragePopup2>() == null);
+            Assert.Equal(errors, game.Errors.Count);
+        }
+        finally
+        {
+            casts["CS_UseItem"] = oreBroadcasts;
+            PlayerData.ItemList.Remove(box);
+            Home();
+        }
+    }
+
+    [Fact]
     public void QueueSlotCostsTheNextPriceAndRejectedAddsLeaveTheQueue()
     {
         int errors = game.Errors.Count;
@@ -233,6 +262,23 @@ public class FactoryTests
     }
 
     [Fact]
+    public void ShipDetailNamesEachAttackByItsTarget()
+    {
+        int errors = game.Errors.Count;
+        var f = OpenFactory();
+        GameSession.Tap(f, "feichuan/sc/ScrollView/1");
+        GameSession.Tap(f, "xiangxi(Clone)/feichuan/wenhao");
+        var d = game.WaitUI<UI_FactoryDetail>();
+        Assert.Equal("Frigate (Space)", L(d, "biaoti"));
+        Assert.Equal("Air attack: 20", L(d, "feichuanxq/shuxing/1/gognji100") + L(d, "feichuanxq/shuxing/1/9999"));
+        Assert.Equal("Attack: 30", L(d, "feichuanxq/shuxing/2/gognji100") + L(d, "feichuanxq/shuxing/2/9999"));
+        GameSession.Tap(d, "guanbi");
+        game.RunUntil(() => UIFactory.FindUI<UI_FactoryDetail>() == null);
+        Home();
+        Assert.Equal(errors, game.Errors.Count);
+    }
+
+    [Fact]
     public void DefenceWorkIconShowsItsUnitInfo()
     {
         int errors = game.Errors.Count;
@@ -246,7 +292,7 @@ public class FactoryTests
         GameSession.Tap(pop, "shengji/icon/tu");
         var info = game.WaitUI<UI_FactoryPopup1>();
         Assert.Equal("Laser Turret", L(info, "tan/zhencha"));
-        Assert.Equal("Attack: 30", L(info, "tan/ddd/duikong3"));
+        Assert.Equal("Air attack: 30", L(info, "tan/ddd/duikong3"));
         Assert.Equal("HP: 500", L(info, "tan/ddd/duikong11"));
         Assert.Equal("Build time: 30s", L(info, "tan/ddd/duikong12"));
         Assert.False(On(info, "tan/ddd/duikong13"));

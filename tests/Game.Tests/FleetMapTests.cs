@@ -520,6 +520,10 @@ public class FleetMapTests : IDisposable
             Assert.Equal("5000", Text(ore, "caiji/shiu33"));
             Assert.Equal("7200/h", Text(ore, "caiji/shiu44"));
             GameSession.Tap(ore, "guanbi");
+            TapAction(TapTile("49_52"), 14);
+            var wreckGather = game.WaitUI<UI_CollectionInfo>();
+            Assert.Equal("Derelict Station", Text(wreckGather, "caiji/shiu"));
+            GameSession.Tap(wreckGather, "guanbi");
 
             replies["SC_GetPointDetailInfo"] = JObject.Parse("{ \"tansuoDtInfo\": { \"name\": \"Vega\", \"beginTime\": " + (ServerData.SystemTime - 90000) + ", \"endTime\": 0 } }");
             TapAction(TapTile("49_52"), 14);

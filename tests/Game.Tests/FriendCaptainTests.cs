@@ -272,6 +272,21 @@ public class FriendCaptainTests
     }
 
     [Fact]
+    public void ProfileAttributesNameTheValuesShown()
+    {
+        GameSession.Tap(UIFactory.FindUI<UI_Main_New>(), "dingbu/touxiang/touxiang_di");
+        GameSession.Tap(Open<UI_Protecter1>(23), "yeqian/shuxing/yeqian2");
+        var pro = game.WaitUI<UI_PlayerPro>();
+        var rows = pro.transform.Find("sc/ScrollView").Cast<Transform>().Where(g => g.gameObject.activeSelf).SelectMany(g => g.Cast<Transform>())
+            .Where(t => t.gameObject.activeSelf && t.name.StartsWith("1")).Select(t => Text(t, "kuang") + "=" + Text(t, "kuang99"));
+        Assert.Equal(new[] { "Fight power=12500", "Captain fight power=240", "Ship fight power=930", "Fleets=2", "Rally slots=2" }, rows);
+        GameSession.Tap(pro, "di01/guanbi");
+        game.RunUntil(() => UIFactory.FindUI<UI_PlayerPro>() == null);
+        Home();
+        Assert.Empty(game.Errors);
+    }
+
+    [Fact]
     public void ProtectorScreenListsTheCaptainsSkillsAndUsesAGuardSkill()
     {
         GameSession.Tap(UIFactory.FindUI<UI_Main_New>(), "daoyu/mingrendiaoxiang/mingren");

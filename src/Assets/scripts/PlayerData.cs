@@ -258,7 +258,7 @@ public class PlayerData
     {
         get
         {
-            return instance.viplv;
+            return instance.vipinfo.lv;
         }
     }
 
