@@ -288,6 +288,61 @@ public class FriendCaptainTests
     }
 
     [Fact]
+    public void EnhanceScreenListsTheSkillsAndLevelsThemWithSciencePointsOrDiamonds()
+    {
+        var replies = game.Server.World["replies"];
+        var reply = replies["SC_UpSkill"];
+        var skills = PlayerData.GetCaptain(80001).skillInfo;
+        long points = PlayerData.SciencePoint;
+        try
+        {
+            GameSession.Tap(UIFactory.FindUI<UI_Main_New>(), "daoyu/mingrendiaoxiang/mingren");
+            var screen = Open<UI_CaptainProtecter>(19);
+            game.Frames(2);
+            GameSession.Tap(screen, "qushengji/shengjidi");
+            var enhance = game.WaitUI<UI_CaptainEnhance>();
+            game.Frames(2);
+            GameSession.Tap(enhance, "anniu/jineng/anniu1");
+            string[] Skills() => Rows(enhance, "jineng/sc1/ScrollView").Select(t => Text(t, "jinengming") + " " + Text(t, "120") + " " + Text(t, "9999")).ToArray();
+            UI_BuildingPopup1 Plus(int row) { GameSession.Tap(Rows(enhance, "jineng/sc1/ScrollView")[row].Find("jia").gameObject); return game.WaitUI<UI_BuildingPopup1>(); }
+            Assert.Equal(new[] { "Focus Fire Lv.2 3", "Shield Wall Lv.1 2", "Veteran Lv.1 2" }, Skills());
+
+            var popup = Plus(0);
+            Assert.Equal("2", Text(popup, "anniu/lijishengji/zuans"));
+            GameSession.Tap(popup, "anniu/shengji/an1");
+            game.RunUntil(() => skills[0].lv == 3);
+            game.Frames(1);
+            Assert.Equal("Focus Fire Lv.3 4", Skills()[0]);
+
+            replies["SC_UpSkill"] = new JObject { ["lv"] = 2 };
+            GameSession.Tap(Plus(1), "anniu/lijishengji/anniu");
+            game.RunUntil(() => skills[1].lv == 2);
+            game.Frames(1);
+            Assert.Equal(new[] { "Focus Fire Lv.3 4", "Shield Wall Lv.2 3", "Veteran Lv.1 2" }, Skills());
+
+            popup = Plus(1);
+            ClearTips();
+            PlayerData.SetIslandSciencePoint(0, 2);
+            GameSession.Tap(popup, "anniu/shengji/an1");
+            Assert.Equal("Not enough Science point", Tips());
+            game.Frames(5);
+            Assert.Equal(2, skills[1].lv);
+            Assert.Equal("Shield Wall Lv.2 3", Skills()[1]);
+            GameSession.Tap(enhance, "fanhui");
+            game.RunUntil(() => UIFactory.FindUI<UI_CaptainEnhance>() == null && UIFactory.FindUI<UI_CaptainProtecter>() != null);
+            Home();
+            Assert.Empty(game.Errors);
+        }
+        finally
+        {
+            replies["SC_UpSkill"] = reply;
+            skills[0].lv = 2;
+            skills[1].lv = 1;
+            PlayerData.SetIslandSciencePoint(0, points);
+        }
+    }
+
+    [Fact]
     public void RecruitedCaptainCanBeMarkedForDecompositionInTheHandbook()
     {
         try

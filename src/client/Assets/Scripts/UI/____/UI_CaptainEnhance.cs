@@ -79,6 +79,20 @@ public class UI_CaptainEnhance : MonoBehaviour {
 		}
 		
 		HerosDB herosdb = GameLocalData.GetHerosDBByID(data.tmpId);
+		for(int i = 0 ; i < data.skillInfo.Count ; i++){// 技能列表
+		   SkillDB skilldb = GameLocalData.GetSkillDBBySkillID(data.skillInfo[i].id,data.skillInfo[i].lv);
+		   CpSkillData skill = new CpSkillData();
+		   skill.skillid = data.skillInfo[i].id;
+		   skill.name = GameLocalData.GetLocalText(skilldb.Name);
+		   skill.icon = skilldb.Icon;
+		   skill.lv = data.skillInfo[i].lv;
+		   skill.type = skilldb.Type - 1;
+		   skill.unlockQuality = GameLocalData.SkillQuality(herosdb.Id,skill.skillid);
+		   skill.cost1 = GameLocalData.GetSkillDBBySkillID(skill.skillid,skill.lv + 1).ConsumeSkillPoint;
+		   ResourceDiscountDB _d = GameLocalData.GetResourceDiscountDBByType(12,skill.cost1);
+		   skill.cost2 = Mathf.CeilToInt((float)_d.ParameterA/10000 * skill.cost1 + _d.ParameterB);
+		   data_ret.skillList.Add(skill);
+		}
 		return data_ret;
 	}
 	
