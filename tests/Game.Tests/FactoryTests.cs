@@ -78,11 +78,11 @@ public class FactoryTests
             Assert.Equal("119.90K", L(st, "top/zijing/ziyuan4"));
             GameSession.Tap(Row(st, "bag/sc1/ScrollView", "daojum", "Ore Pack").gameObject);
             var use = game.WaitUI<UI_StoragePopup2>();
+            sync["currentKuangshi"] = 66000; // the periodic resource sync agrees with the pack's broadcast
             GameSession.Tap(use, "tan/anniu/anniu");
             var box = game.WaitUI<UI_OpenBox>();
             game.RunUntil(() => PlayerData.GetItemInfoCnt(530001) == 2);
             Assert.Equal(66000, PlayerData.GetIslandOre(Iid));
-            sync["currentKuangshi"] = 66000;
             Assert.Null(UIFactory.FindUI<UI_StoragePopup2>());
             Assert.Equal("Ore PackX1", L(box, "di01/tou/icon1"));
             var gain = box.transform.Find("di01/sc/ScrollView").Cast<Transform>().Single(c => c.name == "icon1(Clone)");

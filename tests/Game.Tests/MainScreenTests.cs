@@ -153,10 +153,12 @@ public class MainScreenTests
     {
         long cash = Island.coin;
         int used = Island.goumailiCount;
+        var sync = game.Server.World["replies"]["SC_GeneteZiyuan"];
         try
         {
             var pop = Open<UI_MainPop1>(Main, "daoyu/maoyizhongxin/maoyizhongxin");
             Type(pop, "tiao", "300", "300");
+            sync["currentCoin"] = 120300; // the periodic resource sync agrees with the sale's broadcast
             GameSession.Tap(pop, "tanchu/chushou");
             game.RunUntil(() => Hints().Contains(GameLocalData.GetLocalText("SaleSuc")));
             game.RunUntil(() => Island.coin == 120300 && Text(pop, "tanchu/8000") == "19800");
@@ -166,7 +168,7 @@ public class MainScreenTests
             Home<UI_MainPop1>();
             game.RunUntil(() => Text(Main, "dingbu/ziyuan/zijing/zj_neirong") == "120.30K");
         }
-        finally { Island.coin = cash; Island.goumailiCount = used; Redrawn(); }
+        finally { sync["currentCoin"] = 120000; Island.coin = cash; Island.goumailiCount = used; Redrawn(); }
         NoNewErrors();
     }
 

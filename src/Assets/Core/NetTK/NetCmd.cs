@@ -279,6 +279,11 @@ public partial class NetCmd
             else
             {
                 PlayerData.DelTeam(rcv.isLandId, rcv.teamId);
+                UI_FleetMain fleetmain = UIFactory.FindUI<UI_FleetMain>();
+                if (fleetmain != null)
+                {
+                    fleetmain.refreshFrame();
+                }
                 CoroutineHost.GetCoroutineHost().StartCoroutine(GetSpaceShipList(rcv.isLandId, delegate (long arg1, List<SpaceShipInfo> arg2)
                 {
                     Debug.Log("getSpaceShipList success");
