@@ -161,7 +161,8 @@ public class GameServer
     {
         var o = Activator.CreateInstance(t);
         t.GetProperty("errorCode")?.SetValue(o, com.protobuf.bean.TKMsgErrorCL.msgok);
-        var world = (JObject)Refer((JContainer)(values ?? new JObject()).DeepClone(), request);
+        var world = (JObject)(values ?? new JObject()).DeepClone();
+        Refer(world, request);
         var kept = new JObject(world.Properties().Where(p => p.Name.StartsWith("=")).ToList().Select(p => { p.Remove(); return new JProperty(p.Name.Substring(1), p.Value); }));
         Populate(world, o);
         if (request != null) Copy(request, o);
@@ -172,7 +173,7 @@ public class GameServer
 
     static void Populate(JObject values, object o) { using (var r = values.CreateReader()) Json.Populate(r, o); }
 
-    static JToken Refer(JContainer values, object request)
+    static void Refer(JObject values, object request)
     {
         foreach (var v in values.Descendants().OfType<JValue>().Where(v => v.Value is string s && Regex.IsMatch(s, @"^@\w+$")).ToList())
         {
@@ -181,8 +182,9 @@ public class GameServer
             var r = name == "new" ? new JValue(Interlocked.Increment(ref lastId)) : p == null ? null : JToken.FromObject(p.GetValue(request));
             if (r != null) v.Replace(r); else (v.Parent as JProperty ?? (JToken)v).Remove();
         }
-        return values;
     }
+
+    static bool Plain(Type t) => t == typeof(string) || t.IsPrimitive || t.IsEnum;
 
     // Fields of the same name, in nested messages and list elements too; an empty list in the request leaves the world's.
     static void Copy(object from, object to)
@@ -192,7 +194,7 @@ public class GameServer
             var q = to.GetType().GetProperty(p.Name);
             var v = p.GetValue(from);
             if (q == null || v == null || q.GetIndexParameters().Length > 0) continue;
-            if (v is string || v.GetType().IsPrimitive || v.GetType().IsEnum)
+            if (Plain(v.GetType()))
             {
                 if (q.PropertyType == p.PropertyType && q.CanWrite) q.SetValue(to, v);
             }
@@ -203,13 +205,13 @@ public class GameServer
                 target.Clear();
                 foreach (var e in list)
                 {
-                    if (et == typeof(string) || et.IsPrimitive || et.IsEnum) { if (e.GetType() == et) target.Add(e); continue; }
+                    if (Plain(et)) { if (e.GetType() == et) target.Add(e); continue; }
                     var n = Activator.CreateInstance(et);
                     Copy(e, n);
                     target.Add(n);
                 }
             }
-            else if (!typeof(System.Collections.IList).IsAssignableFrom(q.PropertyType) && q.PropertyType.IsClass && q.PropertyType != typeof(string))
+            else if (!typeof(System.Collections.IList).IsAssignableFrom(q.PropertyType) && q.PropertyType.IsClass && !Plain(q.PropertyType))
             {
                 var n = q.GetValue(to) ?? Activator.CreateInstance(q.PropertyType);
                 Copy(v, n);
