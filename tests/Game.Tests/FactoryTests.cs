@@ -114,7 +114,9 @@ public class FactoryTests
         var box = new ItemInfo { itemId = 90010, templateId = 550001, count = 1, attr = "" };
         var casts = (JObject)game.Server.World["broadcasts"];
         var oreBroadcasts = casts["CS_UseItem"];
-        casts.Remove("CS_UseItem");
+        var sync = game.Server.World["replies"]["SC_GeneteZiyuan"];
+        casts["CS_UseItem"] = new JObject { ["SC_Resource_Broadcast"] = oreBroadcasts["SC_Resource_Broadcast"] }; // drop 3: Ore 1000
+        sync["currentKuangshi"] = 66000;
         PlayerData.AddBagInfo(box);
         try
         {
@@ -125,12 +127,18 @@ public class FactoryTests
             var use = game.WaitUI<UI_StoragePopup2>();
             Assert.Equal("Supply Box", L(use, "tan/wenzi/mingzi"));
             GameSession.Tap(use, "tan/anniu/anniu");
-            game.RunUntil(() => UIFactory.FindUI<UI_StoragePopup2>() == null);
+            var opened = game.WaitUI<UI_OpenBox>();
+            Assert.Null(UIFactory.FindUI<UI_StoragePopup2>());
+            Assert.Equal("Supply BoxX1", L(opened, "di01/tou/icon1"));
+            var gain = opened.transform.Find("di01/sc/ScrollView").Cast<Transform>().Single(c => c.name == "icon1(Clone)");
+            Assert.Equal("Ore 1000", gain.Find("icon1").GetComponent<UILabel>().text + " " + gain.Find("9999").GetComponent<UILabel>().text);
             Assert.Equal(errors, game.Errors.Count);
         }
         finally
         {
             casts["CS_UseItem"] = oreBroadcasts;
+            sync["currentKuangshi"] = 65000;
+            PlayerData.SetIslandOre(Iid, 65000);
             PlayerData.ItemList.Remove(box);
             Home();
         }

@@ -334,6 +334,10 @@ public class FriendCaptainTests
             game.RunUntil(() => skills[1].lv == 2);
             game.Frames(1);
             Assert.Equal(new[] { "Focus Fire Lv.3 4", "Shield Wall Lv.2 3", "Veteran Lv.1 2" }, Skills());
+            GameSession.Tap(Plus(2), "anniu/shengji/an1");
+            game.RunUntil(() => skills[2].lv == 2);
+            game.Frames(1);
+            Assert.Equal("Veteran Lv.2 3", Skills()[2]);
 
             popup = Plus(1);
             ClearTips();
@@ -353,6 +357,7 @@ public class FriendCaptainTests
             replies["SC_UpSkill"] = reply;
             skills[0].lv = 2;
             skills[1].lv = 1;
+            skills[2].lv = 1;
             PlayerData.SetIslandSciencePoint(0, points);
         }
     }
