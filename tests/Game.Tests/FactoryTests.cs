@@ -14,6 +14,11 @@ public class FactoryTests
     static long Iid => PlayerData.IslandList[PlayerData.MainLandIndex].id;
     static long Now => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
     static string L(MonoBehaviour ui, string p) => ui.transform.Find(p).GetComponent<UILabel>().text;
+    static string Gain(UI_OpenBox box)
+    {
+        var gain = box.transform.Find("di01/sc/ScrollView").Cast<Transform>().Single(c => c.name == "icon1(Clone)");
+        return gain.Find("icon1").GetComponent<UILabel>().text + " " + gain.Find("9999").GetComponent<UILabel>().text;
+    }
     static bool On(MonoBehaviour ui, string p) => ui.transform.Find(p).gameObject.activeSelf;
     static void Press(GameObject go, bool down) => UIEventListener.Get(go).onPress(go, down);
     static Transform Row(MonoBehaviour ui, string list, string label, string text) =>
@@ -85,9 +90,7 @@ public class FactoryTests
             Assert.Equal(66000, PlayerData.GetIslandOre(Iid));
             Assert.Null(UIFactory.FindUI<UI_StoragePopup2>());
             Assert.Equal("Ore PackX1", L(box, "di01/tou/icon1"));
-            var gain = box.transform.Find("di01/sc/ScrollView").Cast<Transform>().Single(c => c.name == "icon1(Clone)");
-            Assert.Equal("Ore", gain.Find("icon1").GetComponent<UILabel>().text);
-            Assert.Equal("1000", gain.Find("9999").GetComponent<UILabel>().text);
+            Assert.Equal("Ore 1000", Gain(box));
             game.Frames(2);
             Assert.Equal("2", Row(st, "bag/sc1/ScrollView", "daojum", "Ore Pack").Find("cnt").GetComponent<UILabel>().text);
             GameSession.Tap(box, "di01/guanbii");
@@ -130,8 +133,7 @@ public class FactoryTests
             var opened = game.WaitUI<UI_OpenBox>();
             Assert.Null(UIFactory.FindUI<UI_StoragePopup2>());
             Assert.Equal("Supply BoxX1", L(opened, "di01/tou/icon1"));
-            var gain = opened.transform.Find("di01/sc/ScrollView").Cast<Transform>().Single(c => c.name == "icon1(Clone)");
-            Assert.Equal("Ore 1000", gain.Find("icon1").GetComponent<UILabel>().text + " " + gain.Find("9999").GetComponent<UILabel>().text);
+            Assert.Equal("Ore 1000", Gain(opened));
             Assert.Equal(errors, game.Errors.Count);
         }
         finally
