@@ -117,9 +117,7 @@ public class FactoryTests
         var box = new ItemInfo { itemId = 90010, templateId = 550001, count = 1, attr = "" };
         var casts = (JObject)game.Server.World["broadcasts"];
         var oreBroadcasts = casts["CS_UseItem"];
-        var sync = game.Server.World["replies"]["SC_GeneteZiyuan"];
         casts["CS_UseItem"] = new JObject { ["SC_Resource_Broadcast"] = oreBroadcasts["SC_Resource_Broadcast"] }; // drop 3: Ore 1000
-        sync["currentKuangshi"] = 66000;
         PlayerData.AddBagInfo(box);
         try
         {
@@ -139,7 +137,6 @@ public class FactoryTests
         finally
         {
             casts["CS_UseItem"] = oreBroadcasts;
-            sync["currentKuangshi"] = 65000;
             PlayerData.SetIslandOre(Iid, 65000);
             PlayerData.ItemList.Remove(box);
             Home();
