@@ -568,7 +568,7 @@ public class UI_BuildingPopup2 : MonoBehaviour
                                 {
                                     minelv = minebuildingInfo.level;
                                 }
-                                DefenseBudlingDB dddb = GameLocalData.GetDefenseBudlingDB((int)m_BData.id, minelv);
+                                DefenseBudlingDB dddb = GameLocalData.GetDefenseBudlingDB(m_BData.buildingID, minelv);
                                 FangyuBuildingInfo info = PlayerData.GetFyBuilding(iid, _id);
                                 info.endTime = endtime;
                                 if (TimeTools.GetSpanTime(endtime) <= 0)
@@ -914,7 +914,7 @@ public class UI_BuildingPopup2 : MonoBehaviour
         if (data.buildTime > 0 && TimeTools.GetSpanTime2(data.buildTime) > 0)
         {
             transform.Find("shengji/lvup1").gameObject.SetActive(true);
-            if (!transform.Find("shengji/anniu/qiuzhu").gameObject.activeSelf)
+            if (!transform.Find("shengji/anniu/qiuzhu").gameObject.activeSelf && !transform.Find("shengji/anniu/mianfei").gameObject.activeSelf)
             {
                 transform.Find("shengji/anniu/shengji").gameObject.SetActive(true);
             }
@@ -1549,7 +1549,7 @@ public class UI_BuildingPopup2 : MonoBehaviour
                                     {
                                         minelv = minebuildingInfo.level;
                                     }
-                                    DefenseBudlingDB dddb = GameLocalData.GetDefenseBudlingDB((int)data.id, minelv);
+                                    DefenseBudlingDB dddb = GameLocalData.GetDefenseBudlingDB(data.buildingID, minelv);
                                     FangyuBuildingInfo info = PlayerData.GetFyBuilding(iid, _id);
                                     info.endTime = endtime;
                                     //计数
@@ -1932,7 +1932,7 @@ public class UI_BuildingPopup2 : MonoBehaviour
         if (data.buildTime > 0 && TimeTools.GetSpanTime2(data.buildTime) > 0)
         {
             transform.Find("shengji/lvup1").gameObject.SetActive(true);
-            if (!transform.Find("shengji/anniu/qiuzhu").gameObject.activeSelf)
+            if (!transform.Find("shengji/anniu/qiuzhu").gameObject.activeSelf && !transform.Find("shengji/anniu/mianfei").gameObject.activeSelf)
             {
                 transform.Find("shengji/anniu/shengji").gameObject.SetActive(true);
             }
