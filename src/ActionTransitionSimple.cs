@@ -16,6 +16,11 @@ public class ActionTransitionSimple : ActionTransitionBase
 
     protected void Init(Texture tex1, Texture tex2, string prefabName)
     {
+        Object prefab = Resources.Load(prefabName);
+        if (prefab != null)
+        {
+            m_Root = GameObject.Instantiate(prefab) as GameObject;
+        }
         if (m_Root != null)
         {
             m_uiTex = m_Root.GetComponent<UITexture>();

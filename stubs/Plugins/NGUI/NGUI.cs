@@ -90,7 +90,7 @@ public class UISprite : UIWidget
 
 public class UITexture : UIWidget
 {
-    public Material material;
+    public Material material = new Material((Shader)null); // blank, as the absent art's material
 }
 
 [Serializable]
