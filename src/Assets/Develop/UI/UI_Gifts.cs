@@ -183,6 +183,10 @@ public class UI_Gifts : MonoBehaviour {
 	{
 		if (!CheckGiftGroup())
 		{
+			if (GetGiftsGroupNum() == 0)
+			{
+				return;
+			}
 			if (m_CurGroup >= GetGiftsGrouplist()[GetGiftsGroupNum()-1])
 			{
 				MinusGroup();
@@ -201,6 +205,10 @@ public class UI_Gifts : MonoBehaviour {
 
 	private void AddGroup()
 	{
+		if (GetGiftsGroupNum() == 0)
+		{
+			return;
+		}
 		m_CurGroup ++;
 
 		if (m_CurGroup > GetGiftsGrouplist()[GetGiftsGroupNum()-1])
@@ -215,6 +223,10 @@ public class UI_Gifts : MonoBehaviour {
 
 	private void MinusGroup()
 	{
+		if (GetGiftsGroupNum() == 0)
+		{
+			return;
+		}
 		m_CurGroup --;
 
 		if (m_CurGroup < GetGiftsGrouplist()[0])
