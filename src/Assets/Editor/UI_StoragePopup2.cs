@@ -325,7 +325,9 @@ public class UI_StoragePopup2 : MonoBehaviour
 				Transform _stripTran = _tran.Find("jindu");
 				
 				string _valInput = _tran.Find("num1").GetComponent<UIInput>().value;
-				int _num = int.Parse(_valInput) + 1;
+				int _num;
+				int.TryParse(_valInput, out _num);
+				_num += 1;
 
 				if (_num <= 0)
 				{
@@ -351,7 +353,9 @@ public class UI_StoragePopup2 : MonoBehaviour
 				Transform _stripTran = _tran.Find("jindu");
 				
 				string _valInput = _tran.Find("num1").GetComponent<UIInput>().value;
-				int _num = int.Parse(_valInput) - 1;
+				int _num;
+				int.TryParse(_valInput, out _num);
+				_num -= 1;
 
 				if (_num <= 0)
 				{
