@@ -701,14 +701,13 @@ public class UI_FleetPopup1 : MonoBehaviour
             {
                 continue;
             }
-            if (m_Data.spaceShipList[i].speed < speed)
             {
                 long se = m_Data.spaceShipList[i].speed;
 
                 List<GameLocalData.BUFFTYPE> list = new List<GameLocalData.BUFFTYPE>();
                 list.Add(GameLocalData.BUFFTYPE.AddShipSpe);
                 list.Add(GameLocalData.BUFFTYPE.AlShipSpeed);
-                speed = (int)PlayerData.GetTrueNumByBuff(se, list,PlayerData.IslandList[PlayerData.MainLandIndex].id, true,1,false);
+                speed = Mathf.Min(speed, (int)PlayerData.GetTrueNumByBuff(se, list,PlayerData.IslandList[PlayerData.MainLandIndex].id, true,1,false));
             }
             volume += m_Data.spaceShipList[i].curCnt * m_Data.spaceShipList[i].volume;
 
@@ -739,7 +738,8 @@ public class UI_FleetPopup1 : MonoBehaviour
             
             SpaceShipData shipData = m_Data.spaceShipList[index];
             string value = parent.Find("num1").GetComponent<UIInput>().value;
-            int numc = int.Parse(value);
+            int numc;
+            int.TryParse(value, out numc);
             numc += 1;
             if (numc < 0)
             {
@@ -768,7 +768,8 @@ public class UI_FleetPopup1 : MonoBehaviour
             
             SpaceShipData shipData = m_Data.spaceShipList[index];
             string value = parent.Find("num1").GetComponent<UIInput>().value;
-            int numc = int.Parse(value);
+            int numc;
+            int.TryParse(value, out numc);
             numc -= 1;
             if (numc < 0)
             {
