@@ -135,9 +135,10 @@ public class UI_AllianceApplyList : MonoBehaviour
             UIEventListener.Get(clone.transform.Find("lananniu").gameObject).onClick = delegate (GameObject co)
             {
                 int _index = int.Parse(co.transform.parent.name);
-                StartCoroutine(NetCmd.ProcessReq(m_Data.applyList[_index].id, 1, delegate ()
+                ApplyData _data = m_Data.applyList[_index];
+                StartCoroutine(NetCmd.ProcessReq(_data.id, 1, delegate ()
                 {
-                    m_Data.applyList.RemoveAt(_index);
+                    m_Data.applyList.Remove(_data);
 
                     m_CurScY = transform.Find("sc1/ScrollView").localPosition.y;
                     m_CurClipY = transform.Find("sc1/ScrollView").GetComponent<UIPanel>().clipOffset.y;
@@ -149,9 +150,10 @@ public class UI_AllianceApplyList : MonoBehaviour
             UIEventListener.Get(clone.transform.Find("honganniu").gameObject).onClick = delegate (GameObject co)
             {
                 int _index = int.Parse(co.transform.parent.name);
-                StartCoroutine(NetCmd.ProcessReq(m_Data.applyList[_index].id, 2, delegate ()
+                ApplyData _data = m_Data.applyList[_index];
+                StartCoroutine(NetCmd.ProcessReq(_data.id, 2, delegate ()
                 {
-                    m_Data.applyList.RemoveAt(_index);
+                    m_Data.applyList.Remove(_data);
 
                     m_CurScY = transform.Find("sc1/ScrollView").localPosition.y;
                     m_CurClipY = transform.Find("sc1/ScrollView").GetComponent<UIPanel>().clipOffset.y;
