@@ -456,6 +456,11 @@ public partial class NetCmd
                 PlayerData.VipInfo.paygiftlist = obj.payGift;
                 PlayerData.VipInfo.loginexp = obj.loginExp;
                 PlayerData.VipInfo.addexpTime = obj.addExpTime;
+
+                if (callback != null)
+                {
+                    callback();
+                }
             }
 
         }, true));
