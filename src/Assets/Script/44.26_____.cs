@@ -284,7 +284,7 @@ public class UI_MailMain : MonoBehaviour
 		UIEventListener.Get(base.transform.Find("bottom/anniu/ziyuanjianzu/ziyuandi2").gameObject, "m_bookmark", true).onClick = delegate(GameObject _obj)
 		{
 			this.m_Data.type = 0;
-			this.Init(UI_MailMain.GetMailData(0, this.m_Data.mode, 9), 0, 9, this.m_ScY, 0f);
+			this.Init(UI_MailMain.GetMailData(0, 0, 9), 0, 9, this.m_ScY, 0f);
 			base.transform.Find("sc/ScrollView/nbpos2").localPosition = this.m_nbpos2Pos;
 		};
 		UIEventListener.Get(base.transform.Find("bottom/anniu/gongye/ziyuandi2").gameObject, "m_bookmark", true).onClick = delegate(GameObject _obj)
@@ -301,7 +301,7 @@ public class UI_MailMain : MonoBehaviour
 			}
 			base.StartCoroutine(NetCmd.GetMailInfoList(list2, delegate(List<MailInfo> slist)
 			{
-				this.Init(UI_MailMain.GetMailData(1, this.m_Data.mode, 9), 0, 9, this.m_ScY, 0f);
+				this.Init(UI_MailMain.GetMailData(1, 0, 9), 0, 9, this.m_ScY, 0f);
 			}));
 			base.transform.Find("sc/ScrollView/nbpos2").localPosition = this.m_nbpos2Pos;
 		};
@@ -319,7 +319,7 @@ public class UI_MailMain : MonoBehaviour
 			}
 			base.StartCoroutine(NetCmd.GetAllianceMailList(list2, delegate(List<MailInfo> slist)
 			{
-				this.Init(UI_MailMain.GetMailData(2, this.m_Data.mode, 9), 0, 9, this.m_ScY, 0f);
+				this.Init(UI_MailMain.GetMailData(2, 0, 9), 0, 9, this.m_ScY, 0f);
 			}));
 			base.transform.Find("sc/ScrollView/nbpos2").localPosition = this.m_nbpos2Pos;
 		};
@@ -337,7 +337,7 @@ public class UI_MailMain : MonoBehaviour
 			}
 			base.StartCoroutine(NetCmd.GetChatInfoList(list2, delegate(List<ChatInfo> slist)
 			{
-				this.Init(UI_MailMain.GetMailData(3, this.m_Data.mode, 9), 0, 9, this.m_ScY, 0f);
+				this.Init(UI_MailMain.GetMailData(3, 0, 9), 0, 9, this.m_ScY, 0f);
 			}));
 			base.transform.Find("sc/ScrollView/nbpos2").localPosition = this.m_nbpos2Pos;
 		};
@@ -406,7 +406,7 @@ public class UI_MailMain : MonoBehaviour
 							this.m_UnreadeNumDic[this.m_Data.type]--;
 							for (int j = 0; j < this.m_MailList[this.m_Data.type].Count; j++)
 							{
-								if (this.m_MailList[this.m_Data.type][j].isChoose && !this.m_MailList[this.m_Data.type][j].isRead)
+								if (this.m_MailList[this.m_Data.type][j].isChoose && !this.m_MailList[this.m_Data.type][j].isRead && this.m_MailList[this.m_Data.type][j].id == infoList[i].reportid)
 								{
 									infoList[i].type2 = this.m_MailList[this.m_Data.type][j].subtype;
 									infoList[i].time = this.m_MailList[this.m_Data.type][j].time;
@@ -606,7 +606,7 @@ public class UI_MailMain : MonoBehaviour
 					{
 						if (!base.transform.Find("sc/ScrollView").GetComponent<UIScrollView>().isDragging)
 						{
-							if (this.m_IndexMax < this.m_MailIDList[this.m_Data.type].Count - 1)
+							if (this.m_IsRefresh && this.m_IndexMax < this.m_MailIDList[this.m_Data.type].Count - 1)
 							{
 								this.m_IndexMin += 10;
 								this.m_IndexMax += 10;
@@ -1022,9 +1022,15 @@ public class UI_MailMain : MonoBehaviour
 						if (this.m_MailList[this.m_Data.type][i].isEdit && this.m_MailList[this.m_Data.type][i].moveEnd)
 						{
 							this.m_MailList[this.m_Data.type][i].isEdit = false;
-							this.m_ObjList[i].transform.Find("anniu").gameObject.SetActive(false);
-							Vector3 toPos = new Vector3(-1f, this.m_ObjList[i].transform.Find("liebiao").localPosition.y, this.m_ObjList[i].transform.Find("liebiao").localPosition.z);
-							iAction.AddAction(this.m_ObjList[i].transform.Find("liebiao").gameObject, new ActionMoveTo(0.15f, toPos));
+							for (int j = 0; j < this.m_ObjList.Count; j++)
+							{
+								if (this.m_ObjList[j].name == i.ToString())
+								{
+									this.m_ObjList[j].transform.Find("anniu").gameObject.SetActive(false);
+									Vector3 toPos = new Vector3(-1f, this.m_ObjList[j].transform.Find("liebiao").localPosition.y, this.m_ObjList[j].transform.Find("liebiao").localPosition.z);
+									iAction.AddAction(this.m_ObjList[j].transform.Find("liebiao").gameObject, new ActionMoveTo(0.15f, toPos));
+								}
+							}
 						}
 					}
 				};
@@ -1365,7 +1371,7 @@ public class UI_MailMain : MonoBehaviour
 								{
 									for (int j = 0; j < this.m_MailList[this.m_Data.type].Count; j++)
 									{
-										if (this.m_MailList[this.m_Data.type][j].isChoose && !this.m_MailList[this.m_Data.type][j].isRead)
+										if (j == index3)
 										{
 											infoList[0].type2 = this.m_MailList[this.m_Data.type][j].subtype;
 											infoList[0].time = this.m_MailList[this.m_Data.type][j].time;
