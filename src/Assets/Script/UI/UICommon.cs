@@ -185,7 +185,9 @@ public class UICommon
         while (queue.Count > 0)
         {
             Transform child = queue.Dequeue();
-            child.gameObject.GetComponent<Renderer>().enabled = isRender;
+            Renderer renderer = child.gameObject.GetComponent<Renderer>();
+            if (renderer != null)
+                renderer.enabled = isRender;
             for (int i = 0; i < child.childCount; i++)
             {
                 queue.Enqueue(child.GetChild(i));
