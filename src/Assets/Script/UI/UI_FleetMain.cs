@@ -580,7 +580,7 @@ public class UI_FleetMain : MonoBehaviour {
             GameObject obj = (GameObject)GameObject.Instantiate(templeteObj);
             obj.transform.parent = templeteObj.transform.parent;
             obj.transform.localScale = new Vector3(1, 1, 1);
-            obj.transform.localPosition = templeteObj.transform.localPosition + new Vector3(i % 5 * deltaX, i / 5 * deltaY, 0);
+            obj.transform.localPosition = templeteObj.transform.localPosition + new Vector3(i % 2 * deltaX, i / 2 * deltaY, 0);
             obj.SetActive(true);
             m_UnuseObjList.Add(obj);
             refreshUnuseObj(obj, unuseFleetList[i], i);
