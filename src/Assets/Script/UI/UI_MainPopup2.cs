@@ -254,12 +254,14 @@ public class UI_MainPopup2 : MonoBehaviour {
 		if(m_ticks %5==0  && PlayerData.DataChange)
 		{
 
-			refreshRes(CreateData());
+			m_Data = CreateData();
+			refreshRes(m_Data);
 
 			//setup data finish
 			PlayerData.DataHasRefresh();
 
-			refreshType(m_Type, CreateData());
+			refreshType(m_Type, m_Data);
+			refreshItem(m_Type, m_Data);
 
             
 		}
