@@ -28,6 +28,8 @@ public class UI_Shop : MonoBehaviour
 
     private float m_ScY;
 
+    private Coroutine m_CreateCoroutine;
+
     public static void CreateShopFrame(int type, Action callback = null, Action callback2 = null)
     {
         UI_Shop.CreateShop(ShopData.createData(), type, callback, callback2);
@@ -239,7 +241,9 @@ public class UI_Shop : MonoBehaviour
             Destroy(m_GoodObjList[i]);
         }
         m_GoodObjList.Clear();
-        StartCoroutine(createobjs(data, obj, dx, dy));
+        if (m_CreateCoroutine != null)
+            StopCoroutine(m_CreateCoroutine);
+        m_CreateCoroutine = StartCoroutine(createobjs(data, obj, dx, dy));
         m_IndexMin = 0;
         m_IndexMax = 19;
     }
