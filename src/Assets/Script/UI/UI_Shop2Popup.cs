@@ -191,7 +191,9 @@ public class UI_Shop2Popup : MonoBehaviour
             int max = m_Data.buyNumMax; ;
             Transform jin = parent.Find("jin1");
             string val = parent.Find("num1").GetComponent<UIInput>().value;
-            int curV = int.Parse(val) + 1;
+            int curV;
+            int.TryParse(val, out curV);
+            curV += 1;
             if (curV < 0)
             {
                 curV = 0;
@@ -216,7 +218,9 @@ public class UI_Shop2Popup : MonoBehaviour
             Transform jin = parent.Find("jin1");
             string val = parent.Find("num1").GetComponent<UIInput>().value;
 
-            int curV = int.Parse(val) - 1;
+            int curV;
+            int.TryParse(val, out curV);
+            curV -= 1;
             if (curV < 0)
             {
                 curV = 0;
