@@ -21,6 +21,7 @@ public class UI_CaptainExchange : MonoBehaviour
 
     long m_ticks = 0;
     bool m_flag = false;
+    bool m_heldBuy = false;
 
     public static void OpenUICaptainExchange(int heroid)
     {
@@ -174,6 +175,7 @@ public class UI_CaptainExchange : MonoBehaviour
 
         UIEventListener.Get(m_btnExchange.transform.Find("anniu1").gameObject).onClick = delegate (GameObject btn)
         {
+            if (m_heldBuy) return;
             btn.GetComponent<BoxCollider>().enabled = false;
             StartCoroutine(NetCmd.GetBuyChuanzhangShop(m_ItemID, delegate ()
             {
@@ -188,6 +190,7 @@ public class UI_CaptainExchange : MonoBehaviour
             if (statue)
             {
                 Debug.Log("onpress");
+                m_heldBuy = false;
                 m_flag = true;
             }
             else
@@ -284,8 +287,9 @@ public class UI_CaptainExchange : MonoBehaviour
         }
         if (m_ticks % 10 == 0)
         {
-            if (m_flag == true)
+            if (m_flag == true && m_btnExchange.transform.Find("anniu1").GetComponent<BoxCollider>().enabled)
             {
+                m_heldBuy = true;
                 m_btnExchange.transform.Find("anniu1").GetComponent<BoxCollider>().enabled = false;
                 StartCoroutine(NetCmd.GetBuyChuanzhangShop(m_ItemID, delegate ()
                 {
