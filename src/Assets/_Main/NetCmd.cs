@@ -1014,7 +1014,10 @@ public partial class NetCmd
                     if (obj.info.content.Length > 15)
                     {
                         obj.info.content = obj.info.content.Replace("\n", string.Empty);
-                        obj.info.content = obj.info.content.Substring(0, 15) + "...";
+                        if (obj.info.content.Length > 15)
+                        {
+                            obj.info.content = obj.info.content.Substring(0, 15) + "...";
+                        }
                     }
                     info.lastContent = obj.info.content;
                     info.lastContentroleName = obj.info.name;
@@ -1075,7 +1078,10 @@ public partial class NetCmd
                             if (obj.info.content.Length > 15)
                             {
                                 obj.info.content = obj.info.content.Replace("\n", string.Empty);
-                                obj.info.content = obj.info.content.Substring(0, 15) + "...";
+                                if (obj.info.content.Length > 15)
+                                {
+                                    obj.info.content = obj.info.content.Substring(0, 15) + "...";
+                                }
                             }
                         }
                         if (PlayerData.ChatDic.ContainsKey(obj.groupId))
@@ -1167,8 +1173,11 @@ public partial class NetCmd
                             {
                                 PlayerData.MyAlliance.chatinfo.lastContent =
                                     PlayerData.MyAlliance.chatinfo.lastContent.Replace("\n", string.Empty);
-                                PlayerData.MyAlliance.chatinfo.lastContent =
-                                    PlayerData.MyAlliance.chatinfo.lastContent.Substring(0, 15) + "...";
+                                if (PlayerData.MyAlliance.chatinfo.lastContent.Length > 15)
+                                {
+                                    PlayerData.MyAlliance.chatinfo.lastContent =
+                                        PlayerData.MyAlliance.chatinfo.lastContent.Substring(0, 15) + "...";
+                                }
                             }
 
                             PlayerData.MyAlliance.chatinfo.contentTime = obj.info.time;
@@ -1225,7 +1234,10 @@ public partial class NetCmd
                                 if (obj.info.content.Length > 15)
                                 {
                                     obj.info.content = obj.info.content.Replace("\n", string.Empty);
-                                    obj.info.content = obj.info.content.Substring(0, 15) + "...";
+                                    if (obj.info.content.Length > 15)
+                                    {
+                                        obj.info.content = obj.info.content.Substring(0, 15) + "...";
+                                    }
                                 }
                             }
                         }
@@ -1593,11 +1605,11 @@ public partial class NetCmd
                         PlayerData.IslandList[i].protectendtime = obj.endTime;
                         PlayerData.IslandList[i].protectbegintime= obj.beginTime;
                         PlayerData.IslandList[i].xinshouHudun = (int)PlayerData.XinShouHuDun.EXHaust;
-                    }
-                    MapInfo info = PlayerData.GetMapInfo(PlayerData.IslandList[i].x, PlayerData.IslandList[i].y);
-                    if (info != null && info.iInfo != null)
-                    {
-                        info.iInfo.hudunType = 1;
+                        MapInfo info = PlayerData.GetMapInfo(PlayerData.IslandList[i].x, PlayerData.IslandList[i].y);
+                        if (info != null && info.iInfo != null)
+                        {
+                            info.iInfo.hudunType = 1;
+                        }
                     }
                     UI_ExpeditionMain expUi = UIFactory.FindUI<UI_ExpeditionMain>();
                     if (expUi != null)
@@ -2309,6 +2321,10 @@ public partial class NetCmd
                     else
                     {
                         PlayerData.GuildGifts.Remove(PlayerData.GuildGifts[0]);
+                        for (int j = 0; j < PlayerData.GuildGifts.Count; j++)
+                        {
+                            PlayerData.GuildGifts[j].index = j;
+                        }
                         GuildGiftInfo info1 = new GuildGiftInfo();
                         info1.endtime = obj.info.endTime;
                         info1.id = obj.info.itemId;
