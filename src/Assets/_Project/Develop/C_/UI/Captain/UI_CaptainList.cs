@@ -156,8 +156,8 @@ public class UI_CaptainList : MonoBehaviour
 		transform.Find("yongyou/sc2/ScrollView/yin2").gameObject.SetActive(false);
 		transform.Find("yongyou/sc2/ScrollView/yin3").gameObject.SetActive(false);
 		transform.Find("yongyou/sc2/ScrollView/yin4").gameObject.GetComponent<BoxCollider>().enabled = false;
-		m_ScY1 = transform.Find("duihuan/sc1/ScrollView").localPosition.y;
-		m_ScY2 = transform.Find("yongyou/sc2/ScrollView").localPosition.y;
+		m_ScY1 = transform.Find("yongyou/sc2/ScrollView").localPosition.y;
+		m_ScY2 = transform.Find("duihuan/sc1/ScrollView").localPosition.y;
 	}
 
 	void Start () {}
@@ -175,7 +175,7 @@ public class UI_CaptainList : MonoBehaviour
 				}
 				m_IndexMin2++;
 				m_IndexMax2++;
-				m_csObjList[i].transform.localPosition = m_FirstPos2 + new Vector3(m_IndexMax2 % 2 * m_DeltaX2, m_IndexMax2 / 2 * m_DeltaY2, 0);
+				m_csObjList[i].transform.localPosition = m_FirstPos2 + new Vector3(0, m_IndexMax2 * m_DeltaY2, 0);
 				setCsObj(m_csObjList[i], m_Data.csList[m_IndexMax2], m_IndexMax2);
 				continue;
 			} 
@@ -187,7 +187,7 @@ public class UI_CaptainList : MonoBehaviour
 				}
 				m_IndexMin2--;
 				m_IndexMax2--;
-				m_csObjList[i].transform.localPosition = m_FirstPos2 + new Vector3(m_IndexMin2 % 2 * m_DeltaX2, m_IndexMin2 / 2 * m_DeltaY2, 0);
+				m_csObjList[i].transform.localPosition = m_FirstPos2 + new Vector3(0, m_IndexMin2 * m_DeltaY2, 0);
 				setCsObj(m_csObjList[i], m_Data.csList[m_IndexMin2], m_IndexMin2);
 				continue;
 			}
@@ -344,8 +344,8 @@ public class UI_CaptainList : MonoBehaviour
 		m_IndexMin2 = 0;
 		m_IndexMax2 = 15;
 		m_FirstPos2 = tObj.transform.localPosition;
-		m_MinY2 = m_FirstPos1.y - deltaY;
-		m_MaxY2 = m_FirstPos1.y + deltaY * 7;
+		m_MinY2 = m_FirstPos2.y - deltaY;
+		m_MaxY2 = m_FirstPos2.y + deltaY * 15;
 		m_DeltaY2 = deltaY;
 	}
 
@@ -401,6 +401,7 @@ public class UI_CaptainList : MonoBehaviour
 		obj.name = index.ToString ();
 		obj.transform.Find ("chuanzhang").GetComponent<UILabel> ().text = cd.name;
 		obj.transform.Find ("Lv50").GetComponent<UILabel> ().text = "Lv" + cd.lv.ToString ();
+		ClearStars(obj.transform.Find ("xing/xing1").gameObject);
 		UITool.ChangeSprIcon(obj.transform.Find("touxiang/tou").GetComponent<UISprite> (), cd.icon);
 		obj.transform.Find ("touxiang/touxiangkuang4").gameObject.SetActive (false);
 		switch(cd.quality)
@@ -447,6 +448,7 @@ public class UI_CaptainList : MonoBehaviour
 		obj.name = index.ToString ();
 		obj.transform.Find ("chuanzhang").GetComponent<UILabel> ().text = cd.name;
 		obj.transform.Find ("99999").GetComponent<UILabel> ().text = cd.cost.ToString ();
+		ClearStars(obj.transform.Find ("xing/xing1").gameObject);
 		obj.transform.Find ("yongyou").GetComponent<UILabel> ().text = GameLocalData.GetLocalText("has") + ": " + cd.hasCnt;
 		UITool.ChangeSprIcon(obj.transform.Find("touxiang/tou").GetComponent<UISprite> (), cd.icon);
 		
@@ -496,6 +498,17 @@ public class UI_CaptainList : MonoBehaviour
 		_obj.transform.localScale = new Vector3 (1, 1, 1);
 		_obj.transform.localPosition = tobj.transform.localPosition + new Vector3 (deltaX * index, 0, 0);
 		_obj.SetActive (true);
+	}
+
+	private void ClearStars(GameObject tobj)
+	{
+		foreach (Transform child in tobj.transform.parent)
+		{
+			if (child.name == tobj.name + "(Clone)")
+			{
+				Destroy(child.gameObject);
+			}
+		}
 	}
 }
 
