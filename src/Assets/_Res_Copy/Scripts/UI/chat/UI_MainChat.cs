@@ -301,19 +301,18 @@ public class UI_MainChat : MonoBehaviour
 			keys.Sort(sortPage);
 
 			int pagenum = m_UnreadNum;
+			int page = (pagenum - 1) / 10 + 1;
+			int line = (pagenum - 1) % 10;
 
-			if (pagenum < 30)
+			if (pagenum < 30 && m_ObjList.ContainsKey(page))
 			{
 			
 			}
 			else
 			{
-				m_Data.maxPage = pagenum / 10 + 1;
+				m_Data.maxPage = page;
 				Init(m_Data, m_Type, 0, false);
 			}
-				
-			int page = pagenum / 10 + 1;
-			int line = pagenum % 10 - 1;
 
 			transform.Find("thirdPanel/weidu").gameObject.SetActive(false);
 
@@ -575,6 +574,9 @@ public class UI_MainChat : MonoBehaviour
 		
 			daa.attachmentId = m_AttachId;
 			daa.attachmentTime = m_AttachTime;
+
+			m_AttachId = 0;
+			m_AttachTime = 0;
 		
 			if (daa.attachmentId > 0)
 			{
@@ -1237,7 +1239,7 @@ public class UI_MainChat : MonoBehaviour
 			m_Data.chatlist.Add(1, new List<ChatData>() { daa });
 		}
 
-		if (m_ObjList.Count > 0 && !m_Data.chatlist.ContainsKey(1))
+		if (m_ObjList.Count > 0 && !m_ObjList.ContainsKey(1))
 		{
 			transform.Find("thirdPanel/xiangxia").gameObject.SetActive(true);
 			return;
