@@ -1136,6 +1136,11 @@ public class UI_Task : MonoBehaviour
                     UI_TaskPopup.Create(m_Data.DailyTask[index]);
                 };
             }
+            for (int i = m_TaskList.Count - 1; i >= data.DailyTask.Count; i--)
+            {
+                Destroy(m_TaskList[i]);
+                m_TaskList.RemoveAt(i);
+            }
         }
 
     }
