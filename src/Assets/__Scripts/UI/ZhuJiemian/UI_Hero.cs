@@ -572,7 +572,7 @@ public class UI_Hero : MonoBehaviour
 		if (addCnt > 0)
 		{
 			int temp = addexpid;
-			yield return StartCoroutine(NetCmd.AddWujiangExp(m_HeroLongid, addexpid, m_AddCnt, delegate {
+			yield return StartCoroutine(NetCmd.AddWujiangExp(m_HeroLongid, addexpid, addCnt, delegate {
 				Captain cp = PlayerData.GetCaptain(m_HeroLongid);
 				if(!isBack)
 				{
@@ -1181,7 +1181,7 @@ public class UI_Hero : MonoBehaviour
 			m_Ticks = 0;
 			isclick = true;
 		}else{
-			if (m_AddCnt > 0)
+			if (m_AddCnt > 0 && m_IsContiAdd)
 			{
 				StartCoroutine(NetCmd.AddWujiangExp(m_HeroLongid, m_Additem, m_AddCnt, delegate { }));
 			}
@@ -1210,7 +1210,7 @@ public class UI_Hero : MonoBehaviour
 			m_Ticks = 0;
 			isclick = true;
 		}else{
-			if (m_AddCnt > 0)
+			if (m_AddCnt > 0 && m_IsContiAdd)
 			{
 				StartCoroutine(NetCmd.AddWujiangExp(m_HeroLongid, m_Additem, m_AddCnt, delegate { }));
 			}
@@ -1239,7 +1239,7 @@ public class UI_Hero : MonoBehaviour
 			m_Ticks = 0;
 			isclick = true;
 		}else{
-			if (m_AddCnt > 0)
+			if (m_AddCnt > 0 && m_IsContiAdd)
 			{
 				StartCoroutine(NetCmd.AddWujiangExp(m_HeroLongid, m_Additem, m_AddCnt, delegate { }));
 			}
@@ -1268,7 +1268,7 @@ public class UI_Hero : MonoBehaviour
 			m_Ticks = 0;
 			isclick = true;
 		}else{
-			if (m_AddCnt > 0)
+			if (m_AddCnt > 0 && m_IsContiAdd)
 			{
 				StartCoroutine(NetCmd.AddWujiangExp(m_HeroLongid, m_Additem, m_AddCnt, delegate { }));
 			}
@@ -1297,7 +1297,7 @@ public class UI_Hero : MonoBehaviour
 			m_Ticks = 0;
 			isclick = true;
 		}else{
-			if (m_AddCnt > 0)
+			if (m_AddCnt > 0 && m_IsContiAdd)
 			{
 				StartCoroutine(NetCmd.AddWujiangExp(m_HeroLongid, m_Additem, m_AddCnt, delegate { }));
 			}
