@@ -496,7 +496,9 @@ public class UI_MainPop1 : MonoBehaviour
             }
             var chang = _par.Find("chang");
             string s = _par.Find("num1").GetComponent<UIInput>().value;
-            long _num = int.Parse(s) + 1;
+            long _num;
+            long.TryParse(s, out _num);
+            _num += 1;
 
             if (_num < 0)
                 _num = 0;
@@ -552,7 +554,9 @@ public class UI_MainPop1 : MonoBehaviour
             }
             var chang = _par.Find("chang");
             string s = _par.Find("num1").GetComponent<UIInput>().value;
-            long _num = int.Parse(s) - 1;
+            long _num;
+            long.TryParse(s, out _num);
+            _num -= 1;
 
             if (_num < 0)
                 _num = 0;
