@@ -356,6 +356,7 @@ public class UIFactory
     {
         s_UIObjDic.Clear();
 		s_UIStaticObjDic.Clear ();
+        m_IsTakePhoto = false;
     }
 
 
