@@ -178,7 +178,8 @@ public partial class UI_ExpeditionMain : MonoBehaviour
         }
         else if (UI_MainChat.CurPage == 2)
         {
-            tips = PlayerData.MyAlliance.chatinfo.lastContentroleName + ": " + PlayerData.MyAlliance.chatinfo.lastContent;
+            if (PlayerData.MyAlliance != null && PlayerData.MyAlliance.info != null)
+                tips = PlayerData.MyAlliance.chatinfo.lastContentroleName + ": " + PlayerData.MyAlliance.chatinfo.lastContent;
         }
         else if (UI_MainChat.CurPage == 3)
         {
