@@ -305,7 +305,7 @@ public class UI_Yiji : MonoBehaviour {
 	public void AddTeam(YijiPosData pd)
 	{
 		m_Data.posList.Add (pd);
-		if(m_Data.posList.Count < 20)
+		if(m_Data.posList.Count <= 20)
 		{
 			GameObject orignobj = transform.Find ("sc/ScrollView/zu1").gameObject;
 			GameObject tmpobj = Instantiate(orignobj) as GameObject;
