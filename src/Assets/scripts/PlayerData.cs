@@ -2912,7 +2912,7 @@ public class PlayerData
             if (instance.bufList[i].expiredTime == 0 || TimeTools.GetSpanTime(instance.bufList[i].expiredTime) > 0)
             {
                 BuffDB db = GameLocalData.GetBuffDBByID(instance.bufList[i].bufId);
-                if (db.GroupId == (int)GameLocalData.BUFFTYPE.YujingBanjin)
+                if (info != null && db.GroupId == (int)GameLocalData.BUFFTYPE.YujingBanjin)
                 {
                     int panxin = int.Parse(GameLocalData.GetSettingDBByParam("PerPointDistance").Value);
                     int subpan = db.Value * panxin;
@@ -3590,7 +3590,7 @@ public class PlayerData
             {
                 if (item.Key < 0)
                 {
-                    typeNums.Add(GameLocalData.GetLocalText(GameLocalData.GetPartRecipeDBByID(item.Key).Name));
+                    typeNums.Add(GameLocalData.GetLocalText(GameLocalData.GetPartRecipeDBByID(-item.Key).Name));
                 }
                 else
                 {
@@ -3860,7 +3860,7 @@ public class PlayerData
                                     {
                                         temp = bi.level;
                                     }
-                                    FangyuBuildingInfo fb = PlayerData.GetFyBuilding(PlayerData.IslandList[PlayerData.MainLandIndex].id, id);
+                                    FangyuBuildingInfo fb = PlayerData.GetFyBuilding(iid, id);
                                     fb.endTime = 0L;
                                     DefenseBudlingDB db = GameLocalData.GetDefenseBudlingDB(id, temp);
 
@@ -5217,6 +5217,10 @@ public class PlayerData
         {
             if (PlayerData.ScienceInfoDic[instance.islandList[instance.mainLandIndex].id][i].status != 3)
             {
+                if (valid_index == ret.Count)
+                {
+                    ret.Add(ScienceListData.CreateData());
+                }
                 ret[valid_index].id = PlayerData.ScienceInfoDic[instance.islandList[instance.mainLandIndex].id][i].tmpId;
                 ret[valid_index].name = GameLocalData.GetLocalText(GameLocalData.GetTechnologyDBByTID(PlayerData.ScienceInfoDic[instance.islandList[instance.mainLandIndex].id][i].tmpId).name);
                 ret[valid_index].icon = GameLocalData.GetTechnologyDBByTID(PlayerData.ScienceInfoDic[instance.islandList[instance.mainLandIndex].id][i].tmpId).Icon;
@@ -5224,6 +5228,7 @@ public class PlayerData
 
                 ret[valid_index].allSec = GameLocalData.GetTechnologyDBByTIDLV(PlayerData.ScienceInfoDic[instance.islandList[instance.mainLandIndex].id][i].tmpId, PlayerData.ScienceInfoDic[instance.islandList[instance.mainLandIndex].id][i].level).Time;
                 ret[valid_index].allSec = (int)GetTrueNumByBuff(ret[valid_index].allSec * 10, GameLocalData.BUFFTYPE.ResearchSpe, PlayerData.IslandList[PlayerData.MainLandIndex].id, false, 1) / 10;
+                valid_index++;
             }
         }
 
