@@ -187,6 +187,7 @@ public class UI_AllianceShop : MonoBehaviour {
         }
     }
     private void RefreshList(AllianceShopData data, int type, GameObject obj, float dx, float dy) {
+        StopAllCoroutines();
         for (int i = 0; i < m_GoodObjList.Count; ++i) {
             Destroy(m_GoodObjList[i]);
         }
