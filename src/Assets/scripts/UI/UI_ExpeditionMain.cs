@@ -516,7 +516,7 @@ public partial class UI_ExpeditionMain : MonoBehaviour
 				m_ObjDetail.transform.Find ("caidan/xinxi/bierencaiji/xxnr1").GetComponent<UILabel>().text = GameLocalData.GetLocalText("returning");
 				int shengyu = TimeTools.GetSpanTime(line.time);
 				m_ObjDetail.transform.Find ("caidan/xinxi/bierencaiji/xxnr2").GetComponent<UILabel>().text = UITool.ChangeSecToTime (shengyu/10);
-				MonoBehaviour mono = m_ObjDetail.AddComponent<MonoBehaviour> ();
+				MonoBehaviour mono = m_ObjDetail.AddComponent<CoroutineHost> ();
 				mono.StartCoroutine (refreshShipTime (m_ObjDetail.transform.Find ("caidan/xinxi/bierencaiji/xxnr2").GetComponent<UILabel> (), shengyu/10));
 			} 
 			else 
@@ -526,7 +526,7 @@ public partial class UI_ExpeditionMain : MonoBehaviour
 				UILabel.dealPos(m_ObjDetail.transform.Find ("caidan/xinxi/bierencaiji/xxnr1").GetComponent<UILabel>(),string.Format(GameLocalData.GetLocalText("atkzhong"), line.arriveX + ":" + line.arriveY),false, "[ffc63e]");
 				int shengyu = TimeTools.GetSpanTime(line.time);
 				m_ObjDetail.transform.Find ("caidan/xinxi/bierencaiji/xxnr2").GetComponent<UILabel>().text = UITool.ChangeSecToTime (shengyu/10);
-				MonoBehaviour mono = m_ObjDetail.AddComponent<MonoBehaviour> ();
+				MonoBehaviour mono = m_ObjDetail.AddComponent<CoroutineHost> ();
 				mono.StartCoroutine (refreshShipTime (m_ObjDetail.transform.Find ("caidan/xinxi/bierencaiji/xxnr2").GetComponent<UILabel> (), shengyu/10));
 			}
 		}
