@@ -135,7 +135,7 @@ public class UI_InviteMail : MonoBehaviour {
             transform.Find("youjian/anniu/an1").gameObject.SetActive(false);
 
             transform.Find("youjian/anniu/jiaru").gameObject.SetActive(false);
-            transform.Find("youjian/anniu/jujue").gameObject.SetActive(false);
+            transform.Find("youjian/anniu/jujue").gameObject.SetActive(true);
 
             if (data.processType == 1)
             {
