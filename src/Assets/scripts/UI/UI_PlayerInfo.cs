@@ -215,7 +215,7 @@ public class UI_PlayerInfo : MonoBehaviour
         data.shipMove = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.AddShipSpe) / 100f;
         data.fybuildHp = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.AddFYHp) / 100f;
         data.fybuildAtk = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.AddFYAtk) / 100f;
-        data.fybuildDef = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.AddFYAtk) / 100f;
+        data.fybuildDef = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.AddFyDef) / 100f;
         data.fybuildCnt = PlayerData.GetBuff2ByID(PlayerData.IslandList[PlayerData.MainLandIndex].id, (int)GameLocalData.BUFFTYPE.Jianfangyu) / 100f;
         data.arr6 = new float[] { data.shipHp, data.shipAtk, data.shipDef, data.shipMove, data.fybuildHp,
                                     data.fybuildAtk, data.fybuildDef, data.fybuildCnt };
