@@ -391,6 +391,7 @@ public class UI_Rank2 : MonoBehaviour
 
 	private void refreshItem(Paihangbang data)
 	{
+		m_ItemList.Clear();
 		if (data.type > 2)
 		{
 			for (int i = 0; i < data.rinfo.Count; i++)
