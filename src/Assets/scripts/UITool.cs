@@ -203,7 +203,8 @@ public class UITool
 			spr.spriteName = iconPathByID.icon1 + sprFrames.frames.ToString();
 			if (sprFrames != null && sprFrames.gameObject.activeInHierarchy)
 			{
-				CoroutineHost.GetCoroutineHost().StartCoroutine(UITool.RefreshSprName(spr, iconPathByID.icon1, iconPathByID.Icon1, iconPathByID.speed));
+				sprFrames.StopAllCoroutines();
+				sprFrames.StartCoroutine(UITool.RefreshSprName(spr, iconPathByID.icon1, iconPathByID.Icon1, iconPathByID.speed));
 			}
 		}
 	}
@@ -866,7 +867,7 @@ public class UITool
 		MonoBehaviour monoBehaviour = p.gameObject.GetComponent<MonoBehaviour>();
 		if (monoBehaviour == null)
 		{
-			monoBehaviour = p.gameObject.AddComponent<MonoBehaviour>();
+			monoBehaviour = CoroutineHost.GetCoroutineHost();
 		}
 		GameObject gameObject = ResourceMgr.CreateObject(UIFactory.GetStaticObj(animName), animName, p.gameObject, isInitPos);
 		gameObject.SetActive(true);
