@@ -11,6 +11,7 @@ public class UI_AllianceHelp : MonoBehaviour
 	public static List<GuildHelpBean> s_GuildAllHelpList = null;//联盟帮助列表  自己的和其他人的
 	public List<GuildHelpBean> m_SelfHelpList = new List<GuildHelpBean>();//自己的联盟帮助列表
 	public List<GameObject> m_ItemObjList = new List<GameObject>();//其他人的联盟帮助列表
+	List<GuildHelpBean> m_ItemInfoList = new List<GuildHelpBean>();
 	UILabel m_LabPlayerName;//玩家姓名
 	UILabel m_LabRefreshTime;//刷新时间
 	UILabel m_LabCoinInfo;//金币信息
@@ -118,11 +119,12 @@ public class UI_AllianceHelp : MonoBehaviour
         }
         if (s_GuildAllHelpList[index].roleId != PlayerData.Roleid)
         {
-            if (index > ui.m_ItemObjList.Count - 1)
+            int itemIndex = ui.m_ItemInfoList.IndexOf(s_GuildAllHelpList[index]);
+            if (itemIndex < 0)
             {
                 return;
             }
-            ui.setItemInfo(ui.m_ItemObjList[index], s_GuildAllHelpList[index]);
+            ui.setItemInfo(ui.m_ItemObjList[itemIndex], s_GuildAllHelpList[index]);
         }
         else
         {
@@ -253,7 +255,7 @@ public class UI_AllianceHelp : MonoBehaviour
 				slider.width = oldwidth2 * m_SelfHelpList[i].curCount / m_SelfHelpList[i].maxCount;
 				m_goSelfHelp1.SetActive(true);
 			}
-			else if (i == 2)
+			else if (i == 1)
 			{
 				UISprite slider = m_goSelfHelp2.transform.Find("jindut11").GetComponent<UISprite>();
 				slider.pivot = UIWidget.Pivot.Left;
@@ -297,6 +299,7 @@ public class UI_AllianceHelp : MonoBehaviour
             StartCoroutine(desObj(m_ItemObjList[i]));
 		}
 		m_ItemObjList.Clear();
+		m_ItemInfoList.Clear();
 		setSelfInfo();
 		int count = 0;
 		for (int i = 0; i < s_GuildAllHelpList.Count; i++)
@@ -316,6 +319,7 @@ public class UI_AllianceHelp : MonoBehaviour
 			itemobj.transform.localPosition = m_OtherItemObj.transform.localPosition + new Vector3(0, -count * offectY, 0);
 			setItemInfo(itemobj, s_GuildAllHelpList[i]);
 			m_ItemObjList.Add(itemobj);
+			m_ItemInfoList.Add(s_GuildAllHelpList[i]);
 			count++;
 		}
 		string[] temp = GameLocalData.GetSettingDBByParam("LMMoney").Value.Split('|');
