@@ -65,7 +65,6 @@ public class UI_Assemble2 : MonoBehaviour {
 		uiResList.Add(UIFactory.GetResPath<UI_Assemble2>());
 		coroutineHost.StartCoroutine(ResourceMgr.LoadResBundle(uiResList, (LoadAssetBundle_Callback)(() =>
 		{
-			UI_Assemble2 ui = UIFactory.CreateGetUI<UI_Assemble2>();
 			LineInfo targetLine = null;
 			for(int i=0;i<PlayerData.LineInfoList.Count;i++)
 			{
@@ -79,6 +78,9 @@ public class UI_Assemble2 : MonoBehaviour {
 					break;
 				}
 			}
+			if(targetLine==null)
+				return;
+			UI_Assemble2 ui = UIFactory.CreateGetUI<UI_Assemble2>();
 			Debug.LogError(string.Empty);
 			ui.Init(Assemble2Data.CreateData(type, jijieInfo, atkid, defineid, TimeTools.GetTimeBeforeSubSecs(targetLine.time,(int)targetLine.seconds*10),targetLine.time,targetLine.action));
 		}),true));
