@@ -138,11 +138,13 @@ public class UI_AllianceRank : MonoBehaviour {
 				BuildingInfo tmpBuildinfo = PlayerData.GetBuildingInfoByTid(PlayerData.GetMotherIslandID(), (int)BuildingList.BUILD_ALLIANCE_BUILDING);
 				if (!m_Data.allianceSimpleList[m_CurSelect].isApply)
 				{
-						StartCoroutine(NetCmd.ApplyJoinGuild(m_Data.allianceSimpleList[m_CurSelect].id, delegate() {
+						AllianceSimpleData applyData = m_Data.allianceSimpleList[m_CurSelect];
+						StartCoroutine(NetCmd.ApplyJoinGuild(applyData.id, delegate() {
 						if (UIFactory.FindUI<UI_AllianceRank>() != null)
 						{
-							m_Data.allianceSimpleList[m_CurSelect].isApply = true;
-							transform.Find("sc1/ScrollView/allianceBtn/allianceLbl2/lvdr").GetComponent<UILabel>().text = GameLocalData.GetLocalText("applyingAlliance");
+							applyData.isApply = true;
+							if (m_CurSelect < m_Data.allianceSimpleList.Count && m_Data.allianceSimpleList[m_CurSelect] == applyData)
+								transform.Find("sc1/ScrollView/allianceBtn/allianceLbl2/lvdr").GetComponent<UILabel>().text = GameLocalData.GetLocalText("applyingAlliance");
 						}
 					}));
 				}
@@ -160,17 +162,18 @@ public class UI_AllianceRank : MonoBehaviour {
 			parlst.Add(transform.Find("sc1/ScrollView").localPosition.y.ToString());
 			parlst.Add(transform.Find("sc1/ScrollView").GetComponent<UIPanel>().clipOffset.y.ToString());
 			UITool.AddLastUI<UI_AllianceRank>(parlst);
-			StartCoroutine(NetCmd.GetGroupId(m_Data.allianceSimpleList[m_CurSelect].commanderid, delegate(long groupid) {
+			AllianceSimpleData selData = m_Data.allianceSimpleList[m_CurSelect];
+			StartCoroutine(NetCmd.GetGroupId(selData.commanderid, delegate(long groupid) {
 				if (groupid > 0)
 				{
 					UI_Bottom ui_Bottom = UIFactory.FindUI<UI_Bottom>();
 					ui_Bottom.AddInitParam(groupid.ToString());
-					ui_Bottom.AddInitParam(m_Data.allianceSimpleList[m_CurSelect].commanderName);
+					ui_Bottom.AddInitParam(selData.commanderName);
 					ui_Bottom.Init((int)UIBottomType.UIT_RankingPlayerInfomation);
 				}
 				else{
 					UI_Bottom ui_Bottom = UIFactory.FindUI<UI_Bottom>();
-					ui_Bottom.AddInitParam(m_Data.allianceSimpleList[m_CurSelect].commanderName);
+					ui_Bottom.AddInitParam(selData.commanderName);
 					ui_Bottom.Init((int)UIBottomType.UIT_RankingPlayerInfomation);
 				}
 			}));
