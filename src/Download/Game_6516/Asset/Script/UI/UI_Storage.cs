@@ -343,7 +343,8 @@ public class UI_Storage : MonoBehaviour
                     go.transform.localScale = new Vector3(1, 1, 1);
                     go.SetActive(true);
                     m_PropObjList.Add(go);
-                    
+                    go.name = i.ToString();
+                    go.transform.localPosition = transform.Find("bag/sc1/ScrollView/an").localPosition + new Vector3((i % 4) * m_DeltaPropX, (i / 4) * m_DeltaPropY, 0);
                 }
                 if (!isrefresh)
                 {
