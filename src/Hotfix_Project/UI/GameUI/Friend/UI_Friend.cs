@@ -266,7 +266,7 @@ public class UI_Friend : MonoBehaviour {
 						m_Lbl1Obj.transform.Find("xingji").GetComponent<UILabel>().text = GameLocalData.GetLocalText("myFriend");
 					}
 
-					m_ObjList1[i].transform.localPosition = m_FirstPos1 + new Vector3(0,m_IndexMax1*m_DeltaY1 +m_DeltaY12,0);
+					m_ObjList1[i].transform.localPosition = m_FirstPos1 + new Vector3(0,m_IndexMax1*m_DeltaY1 +(m_Data.friendList[0].isStar ? m_DeltaY12/2 : 0),0);
 				}
 				setFriendObj(m_ObjList1[i],m_Data.friendList[m_IndexMax1],m_IndexMax1);
 			}
@@ -295,7 +295,7 @@ public class UI_Friend : MonoBehaviour {
 						m_Lbl1Obj.transform.Find("xingji").GetComponent<UILabel>().text = GameLocalData.GetLocalText("myFriend");
 					}
 
-					m_ObjList1[i].transform.localPosition = m_FirstPos1 + new Vector3(0,m_IndexMin1*m_DeltaY1 +m_DeltaY12,0);
+					m_ObjList1[i].transform.localPosition = m_FirstPos1 + new Vector3(0,m_IndexMin1*m_DeltaY1 +(m_Data.friendList[0].isStar ? m_DeltaY12/2 : 0),0);
 				}
 				setFriendObj(m_ObjList1[i],m_Data.friendList[m_IndexMin1],m_IndexMin1);
 			}
