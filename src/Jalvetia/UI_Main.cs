@@ -869,7 +869,7 @@ public class UI_Main : MonoBehaviour
 			GameObject _obj = UnityEngine.Object.Instantiate (transform.Find ("kuangshi/kuangshi1").gameObject) as GameObject;
 			_obj.transform.parent = transform.Find ("kuangshi");
 			_obj.transform.localScale = new Vector3 (1, 1, 1);
-			_obj.transform.localPosition = transform.Find ("kuangshi/kuangshi1").localPosition + new Vector3 (0, (i + m_BuildObjList.Count) * interval, 0);
+			_obj.transform.localPosition = transform.Find ("kuangshi/kuangshi1").localPosition + new Vector3 (0, m_BuildObjList.Count * interval, 0);
 			_obj.SetActive (true);
 			_obj.transform.Find ("yuanjindutiao").GetComponent<UISprite> ().type = UISprite.Type.Filled;
 			initScienceObj (_obj, scienceList [i]);
