@@ -488,6 +488,8 @@ public class UI_MailChat : MonoBehaviour
 			}
 			
 			m_Input1.GetComponent<UIInput>().value = string.Empty;
+			m_AttachId = 0;
+			m_AttachTime = 0;
 		}));
 	}
 	
@@ -552,12 +554,12 @@ public class UI_MailChat : MonoBehaviour
 		
 		GameObject preObj = null;
 		
-		List<int> lkeys = new List<int>();
+		List<int> lkeys = new List<int>(m_ObjList.Keys);
 		for(int i = 0; i < lkeys.Count; i++)
 		{
-			for(int j = 0 ; j < m_ObjList[lkeys[i]].Count; i++)
+			for(int j = 0 ; j < m_ObjList[lkeys[i]].Count; j++)
 			{
-				GameObject.Destroy(m_ObjList[lkeys[i]][i]);
+				GameObject.Destroy(m_ObjList[lkeys[i]][j]);
 			}
 		}
 		m_ObjList.Clear();
