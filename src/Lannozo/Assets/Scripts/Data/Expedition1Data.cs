@@ -41,7 +41,7 @@ public class Expedition1Data
             }
             else if (a.num == b.num)
             {
-                return -1;
+                return 0;
             }
             else
             {
