@@ -468,9 +468,9 @@ public partial class UI_ExpeditionMain :  MonoBehaviour {
                         MonoBehaviour mo = m_LineshipDic[lineObj].GetComponent<MonoBehaviour>();
                         if (mo == null)
                         {
-                            mo = m_LineshipDic[lineObj].AddComponent<MonoBehaviour>();                           
+                            mo = this;
                         }
-                        mo.StartCoroutine(PlayAtkAnim(mo.transform));
+                        mo.StartCoroutine(PlayAtkAnim(m_LineshipDic[lineObj].transform));
                     }
 
                     yy = height / 2f - 128;
