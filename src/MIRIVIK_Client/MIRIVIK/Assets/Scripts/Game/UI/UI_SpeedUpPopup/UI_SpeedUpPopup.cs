@@ -35,7 +35,7 @@ public class UI_SpeedUpPopup : MonoBehaviour
 			_list.Add (SpeUpItem.CreateData (itemList[i].Icon1, itemList[i].Id, _cnt, itemList[i].Name1, _price));
 		}
 
-		int _leftTime = endtime <= 0 ? secAll / 10 : TimeTools.GetSpanTime(endtime) / 10;
+		int _leftTime = endtime <= 0 ? secAll : TimeTools.GetSpanTime(endtime) / 10;
 
 		var _diamondNum = Mathf.CeilToInt((float)GameLocalData.GetResourceDiscountDBByType(type2, _leftTime).ParameterA / (float)10000 * _leftTime) + 
 			GameLocalData.GetResourceDiscountDBByType(type2, _leftTime).ParameterB;
@@ -77,7 +77,10 @@ public class UI_SpeedUpPopup : MonoBehaviour
                 }
                 else
                 {
-                    m_callback(m_Data.id, m_Data.itemlist[m_CurIndex].tid, int.Parse(transform.Find("neirong/bar/num1").GetComponent<UIInput>().value));
+                    int _num;
+                    int.TryParse(transform.Find("neirong/bar/num1").GetComponent<UIInput>().value, out _num);
+                    _num = Mathf.Clamp(_num, 0, m_Data.itemlist[m_CurIndex].cnt);
+                    m_callback(m_Data.id, m_Data.itemlist[m_CurIndex].tid, _num);
                 }
 			}
 			UIFactory.DestroyUI<UI_SpeedUpPopup>();
