@@ -206,7 +206,7 @@ public class UI_Login : MonoBehaviour {
         {
             if (float.TryParse(_sver[0]+"."+_sver[1],out serverBigVer))
             {
-                if (localBigVer < serverBigVer)
+                if (IsBigVerLower(_ver, _sver))
                 {
                     UI_CommonPopup.CreateCurtainCommonPopup(CommonPopup.CreateData(1, GameLocalData.GetLocalText("updateInfo1"), string.Empty, 
                     delegate()
@@ -296,5 +296,15 @@ public class UI_Login : MonoBehaviour {
         }
 		m_IsNetUpdate = false;
 		yield return new WaitForSeconds(0.1f);
+	}
+
+	private static bool IsBigVerLower(string[] local, string[] server)
+	{
+		int lMajor, lMinor, sMajor, sMinor;
+		int.TryParse(local[0], out lMajor);
+		int.TryParse(local[1], out lMinor);
+		int.TryParse(server[0], out sMajor);
+		int.TryParse(server[1], out sMinor);
+		return lMajor < sMajor || (lMajor == sMajor && lMinor < sMinor);
 	}
 }
