@@ -428,7 +428,8 @@ public class GameLocalData
                 {
                     ret_cdb.Add(maxCdb);
                 }
-                cdblv = 0;
+                cdblv = list_cdb[i].Level;
+                maxCdb = list_cdb[i];
                 continue;
             }
             if (list_cdb[i].Level > cdblv)
@@ -437,6 +438,10 @@ public class GameLocalData
                 maxCdb = list_cdb[i];
                 continue;
             }
+        }
+        if (cdblv > 0 && maxCdb.Search == 1)
+        {
+            ret_cdb.Add(maxCdb);
         }
         return ret_cdb;
     }
@@ -2509,7 +2514,7 @@ public class GameLocalData
                         {
                             if (cdb.Type == 1 || cdb.Type == 15)
                             {
-                                if (PlayerData.MyAlliance != null && PlayerData.MyAlliance.info != null && info.iInfo.roleId != PlayerData.Roleid && info.iInfo.guildID == PlayerData.MyAlliance.info.id)
+                                if (PlayerData.MyAlliance != null && PlayerData.MyAlliance.info != null && info.iInfo != null && info.iInfo.roleId != PlayerData.Roleid && info.iInfo.guildID == PlayerData.MyAlliance.info.id)
                                 {
                                     retLs.Add(i);
                                 }
@@ -2564,7 +2569,7 @@ public class GameLocalData
                                 }
                                 if (info.iInfo == null || info.iInfo.roleId != PlayerData.Roleid)
                                 {
-                                    if (PlayerData.MyAlliance.info == null || info.iInfo.guildID != PlayerData.MyAlliance.info.id)
+                                    if (PlayerData.MyAlliance == null || PlayerData.MyAlliance.info == null || info.iInfo == null || info.iInfo.guildID != PlayerData.MyAlliance.info.id)
                                     {
                                         retLs.Add(i);//侦查
                                     }
