@@ -307,6 +307,7 @@ public partial class NetCmd
             .StartCoroutine(TcpConnector.CmdResponse<SC_GetYuekaInfo>(
                 TKMsgTypeCL.CS_GetYuekaInfo, (SC_GetYuekaInfo obj) =>
                 {
+                    PlayerData.MonthCardInfos.Clear();
                     for (int i = 0; i < obj.info.Count; i++)
                     {
                         MonthCardInfo info = new MonthCardInfo();
@@ -451,6 +452,10 @@ public partial class NetCmd
                             else
                             {
                                 PlayerData.GuildGifts.Remove(PlayerData.GuildGifts[0]);
+                                for (int j = 0; j < PlayerData.GuildGifts.Count; j++)
+                                {
+                                    PlayerData.GuildGifts[j].index = j;
+                                }
 
                                 GuildGiftInfo info = new GuildGiftInfo();
                                 info.endtime = obj.info[i].endTime;
