@@ -34,7 +34,8 @@ public class UI_FactoryUnlock : MonoBehaviour
         fuid.des1 = cstr1[0];
         fuid.lv1 = tlv1;
         BuildingInfo tbinfo = PlayerData.GetBuildingInfoByTid(iid,fuid.id1);
-        if (tbinfo == null || tbinfo.level < fuid.lv1)
+        ScienceInfo tsinfo1 = ttype1 == 2 ? PlayerData.GetScienceInfoByTid(iid,fuid.id1) : null;
+        if (ttype1 == 2 ? (tsinfo1 == null || tsinfo1.level < fuid.lv1) : (tbinfo == null || tbinfo.level < fuid.lv1))
         {
             fuid.unlock1 = 2;
         }
@@ -124,7 +125,8 @@ public class UI_FactoryUnlock : MonoBehaviour
         fuid.des2 = cstr1[0];
         fuid.lv2 = tlv1;
         BuildingInfo tbinfo = PlayerData.GetBuildingInfoByTid(iid,fuid.id2);
-        if (tbinfo == null || tbinfo.level < fuid.lv2)
+        ScienceInfo tsinfo2 = ttype1 == 2 ? PlayerData.GetScienceInfoByTid(iid,fuid.id2) : null;
+        if (ttype1 == 2 ? (tsinfo2 == null || tsinfo2.level < fuid.lv2) : (tbinfo == null || tbinfo.level < fuid.lv2))
         {
             fuid.unlock2 = 2;
         }
