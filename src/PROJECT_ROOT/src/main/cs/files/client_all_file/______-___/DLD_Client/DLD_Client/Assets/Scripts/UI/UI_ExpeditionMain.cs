@@ -287,7 +287,7 @@ public partial class UI_ExpeditionMain : MonoBehaviour
         if (PlayerData.GetFlagValue(1))
             base.StartCoroutine(this.refreshMap((Action)null));
         else
-            this.m_DragObj.GetComponent<MonoBehaviour>().StartCoroutine(this.refreshMap(PlayerData.MapInfoList));
+            base.StartCoroutine(this.refreshMap(PlayerData.MapInfoList));
     }
     public IEnumerator refreshMap(Action callback = null)
     {
