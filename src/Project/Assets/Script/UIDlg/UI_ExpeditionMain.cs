@@ -81,7 +81,7 @@ public partial class UI_ExpeditionMain : MonoBehaviour
                     int spanTime = TimeTools.GetSpanTime(begintime);
                     cnt = (int)((float)cnt + (float)spanTime * float.Parse(nameParts[1]) / 10f);
                     m_ObjDetail.transform.Find("caidan/xinxi/bierencaiji/xxnr2").GetComponent<UILabel>().text = string.Format(GameLocalData.GetLocalText("caijizhong"), cnt);
-                    MonoBehaviour monoBehaviour = m_ObjDetail.AddComponent<MonoBehaviour>();
+                    MonoBehaviour monoBehaviour = m_ObjDetail.AddComponent<CoroutineHost>();
                     monoBehaviour.StartCoroutine(refreshDetailInfo(m_ObjDetail.transform.Find("caidan/xinxi/bierencaiji/xxnr2").GetComponent<UILabel>(), cnt, float.Parse(nameParts[1])));
                 }));
             }
@@ -115,7 +115,7 @@ public partial class UI_ExpeditionMain : MonoBehaviour
                 CoroutineHost.GetCoroutineHost().StartCoroutine(NetCmd.GetPointDetailInfo(info.id, delegate(string name, long begintime, long endtime, int cnt)
                 {
                     UITool.ChangeSprIcon(m_ObjDetail.transform.Find("caidan/xinxi/wurencaiji/ziyuantu").GetComponent<UISprite>(), GameLocalData.GetTypedefDBByID(1002).icon);
-                    MonoBehaviour monoBehaviour = m_ObjDetail.AddComponent<MonoBehaviour>();
+                    MonoBehaviour monoBehaviour = m_ObjDetail.AddComponent<CoroutineHost>();
                     int num = TimeTools.GetSpanTime(endtime) / 10;
                     m_ObjDetail.transform.Find("caidan/xinxi/wurencaiji/xxnr3").GetComponent<UILabel>().text = UITool.ChangeSecToTime(num);
                     monoBehaviour.StartCoroutine(refreshShipTime(m_ObjDetail.transform.Find("caidan/xinxi/wurencaiji/xxnr3").GetComponent<UILabel>(), num));
@@ -146,7 +146,7 @@ public partial class UI_ExpeditionMain : MonoBehaviour
                     m_ObjDetail.transform.Find("caidan/xinxi/chakanwj/xxnr2").gameObject.SetActive(true);
                     int num2 = TimeTools.GetSpanTime(info.yInfo.endTime) / 10;
                     m_ObjDetail.transform.Find("caidan/xinxi/chakanwj/xxnr2").GetComponent<UILabel>().text = UITool.ChangeSecToTime(num2);
-                    MonoBehaviour monoBehaviour = m_ObjDetail.AddComponent<MonoBehaviour>();
+                    MonoBehaviour monoBehaviour = m_ObjDetail.AddComponent<CoroutineHost>();
                     monoBehaviour.StartCoroutine(refreshShipTime(m_ObjDetail.transform.Find("caidan/xinxi/chakanwj/xxnr2").GetComponent<UILabel>(), num2));
                 }
                 else
@@ -163,7 +163,7 @@ public partial class UI_ExpeditionMain : MonoBehaviour
                     m_ObjDetail.transform.Find("caidan/xinxi/chakanwj/xxnr2").gameObject.SetActive(true);
                     int num3 = TimeTools.GetSpanTime(info.yInfo.endTime) / 10;
                     m_ObjDetail.transform.Find("caidan/xinxi/chakanwj/xxnr2").GetComponent<UILabel>().text = UITool.ChangeSecToTime(num3);
-                    MonoBehaviour monoBehaviour2 = m_ObjDetail.AddComponent<MonoBehaviour>();
+                    MonoBehaviour monoBehaviour2 = m_ObjDetail.AddComponent<CoroutineHost>();
                     monoBehaviour2.StartCoroutine(refreshShipTime(m_ObjDetail.transform.Find("caidan/xinxi/chakanwj/xxnr2").GetComponent<UILabel>(), num3));
                 }
             }
