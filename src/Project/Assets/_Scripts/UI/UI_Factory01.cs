@@ -135,7 +135,7 @@ public class UI_Factory01 : MonoBehaviour {
 		resList.Add (UIFactory.GetResPath<UI_Factory01> ());
 		coroutineHost.StartCoroutine (ResourceMgr.LoadResBundle (resList, () => {
 			UI_Factory01 ui = UIFactory.CreateGetUI<UI_Factory01> ();
-			ui.Init(CreateData(),type,topworkshoptype,workshoptype,workshoptype2,ui.m_ScY1,ui.m_ScY2,ui.m_ClipY1,ui.m_ClipY2,curpid);
+			ui.Init(CreateData(),type,topworkshoptype,workshoptype,workshoptype2,ui.m_ScY1,ui.m_ScY2,ui.m_ClipY1,ui.m_ClipY2,curpid,workshopIndex);
 		}, true));
 	}
 
@@ -1360,7 +1360,7 @@ public class UI_Factory01 : MonoBehaviour {
 			insObj.transform.localScale = new Vector3(1,1,1);
 			insObj.transform.localPosition = new Vector3(0,0,0);
 		}
-		int num = PlayerData.GetStorageInfoCnt(islandId,data.ItemId);
+		int num = PlayerData.GetSpaceShipInfoCnt(islandId,data.ItemId);
 		if (num > 0) {
 			(obj.transform.Find ("cnt").GetComponent<UILabel> () as UILabel).gameObject.SetActive(true);
 			(obj.transform.Find ("cnt").GetComponent<UILabel> () as UILabel).text = num + "";
@@ -2022,7 +2022,7 @@ public class UI_Factory01 : MonoBehaviour {
 
 	//离开界面前把[0]的增减发送到服务器
 	public IEnumerator SendAddUnitBeforeEnd(int workType){
-		if (m_Data.productList.ContainsKey (workType)) {
+		if (m_Data.productList.ContainsKey (workType) && m_Data.productList [workType].Count > 0) {
 			if(m_Data.productList [workType][0].num > 0){
 				ProductData pd = m_Data.productList [workType][0];
 				yield return StartCoroutine(sendAddUnit(workType,pd.pid,pd.num,pd));
