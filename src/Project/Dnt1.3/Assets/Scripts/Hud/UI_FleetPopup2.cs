@@ -76,9 +76,9 @@ public class UI_FleetPopup2 : MonoBehaviour
     {
         Captain ca = PlayerData.GetCaptainByTid(a.tmpid);
         Captain cb = PlayerData.GetCaptainByTid(b.tmpid);
-        if (b.isCur)
+        if (a.isCur != b.isCur)
         {
-            return 1;
+            return a.isCur ? -1 : 1;
         }
         else if (a.star < b.star)
         {
@@ -132,7 +132,7 @@ public class UI_FleetPopup2 : MonoBehaviour
                     continue;
                 m_CpIndexMin++;
                 m_CpIndexMax++;
-                m_CpObjList[i].transform.localPosition = m_CpFirstPos + new Vector3(m_CpObjList[i].transform.localPosition.x, m_CpIndexMax * m_CpDeltaY, m_CpObjList[i].transform.localPosition.z);
+                m_CpObjList[i].transform.localPosition = m_CpFirstPos + new Vector3(0, m_CpIndexMax * m_CpDeltaY, 0);
                 setCpObj(m_CpObjList[i], m_Data.captainList[m_CpIndexMax], m_CpIndexMax);
             }
             else if (pos.y + this.transform.Find("sc/ScrollView").localPosition.y < m_CpMaxY + m_CpScY)
@@ -141,7 +141,7 @@ public class UI_FleetPopup2 : MonoBehaviour
                     continue;
                 m_CpIndexMin--;
                 m_CpIndexMax--;
-                m_CpObjList[i].transform.localPosition = m_CpFirstPos + new Vector3(m_CpObjList[i].transform.localPosition.x, m_CpIndexMin * m_CpDeltaY, m_CpObjList[i].transform.localPosition.z);
+                m_CpObjList[i].transform.localPosition = m_CpFirstPos + new Vector3(0, m_CpIndexMin * m_CpDeltaY, 0);
                 setCpObj(m_CpObjList[i], m_Data.captainList[m_CpIndexMin], m_CpIndexMin);
             }
         }
@@ -259,6 +259,16 @@ public class UI_FleetPopup2 : MonoBehaviour
         m_CpScY = this.transform.Find("sc/ScrollView").localPosition.y;
     }
 
+    private void ClearStarClones(Transform parent)
+    {
+        for (int i = parent.childCount - 1; i >= 0; i--)
+        {
+            Transform child = parent.GetChild(i);
+            if (child.name.EndsWith("(Clone)"))
+                UnityEngine.Object.Destroy(child.gameObject);
+        }
+    }
+
     void setCpObj(GameObject obj, CaptainDetailData data, int index)
     {
         obj.name = index.ToString();
@@ -299,6 +309,8 @@ public class UI_FleetPopup2 : MonoBehaviour
                 break;
         }
 
+        ClearStarClones(obj.transform.Find("s4"));
+        ClearStarClones(obj.transform.Find("s5"));
         if (data.star % 2 == 0)
         {
             GameObject obj2 = obj.transform.Find("s4/xing1").gameObject;
