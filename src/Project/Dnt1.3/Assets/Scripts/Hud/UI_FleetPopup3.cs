@@ -38,6 +38,8 @@ public class UI_FleetPopup3 : MonoBehaviour
             UIFactory.DestroyUI<UI_FleetPopup3>();
         };
         UIEventListener.Get(this.transform.Find("anniu").gameObject).onClick = delegate(GameObject _obj) {
+            if (this.transform.Find("mingzi/bbb").GetComponent<UILabel>().text == string.Empty)
+                return;
             if (m_type == 0)
             {
                 if (this.transform.Find("mingzi/chongfu").gameObject.activeInHierarchy)
@@ -45,8 +47,6 @@ public class UI_FleetPopup3 : MonoBehaviour
                     UI_Tips.MessageHint(this.gameObject, GameLocalData.GetLocalText("TeamRepeat"));//不允许设置重复名字
                     return;
                 }
-                if (this.transform.Find("mingzi/bbb").GetComponent<UILabel>().text == string.Empty)
-                    return;
                 System.Collections.Generic.List<SpaceShipData> spaceList2 = new System.Collections.Generic.List<SpaceShipData>();
                 SpaceShipInfo[] array3 = PlayerData.SpaceShipDic[PlayerData.IslandList[PlayerData.MainLandIndex].id].ToArray();
                 for (int j = 0; j < array3.Length; j++)
@@ -189,6 +189,7 @@ public class UI_FleetPopup3 : MonoBehaviour
             {
                 this.transform.Find("mingzi/aaa").gameObject.SetActive(true);
                 this.transform.Find("mingzi/bbb").gameObject.SetActive(false);
+                nameLabel.text = string.Empty;
             }
         }
         if (inputString == null || inputString == string.Empty)
