@@ -104,7 +104,7 @@ namespace ProtobuffBase
 
         public byte[] GetBigString(int len_)
         {
-            if (m_curPos >= m_buffer.Length)
+            if (len_ > 0 && m_curPos >= m_buffer.Length)
             {
                 throw new ArgumentOutOfRangeException("array", "ArgumentOutOfRange");
             }
