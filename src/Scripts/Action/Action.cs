@@ -404,6 +404,7 @@ public class ActionEase : ActionInterval
 
 	public override void Start()
 	{
+		base.Start();
 		m_InnerAction.transform = this.transform;
 		m_InnerAction.Start();
 	}
@@ -449,7 +450,7 @@ public class ActionAcceleratedMoveTo : ActionInterval
 		if(m_IsUpSpeed)
 			transform.localPosition = m_StartPos + 0.5f * m_Accelerated * (ratio * m_Duration) * (ratio * m_Duration);
 		else
-			transform.localPosition = m_StartPos - 0.5f * m_Accelerated * (ratio * m_Duration) * (ratio * m_Duration);
+			transform.localPosition = m_EndPos + 0.5f * m_Accelerated * ((1 - ratio) * m_Duration) * ((1 - ratio) * m_Duration);
 	}
 }
 
@@ -640,6 +641,7 @@ public class ActionShake : ActionInterval
 	Vector3 m_Range = Vector3.zero;
 	float m_Attenuation = 1;//衰减系数，范围可取0.0~1.0
 	Vector3 m_PosBak;
+	Vector3 m_RangeBak;
 	
 	bool m_EndFlag;
 	
@@ -648,6 +650,7 @@ public class ActionShake : ActionInterval
 	{
 		m_Range = range;
 		m_Attenuation = atte;
+		m_RangeBak = range;
 	}
 	
 	public override void Start()
@@ -655,6 +658,8 @@ public class ActionShake : ActionInterval
 		base.Start();
 		
 		m_PosBak = transform.localPosition;
+		m_Range = m_RangeBak;
+		m_EndFlag = false;
 	}
 	
 	public override void FixedUpdate(float ratio)
@@ -821,7 +826,7 @@ public class ActionBlink : ActionInterval
 	{
 		float perT = 1.0f / m_Times;
 		float unit = (ratio % perT);
-		transform.localScale = (unit > perT/2)? m_ScaleBak : Vector3.zero;
+		transform.localScale = (unit > perT/2 || ratio >= 1f)? m_ScaleBak : Vector3.zero;
 	}
 }
 
@@ -1206,22 +1211,32 @@ public class ActionBSplineTo : ActionInterval
 //----------------------------------------------------------------------
 public class ActionBezierBy : ActionBezierTo
 {
+	private Vector3 m_Offset1;
+	private Vector3 m_Offset2;
+	private Vector3 m_Offset3;
+
 	public ActionBezierBy(float duration, Vector3 offset, Vector3 offsetDest)
 		: base(duration, offset, offsetDest)
 	{
+		m_Offset1 = m_Curve.V1;
+		m_Offset2 = m_Curve.V2;
+		m_Offset3 = m_Curve.V3;
 	}
 	
 	public ActionBezierBy(float duration, Vector3 offset1, Vector3 offset2, Vector3 offsetDest)
 		: base(duration, offset1, offset2, offsetDest)
 	{
+		m_Offset1 = m_Curve.V1;
+		m_Offset2 = m_Curve.V2;
+		m_Offset3 = m_Curve.V3;
 	}
 	
 	public override void Start()
 	{
 		Vector3 vPos = transform.localPosition;
-		m_Curve.V1 += vPos;
-		m_Curve.V2 += vPos;
-		m_Curve.V3 += vPos;
+		m_Curve.V1 = m_Offset1 + vPos;
+		m_Curve.V2 = m_Offset2 + vPos;
+		m_Curve.V3 = m_Offset3 + vPos;
 		//初始化父类
 		base.Start();
 	}
@@ -1300,17 +1315,24 @@ public class ActionBezierScaleTo : ActionInterval
 //----------------------------------------------------------------------
 public class ActionBezierScaleBy : ActionBezierScaleTo
 {
+	private Vector3 m_Offset1;
+	private Vector3 m_Offset2;
+	private Vector3 m_Offset3;
+
 	public ActionBezierScaleBy(float duration, Vector3 offset, Vector3 offsetDest)
 		: base(duration, offset, offsetDest)
 	{
+		m_Offset1 = m_Curve.V1;
+		m_Offset2 = m_Curve.V2;
+		m_Offset3 = m_Curve.V3;
 	}
 	
 	public override void Start()
 	{
 		Vector3 vLocalScale = transform.localScale;
-		m_Curve.V1 += vLocalScale;
-		m_Curve.V2 += vLocalScale;
-		m_Curve.V3 += vLocalScale;
+		m_Curve.V1 = m_Offset1 + vLocalScale;
+		m_Curve.V2 = m_Offset2 + vLocalScale;
+		m_Curve.V3 = m_Offset3 + vLocalScale;
 		//初始化父类
 		base.Start();
 	}
