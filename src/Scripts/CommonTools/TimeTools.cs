@@ -37,7 +37,7 @@ public class TimeTools
         DateTime zerotime = nowtime.AddDays(1);
         DateTime realztime = new DateTime(zerotime.Year, zerotime.Month, zerotime.Day, 0, 0, 0);
 
-        TimeSpan span = nowtime.Subtract(realztime);
+        TimeSpan span = realztime.Subtract(nowtime);
         return span.Seconds + span.Minutes * 60 + span.Hours * 60 * 60 + span.Days * 60 * 60 * 24;
     }
 
@@ -280,7 +280,7 @@ public class TimeTools
         long et = basetime.Ticks + endtime * 10000;
         DateTime et1 = new DateTime(et);
         if(et1.Year>st1.Year)
-        return et1.DayOfYear + 365 - st1.DayOfYear;
+        return (et1.Date - st1.Date).Days;
 
         return et1.DayOfYear - st1.DayOfYear;
     }
