@@ -80,6 +80,7 @@ public partial class NetCmd
                      DealErr(obj.errorCode);
                      return;
                  }
+                 ServerData.ServerOpenTime = obj.serverOpenTime;
                  RoleInfo info = new RoleInfo();
                  info.name = obj.roleInfo.name;
                  info.diamond = obj.roleInfo.diamond;
@@ -92,6 +93,7 @@ public partial class NetCmd
                  info.countryID = obj.roleInfo.countryId;
                  info.fightP = obj.roleInfo.fightScore;
                  info.icon = obj.roleInfo.icon;
+                 info.createtime = obj.roleInfo.createTime;
                  info.curLv = obj.roleInfo.lv;
                  info.courseFlag1 = obj.roleInfo.xinshouValue;
                  info.outSide = obj.roleInfo.outside;
