@@ -74,7 +74,7 @@ public class UI_ExpeditionPopup2 : MonoBehaviour {
 					data.secAll = explorer.Time;
 
 					var dropDB = GameLocalData.GetDropDBByID(explorer.DropGroupId);
-					foreach(var rr in dropDB.Resource.Split(','))
+					foreach(var rr in dropDB.Resource.Split(new char[]{','}, StringSplitOptions.RemoveEmptyEntries))
 					{
 						var rrinfo = rr.Split('|');
 						var linfo = new LootInfo();
@@ -84,7 +84,7 @@ public class UI_ExpeditionPopup2 : MonoBehaviour {
 						if(!data.lootList.ContainsKey(linfo.id))
 						data.lootList.Add(linfo.id,linfo);
 					}
-					foreach(var rr in dropDB.Item.Split(','))
+					foreach(var rr in dropDB.Item.Split(new char[]{','}, StringSplitOptions.RemoveEmptyEntries))
 					{
 						var rrinfo = rr.Split('|');
 						var linfo = new LootInfo();
@@ -94,7 +94,7 @@ public class UI_ExpeditionPopup2 : MonoBehaviour {
 						if(!data.lootList.ContainsKey(linfo.id))
 						data.lootList.Add(linfo.id,linfo);
 					}
-					foreach(var rr in dropDB.Ship.Split(','))
+					foreach(var rr in dropDB.Ship.Split(new char[]{','}, StringSplitOptions.RemoveEmptyEntries))
 					{
 						var rrinfo = rr.Split('|');
 						var linfo = new LootInfo();
