@@ -25,6 +25,7 @@ public partial class UI_ExpeditionMain : MonoBehaviour
             obj.transform.Find("aaa/neir1ong1").GetComponent<UILabel>().depth -= 1;
             obj.transform.Find("aaa/huobi_di1").GetComponent<UISprite>().depth -= 1;
             obj.transform.Find("aaa").localPosition -= new Vector3(0f, -15f, 0f);
+            obj.transform.Find("aaa").localScale = new Vector3(1f, 1f, 1f);
         }
 
         obj.transform.Find("aaa/neir1ong1").GetComponent<UILabel>().depth += 1;
