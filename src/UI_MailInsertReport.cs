@@ -174,7 +174,7 @@ public class UI_MailInsertReport : MonoBehaviour
                 {
                     if (!transform.Find("caruzhanbao/sc/ScrollView").GetComponent<UIScrollView>().isDragging)
                     {
-                        if (m_IndexMax < m_MailIDList.Count - 1)
+                        if (m_IsRefresh && m_IndexMax < m_MailIDList.Count - 1)
                         {
                             m_IndexMin += SEnum.MailMainGroupNum;
                             m_IndexMax += SEnum.MailMainGroupNum;
