@@ -136,6 +136,7 @@ public class UI_Hospital : MonoBehaviour
                     }
                     else
                     {
+                        m_Data.woundedList[i].maxCnt -= m_Data.woundedList[i].curCnt;
                         m_Data.woundedList[i].curCnt = 0;
                     }
                 }
@@ -210,6 +211,7 @@ public class UI_Hospital : MonoBehaviour
                     }
                     else
                     {
+                        m_Data.woundedList[i].maxCnt -= m_Data.woundedList[i].curCnt;
                         m_Data.woundedList[i].curCnt = 0;
                     }
                 }
@@ -460,6 +462,7 @@ public class UI_Hospital : MonoBehaviour
             WoundedShip wship = m_Data.woundedList[i];
             m_TpCntDic.Add(obj.transform.Find("num1").GetComponent<UIInput>() , obj.transform.Find("num").GetComponent<UILabel>());
             UIEventListener.Get(obj.transform.Find("jindutiao/qiansan").gameObject).onClick = (btn) => {
+                wship = m_Data.woundedList[int.Parse(obj.name)];
 
                 UnuseFleetData fdata = new UnuseFleetData();
                 fdata.id = wship.ID;
@@ -497,8 +500,8 @@ public class UI_Hospital : MonoBehaviour
             };
             
         }
-        m_ShipIndexMin = 0;
-        m_ShipIndexMax = 9;
+        m_ShipIndexMin = indexMin;
+        m_ShipIndexMax = indexMin + 9;
         m_ShipFirstPos = tiao.transform.localPosition;
         m_ShipMinY = tiao.transform.localPosition.y - difY;
         m_ShipMaxY = tiao.transform.localPosition.y + 9 * difY;
