@@ -224,6 +224,10 @@ public class UI_GameStart : MonoBehaviour
 				Debug.LogError("http err : " + loginData.errorCode);
 				UI_CommonPopup.CreateCurtainCommonPopup(CommonPopup.CreateData(2, GameLocalData.GetErrDes(loginData.errorCode), string.Empty, () =>{
 					Application.Quit(); }, 0));
+				while (true)
+				{
+					yield return null;
+				}
 			}
 			if (UIFactory.FindUI<UI_CommonPopup>() != null)
 			{
