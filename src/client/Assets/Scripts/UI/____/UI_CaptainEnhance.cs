@@ -807,7 +807,7 @@ public class UI_CaptainEnhance : MonoBehaviour {
 		   obj.GetComponent<BoxCollider>().enabled = false;
 		   if(data.skillList[i].type > 0)
 		   {
-		      if(data.skillList[i-1].type == 0){
+		      if(i == 0 || data.skillList[i-1].type == 0){
 			     GameObject obj1 = GameObject.Instantiate(transform.Find("jineng/sc1/ScrollView/tab").gameObject) as GameObject;
 			     obj1.transform.parent = _obj03.transform.parent;
 			     obj1.transform.localScale = new Vector3(1,1,1);
@@ -873,6 +873,8 @@ public class UI_CaptainEnhance : MonoBehaviour {
 		        	                              		m_Data.captainList[m_CurIndex].skillList[index].lv += 1;
 		        	                                    m_Data.captainList[m_CurIndex].skillList[index].cost1 = GameLocalData.GetSkillDBBySkillID(m_Data.captainList[m_CurIndex].skillList[index].skillid,
 		        	                              		                                                          m_Data.captainList[m_CurIndex].skillList[index].lv + 1).ConsumeSkillPoint;
+		        	                              		ResourceDiscountDB _d = GameLocalData.GetResourceDiscountDBByType(12,m_Data.captainList[m_CurIndex].skillList[index].cost1);
+		        	                              		m_Data.captainList[m_CurIndex].skillList[index].cost2 = Mathf.CeilToInt((float)_d.ParameterA/10000 *  m_Data.captainList[m_CurIndex].skillList[index].cost1 + _d.ParameterB);
 						       // 刷新显示 不刷新选中
 						                                	for(int k = 0 ; k < m_CaptainObjList.Count; k ++){
 					                                        int j = int.Parse(m_CaptainObjList[k].name);
@@ -919,6 +921,9 @@ public class UI_CaptainEnhance : MonoBehaviour {
 		    transform.Find("pinzhi/wenzi/10020001").gameObject.SetActive(true);
 		    transform.Find("pinzhi/wenzi/anniushengpin").gameObject.SetActive(true);
 		    transform.Find("pinzhi/wenzi/queren").gameObject.SetActive(true);
+		    transform.Find("pinzhi/wenzi/spcl").gameObject.SetActive(true);
+		    transform.Find("pinzhi/wenzi/ryjs").gameObject.SetActive(true);
+		    transform.Find("pinzhi/wenzi/cmmc").gameObject.SetActive(true);
 		    // item
 		    ItemDB db = GameLocalData.GetItemDBByID(200000);// 晋升道具
 		    UITool.ChangeSprIcon(transform.Find("pinzhi/wenzi/2/tu").GetComponent<UISprite>(),data.icon2);
