@@ -68,6 +68,7 @@ public class UI_Warning : MonoBehaviour
                     m_IndexMin++;
                     m_IndexMax++;
                     m_ObjList[i].transform.localPosition = m_FirstPos + new Vector3(0, m_IndexMax * m_DeltaY, 0);
+                    m_ObjList[i].name = m_IndexMax.ToString();
                     if (m_WaringList[m_IndexMax].icon1 != 0)
                     {
                         refreshObj(m_ObjList[i], m_WaringList[m_IndexMax], m_IndexMax);
@@ -81,6 +82,7 @@ public class UI_Warning : MonoBehaviour
                     m_IndexMin--;
                     m_IndexMax--;
                     m_ObjList[i].transform.localPosition = m_FirstPos + new Vector3(0, m_IndexMin * m_DeltaY, 0);
+                    m_ObjList[i].name = m_IndexMin.ToString();
                     if (m_WaringList[m_IndexMin].icon1 != 0)
                     {
                         refreshObj(m_ObjList[i], m_WaringList[m_IndexMin], m_IndexMin);
@@ -361,15 +363,15 @@ public class UI_Warning : MonoBehaviour
     {
         StartCoroutine(NetCmd.GetLineInfo(idlist, delegate(List<LineDetailInfo> dlist)
         {
-            if (dlist.Count > 0)
+            for (int d = 0; d < dlist.Count; ++d)
             {
                 for (int i = 0; i < m_WaringList.Count; ++i)
                 {
-                    if (m_WaringList[i].id == dlist[0].teamId)
+                    if (m_WaringList[i].id == dlist[d].teamId)
                     {
-                        m_WaringList[i].icon1 = dlist[0].atkerIcon;
-                        m_WaringList[i].guildName1 = dlist[0].atkerGuildName;
-                        m_WaringList[i].name1 = dlist[0].atkerName;
+                        m_WaringList[i].icon1 = dlist[d].atkerIcon;
+                        m_WaringList[i].guildName1 = dlist[d].atkerGuildName;
+                        m_WaringList[i].name1 = dlist[d].atkerName;
 
                         for (int j = 0; j < m_ObjList.Count; ++j)
                         {
