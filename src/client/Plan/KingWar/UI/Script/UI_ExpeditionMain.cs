@@ -539,7 +539,7 @@ public partial class UI_ExpeditionMain : MonoBehaviour
 				}
 			}
 		}
-		else if (m_MapInfoList[_index].iInfo != null && m_MapInfoList[_index].iInfo.hudunType > 0)
+		else if (m_MapInfoList[_index].iInfo != null && m_MapInfoList[_index].iInfo.hudunType > 0 && !isxiefang)
 		{
 			text = GameLocalData.GetLocalText("atkWarning2");
 			int type2 = 2;
