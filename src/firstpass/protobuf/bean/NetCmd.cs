@@ -143,6 +143,8 @@ public partial class NetCmd
 
 			}
 			
+			callback();
+			
 		}, true));
 
 	}
