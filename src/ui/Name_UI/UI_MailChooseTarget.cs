@@ -224,6 +224,10 @@ public class UI_MailChooseTarget : MonoBehaviour {
                         }
                         lists[index2].isSelect = false;
                     }
+                    for (int i3 = 0; i3 < lists.Count; ++i3)
+                    {
+                        lists[i3].isSelect = false;
+                    }
                     lists[index].isSelect = true;
                 }
                 else
