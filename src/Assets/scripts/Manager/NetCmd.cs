@@ -515,7 +515,9 @@ public partial class NetCmd {
                         }
                         if (obj.info.content.Length > 15) {
                             obj.info.content = obj.info.content.Replace("\n", string.Empty);
-                            obj.info.content = obj.info.content.Substring(0, 15) + "...";
+                            if (obj.info.content.Length > 15) {
+                                obj.info.content = obj.info.content.Substring(0, 15) + "...";
+                            }
                         }
                         chatInfo.lastContent = obj.info.content;
                         chatInfo.roleName = obj.info.name;
@@ -537,7 +539,9 @@ public partial class NetCmd {
                 if (obj.info != null) {
                     if (obj.info.content.Length > 15) {
                         obj.info.content = obj.info.content.Replace("\n", string.Empty);
-                        obj.info.content = obj.info.content.Substring(0, 15) + "...";
+                        if (obj.info.content.Length > 15) {
+                            obj.info.content = obj.info.content.Substring(0, 15) + "...";
+                        }
                     }
                     chatInfo.lastContent = obj.info.content;
                     chatInfo.roleName = obj.info.name;
