@@ -131,7 +131,9 @@ public class UI_GiveupShip : MonoBehaviour
 			Transform changtr = tr.Find ("chang");
 		
 			string str = tr.Find ("num1").GetComponent<UIInput> ().value;
-			int n = int.Parse (str) - 1;
+			int n;
+			int.TryParse (str, out n);
+			n -= 1;
 			if(n < 0)
 			{
 				n = 0;
@@ -153,7 +155,9 @@ public class UI_GiveupShip : MonoBehaviour
 			Transform changtr = tr.Find ("chang");
 			
 			string str = tr.Find ("num1").GetComponent<UIInput> ().value;
-			int n = int.Parse (str) + 1;
+			int n;
+			int.TryParse (str, out n);
+			n += 1;
 			if(n < 0)
 			{
 				n = 0;
