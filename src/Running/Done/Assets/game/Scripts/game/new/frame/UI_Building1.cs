@@ -2092,7 +2092,7 @@ public class UI_Building1 : MonoBehaviour
 				{
 					level = buildingInfoByTid.level;
 				}
-				DefenseBudlingDB defenseBudlingDB = GameLocalData.GetDefenseBudlingDB((int)this.actions.owner.m_BuildingList[this.actions.owner.m_Data.curType][this._index].id, level);
+				DefenseBudlingDB defenseBudlingDB = GameLocalData.GetDefenseBudlingDB(this.actions.owner.m_BuildingList[this.actions.owner.m_Data.curType][this._index].buildingID, level);
 				FangyuBuildingInfo fyBuilding = PlayerData.GetFyBuilding(iid, _id);
 				fyBuilding.endTime = endtime;
 				FangyuBuildingInfo fangyuBuildingInfo = fyBuilding;
