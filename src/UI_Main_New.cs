@@ -1492,7 +1492,7 @@ public class UI_Main_New : MonoBehaviour
             GameObject mGO = Instantiate(transform.Find("kuangshi/kuangshi1").gameObject) as GameObject;
             mGO.transform.parent = transform.Find("kuangshi");
             mGO.transform.localScale = new Vector3(1, 1, 1);
-            mGO.transform.localPosition = transform.Find("kuangshi/kuangshi1").localPosition + new Vector3(0, ((d + m_BuildObjList.Count) * dy), 0);
+            mGO.transform.localPosition = transform.Find("kuangshi/kuangshi1").localPosition + new Vector3(0, (m_BuildObjList.Count * dy), 0);
             mGO.SetActive(true);
             mGO.transform.Find("yuanjindutiao").GetComponent<UISprite>().type = UISprite.Type.Filled;
             initScienceObj(mGO, scienceList[d]);
