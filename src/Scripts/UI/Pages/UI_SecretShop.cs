@@ -16,6 +16,7 @@ public class UI_SecretShop : MonoBehaviour
     private float m_MaxY;
     private float m_ScY;
     private List<GameObject> m_GoodObjList = new List<GameObject>();
+    private Coroutine m_CreateCoroutine;
 
     public static SecretShop CreateData()
     {
@@ -237,7 +238,11 @@ public class UI_SecretShop : MonoBehaviour
         m_GoodObjList.Clear();
         transform.Find("sc1/ScrollView").localPosition = new Vector3(transform.Find("sc1/ScrollView").localPosition.x, m_ScY, transform.Find("sc1/ScrollView").localPosition.z);
         transform.Find("sc1/ScrollView").GetComponent<UIPanel>().clipOffset = new Vector2(0, 0);
-        StartCoroutine(createobjs(data, obj, dx, dy));
+        if (m_CreateCoroutine != null)
+        {
+            StopCoroutine(m_CreateCoroutine);
+        }
+        m_CreateCoroutine = StartCoroutine(createobjs(data, obj, dx, dy));
         m_IndexMin = 0;
         m_IndexMax = 19;
     }
