@@ -214,9 +214,10 @@ public class UI_Collect : MonoBehaviour
 			UIEventListener.Get(obj.transform.Find("anniu").gameObject).onClick = delegate(GameObject btn)
 			{   
 				int index = int.Parse(btn.transform.parent.name);
-				StartCoroutine(NetCmd.DelShoucang(m_MapDataList[index].x, m_MapDataList[index].y, () => {
-					PlayerData.RemoveCollectPoint(m_MapDataList[index].x, m_MapDataList[index].y);
-					m_MapDataList.RemoveAt(index);
+				MapData delData = m_MapDataList[index];
+				StartCoroutine(NetCmd.DelShoucang(delData.x, delData.y, () => {
+					PlayerData.RemoveCollectPoint(delData.x, delData.y);
+					m_MapDataList.Remove(delData);
 					RefreshObj(m_MapDataList);
 					transform.Find("wenzi/shoucang").GetComponent<UILabel>().text = string.Format(GameLocalData.GetLocalText("CollectNum"), m_MapDataList.Count, GameLocalData.GetSettingDBByParam("Collection").Value);
 				}));
