@@ -350,7 +350,7 @@ public class UI_Technology : MonoBehaviour
 		MonoBehaviour monoBehaviour = base.transform.Find("anniu").GetComponent<MonoBehaviour>();
 		if (monoBehaviour == null)
 		{
-			monoBehaviour = base.transform.Find("anniu").gameObject.AddComponent<MonoBehaviour>();
+			monoBehaviour = base.transform.Find("anniu").gameObject.AddComponent<CoroutineHost>();
 		}
 		else
 		{

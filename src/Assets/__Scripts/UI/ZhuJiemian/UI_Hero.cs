@@ -920,7 +920,7 @@ public class UI_Hero : MonoBehaviour
 		MonoBehaviour mb = transform.Find("qieye").GetComponent<MonoBehaviour>();
 		if (mb == null)
 		{
-			mb = transform.Find("qieye").gameObject.AddComponent<MonoBehaviour>();
+			mb = transform.Find("qieye").gameObject.AddComponent<CoroutineHost>();
 		}else{
 			mb.StopAllCoroutines();
 		}

@@ -181,7 +181,7 @@ public class UI_Shop_New : MonoBehaviour {
     {
         MonoBehaviour mono = transform.Find("qieye").GetComponent<MonoBehaviour>();
         if (mono == null) {
-            mono = transform.Find("qieye").gameObject.AddComponent<MonoBehaviour>();
+            mono = transform.Find("qieye").gameObject.AddComponent<CoroutineHost>();
         }
         else {
             mono.StopAllCoroutines();
@@ -502,7 +502,7 @@ public class UI_Shop_New : MonoBehaviour {
     {
         MonoBehaviour mono = transform.Find("AllianceShop/xbiaoqian").GetComponent<MonoBehaviour>();
         if (mono == null) {
-            mono = transform.Find("AllianceShop/xbiaoqian").gameObject.AddComponent<MonoBehaviour>();
+            mono = transform.Find("AllianceShop/xbiaoqian").gameObject.AddComponent<CoroutineHost>();
         }
         else {
             mono.StopAllCoroutines();

@@ -1523,7 +1523,7 @@ public class UI_Building1 : MonoBehaviour
 		MonoBehaviour monoBehaviour = base.transform.Find("anniu").GetComponent<MonoBehaviour>();
 		if (monoBehaviour == null)
 		{
-			monoBehaviour = base.transform.Find("anniu").gameObject.AddComponent<MonoBehaviour>();
+			monoBehaviour = base.transform.Find("anniu").gameObject.AddComponent<CoroutineHost>();
 		}
 		else
 		{
