@@ -46,7 +46,7 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type)
         {
-            if (type == null || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type == typeof(Transform))
+            if (type == null || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type == typeof(MonoBehaviour) || type == typeof(Transform))
             {
                 Debug.LogError("AddComponent asking for invalid type " + type);
                 return null;
@@ -72,7 +72,7 @@ namespace UnityEngine
             if (c == null && m_Placeholder && !m_Destroyed && typeof(Component).IsAssignableFrom(type))
             {
                 type = PlaceholderType(type);
-                if (!type.IsAbstract) c = AddComponent(type);
+                if (!type.IsAbstract && type != typeof(MonoBehaviour)) c = AddComponent(type);
             }
             return c;
         }
