@@ -22,6 +22,10 @@ public class MailChatTests
     static GameObject Row(UI_MailMain mail, string text) => Rows(mail, "sc/ScrollView").FirstOrDefault(t => Text(t, "liebiao/biaoti").Contains(text) || Text(t, "liebiao/fubiao").Contains(text))?.gameObject;
     static IEnumerable<string> Lines(Component chat) => chat.transform.Find("sc/ScrollView").Cast<Transform>().SelectMany(p => p.Cast<Transform>()).Where(t => t.gameObject.activeInHierarchy && t.name.All(char.IsDigit)).Select(t => On(t, "1") ? Text(t, "1/233222") : Text(t, "2/3333"));
     JToken Reply(string name) => game.Server.World["replies"][name];
+    // whether tapping one's own line opens a report, as a line with a report attached does
+    static bool Opens(Component chat, string line) => chat.transform.Find("sc/ScrollView").Cast<Transform>().SelectMany(p => p.Cast<Transform>())
+        .Where(t => t.gameObject.activeInHierarchy && t.name.All(char.IsDigit) && !On(t, "1") && Text(t, "2/3333") == line)
+        .Any(t => UIEventListener.Get(t.Find("2/kuangkuang/kuangself2").gameObject).onClick != null);
 
     UI_MailMain OpenMail()
     {
@@ -54,6 +58,15 @@ public class MailChatTests
         info["info"]["content"] = line;
     }
 
+    void Attach(Component chat)
+    {
+        GameSession.Tap(chat.transform.Find("haoyouliaotian/disan/anniu").gameObject);
+        var insert = game.WaitUI<UI_MailInsertReport>();
+        GameSession.Tap(insert, "caruzhanbao/sc/ScrollView/0/yuan");
+        GameSession.Tap(insert, "caruzhanbao/xia/anniu/anniu");
+        game.RunUntil(() => Lines(chat).Any(l => Opens(chat, l)) && chat.transform.Find("haoyouliaotian/input/inputBox").GetComponent<UIInput>().value == string.Empty);
+    }
+
     void Send(Component chat, string line)
     {
         var input = chat.transform.Find("haoyouliaotian/input/inputBox").GetComponent<UIInput>();
@@ -77,6 +90,7 @@ public class MailChatTests
         int errs = game.Errors.Count;
         var bag = PlayerData.GetItemInfo(510001);
         long cash = PlayerData.GetIslandCash(20001);
+        var saved = game.Server.World["broadcasts"]["CS_Chat"].DeepClone();
         try
         {
             var mail = OpenMail();
@@ -107,6 +121,13 @@ public class MailChatTests
             Assert.Contains("Ready when you are.", Lines(chat));
             Send(chat, "On my way.");
             game.RunUntil(() => Lines(chat).Contains("On my way."));
+            Attach(chat);
+            Send(chat, "Seen it?");
+            game.RunUntil(() => Lines(chat).Contains("Seen it?"));
+            Assert.False(Opens(chat, "Seen it?"));
+            Say("Hi\nthere\nfriend!", 130001, 10002, "Vega"); // 16 characters, 14 without its line breaks
+            Send(chat, "Still there?");
+            game.RunUntil(() => PlayerData.ChatDic[130001].lastContent == "Hitherefriend!");
             Assert.Equal(0, PlayerData.UnreadMailCnt[3]);
             GameSession.Tap(chat, "fanhui/fanhui");
             game.RunUntil(() => F<UI_MailChat>() == null && F<UI_MailMain>() != null);
@@ -117,6 +138,7 @@ public class MailChatTests
         {
             PlayerData.UpdateBagInfoList(new List<ItemInfo> { bag });
             PlayerData.SetIslandCash(20001, cash);
+            game.Server.World["broadcasts"]["CS_Chat"] = saved;
         }
     }
 
@@ -216,6 +238,7 @@ public class MailChatTests
             GameSession.Tap(invite, "youjian/anniu/an");
             game.RunUntil(() => !On(invite, "youjian/anniu/an"));
             Assert.Equal(GameLocalData.GetLocalText("HasRefuse"), Text(invite, "youjian/anniu/jujue"));
+            Assert.True(On(invite, "youjian/anniu/jujue"));
             GameSession.Tap(invite, "youjian/guanbi");
             game.RunUntil(() => F<UI_InviteMail>() == null);
             GameSession.Tap(Row(mail, "Invitation"));
@@ -230,6 +253,49 @@ public class MailChatTests
         {
             game.Server.World["replies"]["SC_OpenFightReport"] = saved[0];
             game.Server.World["replies"]["SC_OpenMail"] = saved[1];
+        }
+    }
+
+    [Fact]
+    public void ReportsMarkedReadTogetherOpenTheirOwnDetails()
+    {
+        int errs = game.Errors.Count;
+        var casts = (JObject)game.Server.World["broadcasts"];
+        var saved = casts["CS_Chat"].DeepClone();
+        try
+        {
+            var mail = OpenMail();
+            GameSession.Tap(Tab(mail, "fangyu", "Vega"));
+            var chat = game.WaitUI<UI_MailChat>();
+            foreach (var (id, type, sub) in new[] { (110011L, 7, 2), (110012L, 1, 1) }) // two fights end while the player chats
+            {
+                casts["CS_Chat"]["SC_NewFightReportBroadcast"] = new JObject { ["reportid"] = id, ["sendTime"] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), ["=type"] = type, ["subType"] = sub }; // "=type": the chat request's own type field does not override it
+                Send(chat, "Brb");
+            }
+            GameSession.Tap(chat, "fanhui/fanhui");
+            game.RunUntil(() => F<UI_MailChat>() == null && F<UI_MailMain>() != null);
+
+            mail = F<UI_MailMain>();
+            var rows = new[] { Tab(mail, "ziyuanjianzu", "Report 7-2"), Row(mail, "Report 1-1") }; // the newest rows
+            GameSession.Tap(mail, "top/tubiao");
+            foreach (var row in rows) GameSession.Tap(row.transform.Find("dian/yuan1").gameObject);
+            game.Server.World["replies"]["SC_SetFightReportRead"] = new JObject { ["infos"] = new JArray(
+                new JObject { ["reportId"] = 110011, ["content"] = Report(7, 2, "{\"name\":\"Pirate Nest\",\"gname\":\"\",\"x\":61,\"y\":53,\"lv\":1,\"icon\":1,\"res\":[],\"wz\":\"\",\"lj\":\"\"}") },
+                new JObject { ["reportId"] = 110012, ["content"] = Report(1, 2, "{\"x\":47,\"y\":48,\"id\":5001,\"seconds\":600,\"teamName\":\"Fleet 1\",\"res\":[]}") }) };
+            GameSession.Tap(mail, "bottom/di2/yiduguo");
+            game.RunUntil(() => PlayerData.SimpleFightReportDic[110011].status == 1 && PlayerData.SimpleFightReportDic[110012].status == 1);
+            game.Frames(5);
+            GameSession.Tap(Row(mail, "Report 7-2"));
+            Assert.Equal("X: 61 Y: 53", Text(game.WaitUI<UI_SpyRepoort>(), "sc/ScrollView/touxiang/zuobiao"));
+            GameSession.Tap(F<UI_SpyRepoort>(), "anniu/fanhui");
+            Home();
+            Assert.Empty(game.Errors.Skip(errs));
+        }
+        finally
+        {
+            casts["CS_Chat"] = saved;
+            (game.Server.World["replies"] as JObject).Remove("SC_SetFightReportRead");
+            PlayerData.DelFightReport(new List<long> { 110011, 110012 });
         }
     }
 
@@ -323,6 +389,10 @@ public class MailChatTests
             Send(chat, "Hello galaxy!");
             game.RunUntil(() => Lines(chat).Contains("Hello galaxy!"));
             Assert.Equal("Hello galaxy!", PlayerData.WorldChat.lastContent);
+            Attach(chat);
+            Send(chat, "Seen it?");
+            game.RunUntil(() => Lines(chat).Contains("Seen it?"));
+            Assert.False(Opens(chat, "Seen it?"));
 
             GameSession.Tap(chat, "lianmengliaotian/anniu2");
             game.RunUntil(() => chat.GetType() == 2);
