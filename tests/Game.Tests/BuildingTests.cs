@@ -223,6 +223,8 @@ public class BuildingTests
         {
             var pop = Build(ServerData.SystemTime + 200000);
             Assert.True(Shown(pop, "shengji/anniu/mianfei"));
+            game.Frames(10);
+            Assert.Equal(1, Find(pop, "shengji/anniu/mianfei").GetComponent<ActionHandler>().ActionCount);
             Building(15).guildHelp = 1;
             GameSession.Tap(pop, "shengji/anniu/mianfei/mfjs");
             game.RunUntil(() => UIFactory.FindUI<UI_BuildingPopup2>() == null);

@@ -337,7 +337,7 @@ public class FactoryTests
             game.Frames(2);
             GameSession.Tap(Row(st, "zhongkuang/sc/ScrollView", "1mingc", "Alloy Core").gameObject);
             var drop = game.WaitUI<UI_GiveupShip>();
-            drop.transform.Find("tan/num").GetComponent<UILabel>().text = "0";
+            drop.transform.Find("tan/num1").GetComponent<UIInput>().value = "";
             var more = GameSession.Find(drop, "tan/jia");
             Press(more, true);
             game.RunUntil(() => L(drop, "tan/num") == "3");
@@ -440,6 +440,14 @@ public class FactoryTests
             h = OpenHospital();
             Assert.True(listed(h));
             Assert.Equal("4", L(h, "weixiu1/sc/ScrollView/0/num"));
+            var less = GameSession.Find(h, "weixiu1/sc/ScrollView/0/jindutiao/jian");
+            Press(less, true);
+            game.RunUntil(() => L(h, "weixiu1/sc/ScrollView/0/num") == "3");
+            Press(less, false);
+            GameSession.Tap(h, "weixiu1/wxanniu/lijiweixiu/wxanniu/an3");
+            game.RunUntil(() => L(h, "weixiu1/sc/ScrollView/0/num") == "0");
+            Assert.Equal("/1", L(h, "weixiu1/sc/ScrollView/0/shuzi1"));
+            GameSession.Tap(h, "weixiu1/wxanniu/quanxuan/an1");
             GameSession.Tap(h, "weixiu1/wxanniu/lijiweixiu/wxanniu/an3");
             game.RunUntil(() => PlayerData.RepairList[Iid][0].count2 == 0 && !listed(h));
             Assert.Equal(errors, game.Errors.Count);
