@@ -32,6 +32,14 @@ public class AllianceTests
             Assert.Equal("Comet Riders", Text(rank, "sc1/ScrollView/0/lmmc"));
             Assert.Equal("Commander: Altair", Text(rank, "sc1/ScrollView/0/zhg"));
             Assert.Equal("12/30", Text(rank, "sc1/ScrollView/0/renshu"));
+            Tap(rank, "sc1/ScrollView/0");
+            Tap(rank, "sc1/ScrollView/allianceBtn/allianceLbl2/labeldi");
+            Tap(rank, "sc1/ScrollView/0");   // deselected before the reply comes
+            game.RunUntil(() => PlayerData.IsApplyAllianceByID(120002));
+            game.Frames(2);
+            Tap(rank, "sc1/ScrollView/0");
+            Assert.Equal("Applying", Text(rank, "sc1/ScrollView/allianceBtn/allianceLbl2/lvdr"));
+            Assert.Empty(game.Errors.Skip(errors));
             rank.transform.Find("sousuokuang/inputBox").GetComponent<UIInput>().value = "Comet";
             game.Frames(6);
             Tap(rank, "sousuokuang/ssanniu");
@@ -71,6 +79,7 @@ public class AllianceTests
         }
         finally
         {
+            PlayerData.MyAlliance.applyList.Remove(120002);
             game.Server.World["broadcasts"]["CS_ProcessReq"]?.Parent.Remove();
             ReadGuild();
             Home();
@@ -282,7 +291,7 @@ public class AllianceTests
         try
         {
             long t = ServerData.SystemTime + 600000;
-            R("SC_GetGuildHelp_List")["list"] = JArray.Parse(@"[ { ""id"": 9, ""islandId"": 20602, ""type"": 2, ""roleId"": 10002, ""lv"": 1, ""curCount"": 1, ""maxCount"": 5 }, { ""id"": 14, ""islandId"": 20001, ""type"": 2, ""roleId"": 10001, ""lv"": 1, ""curCount"": 2, ""maxCount"": 5 } ]");
+            R("SC_GetGuildHelp_List")["list"] = JArray.Parse(@"[ { ""id"": 9, ""islandId"": 20602, ""type"": 2, ""roleId"": 10002, ""lv"": 1, ""curCount"": 1, ""maxCount"": 5 }, { ""id"": 14, ""islandId"": 20001, ""type"": 2, ""roleId"": 10001, ""lv"": 1, ""curCount"": 2, ""maxCount"": 5 }, { ""id"": 9, ""islandId"": 20001, ""type"": 2, ""roleId"": 10001, ""lv"": 2, ""curCount"": 3, ""maxCount"": 5 } ]");
             R("SC_GetLineList")["info"] = JArray.Parse(@"[ { ""departX"": 150, ""departY"": 40, ""arriveX"": 50, ""arriveY"": 50, ""time"": " + t + @", ""teamId"": 70777, ""seconds"": 1800, ""action"": 3, ""islandId"": 20601, ""count"": 40, ""atkerId"": 10006, ""definerId"": 10001, ""chuzhengType"": 1, ""jijieType"": 0 } ]");
             R("SC_GetLineInfo")["info"] = JArray.Parse(@"[ { ""teamId"": 70777, ""atkerName"": ""Altair"", ""atkerGuildName"": ""Comet Riders"", ""atkerIcon"": 4, ""definerName"": ""Nova"", ""definerGuildName"": ""Star League"", ""definerIcon"": 1, ""creatureId"": 1 } ]");
             R("SC_GetGuildGiftInfo")["info"] = JArray.Parse(@"[ { ""itemId"": 550001, ""rewardItemId"": 530001, ""status"": 1, ""endTime"": " + t + @" }, { ""itemId"": 550001, ""rewardItemId"": 530002, ""status"": 1, ""endTime"": " + t + @" } ]");
@@ -299,8 +308,11 @@ public class AllianceTests
             Assert.Equal("Vega", Text(hrow, "wjxx"));
             Assert.Equal("1/5", Text(hrow, "jindu1/xingjunsj"));
             Assert.Equal("Help2/5", Text(hui, "gerenxinxi/jindu22/jd"));
+            Assert.Equal("Help3/5", Text(hui, "gerenxinxi/jindu11/jd"));
+            Assert.True(hui.transform.Find("gerenxinxi/jindu11").gameObject.activeSelf);
+            Assert.False(hui.transform.Find("gerenxinxi/jindu33").gameObject.activeSelf);
             Tap(hrow.Find("bzan/an").gameObject);
-            game.RunUntil(() => UI_AllianceHelp.s_GuildAllHelpList.Count == 1);
+            game.RunUntil(() => UI_AllianceHelp.s_GuildAllHelpList.Count == 2);
             Assert.Equal(0, UI_AllianceHelp.GetneedHelpNum());
             Tap(hui, "jingbao/fanhui");
 

@@ -174,6 +174,10 @@ public class ShopTests
         input.value = "-4";
         game.Frames(2);
         Assert.Equal("0", Text(pop, "tan/pan/tiao/num"));
+        input.value = "";
+        Hold(pop, "tan/pan/tiao/jia", 3);
+        Assert.Empty(game.Errors.Skip(errors));
+        Assert.Equal("1", Text(pop, "tan/pan/tiao/num"));
 
         var bar = pop.transform.Find("tan/pan/tiao/jin1");
         var point = pop.transform.Find("tan/pan/tiao/point").gameObject;
@@ -373,6 +377,26 @@ public class ShopTests
         var pay = Open<UI_RechargePopup>(gifts, "shuju/shuaxinshij/an/anniu");
         GameSession.Tap(pay, "tankuang/guanbi");
         game.RunUntil(() => UIFactory.FindUI<UI_RechargePopup>() == null);
+
+        // Buying the last packs of both groups leaves no group to show: the screen, its arrows and reopening it still work.
+        var owned = PlayerData.GiftsInfos.Select(g => new GiftsInfo { index = g.index, subid = g.subid, version = g.version }).ToList();
+        try
+        {
+            foreach (var bought in new[] { "{ 'index': 1, 'subId': 2, 'version': '1' }", "{ 'index': 2, 'subId': 1, 'version': '1' }" })
+                Paid("CS_GetWeixinPayInfo", "{ 'SC_GiftsInfo_Broadcast': { 'info': " + bought + " } }", () =>
+                {
+                    GameSession.Tap(Open<UI_RechargePopup>(gifts, "shuju/shuaxinshij/an/anniu"), "tankuang/weixin/lmzdlan");
+                    game.RunUntil(() => UIFactory.FindUI<UI_Reward>() != null);
+                    game.RunUntil(() => UIFactory.FindUI<UI_Reward>() == null, 300);
+                });
+            Assert.Empty(game.Errors.Skip(errors));
+            GameSession.Tap(gifts, "toubu/you");
+            GameSession.Tap(gifts, "toubu/zuo");
+            Home<UI_Gifts>();
+            Open<UI_Gifts>(Main, "kuangshi99/chaozhilibao/czlb");
+            game.Frames(2);
+        }
+        finally { PlayerData.GiftsInfos.Clear(); PlayerData.GiftsInfos.AddRange(owned); }
         Home<UI_Gifts>();
     }
 }
