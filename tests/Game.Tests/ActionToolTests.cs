@@ -119,6 +119,7 @@ public class ActionToolTests : IDisposable
         var audio = Obj().AddComponent<AudioSource>();
         audio.volume = 0.8f;
         Run(audio.gameObject, new ActionAudioFade(0.5f, audio, 0.2f));
+        var blink = Run(Obj(), new ActionBlink(0.5f, 2));
 
         Seconds(0.25f);
         Assert.InRange(moveTo.transform.localPosition.y, 1f, 19f);
@@ -141,6 +142,7 @@ public class ActionToolTests : IDisposable
         Near(0.7f, mat.GetFloat("_Cutoff"));
         Assert.Equal(new Vector4(1, 2, 3, 4), mat.GetVector("_Param"));
         Near(0.2f, audio.volume);
+        Near(Vector3.one, blink.transform.localScale);                    // blinked, then shown again
         Near(new Vector3(0, 60, 0), scroll.transform.localPosition);     // the view slides, its clip follows: the content stays put
         Assert.Equal(new Vector2(0, -60), scroll.clipOffset);
         NoNewErrors();
@@ -190,9 +192,24 @@ public class ActionToolTests : IDisposable
 
         // the online-reward chest on the main screen bobs 3 up and 3 down from where it sat, over and over
         var chest = Main.transform.Find("zaixian/baoxiang2");
-        float lo = float.MaxValue, hi = float.MinValue;
-        for (int i = 0; i < 60; i++) { game.Frames(1); lo = Math.Min(lo, chest.localPosition.y); hi = Math.Max(hi, chest.localPosition.y); }
+        var ys = new List<float>();
+        for (int i = 0; i < 60; i++) { game.Frames(1); ys.Add(chest.localPosition.y); }
+        float lo = ys.Min(), hi = ys.Max();
         Assert.InRange(hi - lo, 5.5f, 6f);
+        // it goes up slowing to the top: halfway through each rise from the bottom it is more than halfway up
+        var rise = new List<float>();
+        int rises = 0;
+        for (int i = 1; i < ys.Count; i++)
+        {
+            if (ys[i] > ys[i - 1]) { rise.Add(ys[i]); continue; }
+            if (rise.Count > 0 && ys[i - 1 - rise.Count] < lo + 0.01f && rise.Last() > hi - 0.01f)
+            {
+                rises++;
+                Assert.True(rise[(rise.Count - 1) / 2] > (lo + hi) / 2, "rise: " + string.Join(" ", rise));
+            }
+            rise.Clear();
+        }
+        Assert.InRange(rises, 3, 4);
         NoNewErrors();
     }
 
@@ -227,6 +244,8 @@ public class ActionToolTests : IDisposable
         Assert.Equal(0, TimeTools.GetDaysFromSpanTime(TimeTools.GetTimeTic(2026, 3, 1, 0, 0, 1), t));
         Assert.Equal(1, TimeTools.GetDaysFromSpanTime(t, t + 3000));
         Assert.Equal(2, TimeTools.GetDaysFromSpanTime(TimeTools.GetTimeTic(2025, 12, 31, 12, 0, 0), TimeTools.GetTimeTic(2026, 1, 2, 1, 0, 0)));
+        Assert.Equal(1, TimeTools.GetDaysFromSpanTime(TimeTools.GetTimeTic(2024, 12, 31, 12, 0, 0), TimeTools.GetTimeTic(2025, 1, 1, 12, 0, 0)));   // out of a leap year
+        Assert.Equal(367, TimeTools.GetDaysFromSpanTime(TimeTools.GetTimeTic(2024, 12, 30, 12, 0, 0), TimeTools.GetTimeTic(2026, 1, 1, 12, 0, 0)));
 
         long serverTime = ServerData.ServerTime, loginTime = ServerData.LoginTime;
         string tz = Environment.GetEnvironmentVariable("TZ");
@@ -241,6 +260,7 @@ public class ActionToolTests : IDisposable
             Assert.Equal(-10, TimeTools.GetSpanTime(t - 1050));
             long midnight = TimeTools.GetNextDayTime();
             Assert.Equal(TimeTools.GetTimeTic(2026, 3, 2, 0, 0, 0), midnight);
+            Assert.InRange(TimeTools.GetSecSpanToZeroClock(), 1, 2);          // 23:59:58 and a few ms: under 2 s to midnight
             // the day turns at the server's (UTC) midnight: the task screen's reset hour and the local clock agree on it
             foreach (var zone in new[] { ("UTC", 24, "3-2 00:00"), ("Asia/Shanghai", 8, "3-2 08:00"), ("America/Bogota", 19, "3-1 19:00") })
             {

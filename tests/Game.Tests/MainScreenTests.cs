@@ -224,6 +224,28 @@ public class MainScreenTests
     }
 
     [Fact]
+    public void TwoResearchesUnderWayShowOneQueueRowEachOneSlotApart()
+    {
+        var k = Main.transform.Find("kuangshi");
+        var slot2 = k.Find("kuangshi2");
+        var at = slot2.localPosition;
+        var list = PlayerData.ScienceInfoDic[Island.id];
+        try
+        {
+            slot2.localPosition = k.Find("kuangshi1").localPosition + new Vector3(0, -50, 0);   // the art's row spacing: without art every row sits at 0
+            list.Add(new ScienceInfo { id = 40101, tmpId = 34, status = 1, endTime = ServerData.SystemTime + 3600000 });
+            list.Add(new ScienceInfo { id = 40102, tmpId = 38, status = 1, endTime = ServerData.SystemTime + 7200000 });
+            Open<UI_Tech_New>(Main, "daoyu/yanjiuy/yanjiuy");                                  // to the lab and home: the city lists its queues again
+            Home<UI_Tech_New>();
+            var rows = Enumerable.Range(0, k.childCount).Select(k.GetChild).Where(t => t.gameObject.activeSelf).ToList();
+            Assert.Equal("14,kuangshi3(Clone),34,38", string.Join(",", rows.Select(t => t.name)));
+            Assert.Equal(new[] { 0f, -50f, -100f, -150f }, rows.Select(t => t.localPosition.y));
+        }
+        finally { list.RemoveAll(s => s.id == 40101 || s.id == 40102); slot2.localPosition = at; Main.RefreshBuildList(PlayerData.GetBuildList(), PlayerData.GetScienceListData()); game.Frames(1); }
+        NoNewErrors();
+    }
+
+    [Fact]
     public void ResourceInfoBuysAnItemWithoutStockAndBackWalksTheScreenStack()
     {
         long diamond = PlayerData.RoleInfo.diamond;
