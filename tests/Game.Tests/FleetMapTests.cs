@@ -112,8 +112,40 @@ public class FleetMapTests : IDisposable
             Assert.Equal(new[] { 50, 50, 47, 48 }, new[] { line.departX, line.departY, line.arriveX, line.arriveY });
             Assert.Equal(2, PlayerData.GetTeamInfo(Fleet).status);
             game.RunUntil(() => LineDrawn());
+            line.time = ServerData.SystemTime + 600000; // the world's arrival time is fixed; keep it 10 minutes ahead however long the session has run
+            var route = All(UIFactory.FindUI<UI_MapSky>().transform).First(t => t.name == Fleet.ToString());
+            GameSession.Tap(route.Find(Fleet + "/mapdikuai").gameObject);
+            Transform ShipDetail() => Kids(route).FirstOrDefault(t => t.name == Fleet.ToString() && t.Find("caidan") != null);
+            game.RunUntil(() => ShipDetail() != null);
+            var left = Text(ShipDetail(), "caidan/xinxi/bierencaiji/xxnr2");
+            Assert.Matches("^(09|10):[0-9]{2}$", left);
+            game.RunUntil(() => Text(ShipDetail(), "caidan/xinxi/bierencaiji/xxnr2") != left);
         }
         finally { FleetBackHome(); Home(); }
+    }
+
+    [Fact]
+    public void AFreeColonyIslandAndAnotherPlayersGatheringShowTheirMenuAndCounter()
+    {
+        var replies = game.Server.World["replies"] as JObject;
+        var points = (JArray)replies["SC_GetMapPointList"]["info"];
+        var gathering = (JObject)replies["SC_GetPointDetailInfo"]["resourceDtInfo"];
+        var added = new[] { JObject.Parse("{ \"id\": 12, \"templateId\": 2, \"x\": 49, \"y\": 47 }"),
+            JObject.Parse("{ \"id\": 13, \"templateId\": 5001, \"x\": 53, \"y\": 50, \"resource\": { \"roleId\": 10002 } }") };
+        try
+        {
+            foreach (var p in added) points.Add(p);
+            gathering["name"] = "Vega";
+            OpenMap();
+            var detail = TapTile("53_50");
+            game.RunUntil(() => Text(detail, "caidan/xinxi/bierencaiji/xxnr1") == "Vega");
+            var count = Text(detail, "caidan/xinxi/bierencaiji/xxnr2");
+            Assert.StartsWith("Collecting ", count);
+            game.RunUntil(() => Text(detail, "caidan/xinxi/bierencaiji/xxnr2") != count);
+
+            GameSession.Tap(MarchTo("49_47", 2), "guanbi");
+        }
+        finally { foreach (var p in added) p.Remove(); gathering["name"] = ""; Home(); }
     }
 
     [Fact]
@@ -230,6 +262,14 @@ public class FleetMapTests : IDisposable
             naming.transform.Find("mingzi/inputBox").GetComponent<UIInput>().value = "Fleet 1";
             game.Frames(2);
             Assert.Equal("Fleet name already used", Hint(() => GameSession.Tap(naming, "anniu")));
+            naming.transform.Find("mingzi/inputBox").GetComponent<UIInput>().value = "Hawks";
+            game.Frames(2);
+            naming.transform.Find("mingzi/inputBox").GetComponent<UIInput>().value = "";
+            game.Frames(2);
+            GameSession.Tap(naming, "anniu");
+            game.Frames(5);
+            Assert.NotNull(UIFactory.FindUI<UI_FleetPopup3>());
+            Assert.Null(UIFactory.FindUI<UI_FleetPopup1>());
             naming.transform.Find("mingzi/inputBox").GetComponent<UIInput>().value = "Hawks";
             game.Frames(2);
             GameSession.Tap(naming, "anniu");

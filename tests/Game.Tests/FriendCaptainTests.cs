@@ -1,5 +1,8 @@
 // Job 18: friends, the player's profile and the captains, reached from the main screen as a player taps them.
+using System;
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
@@ -67,6 +70,16 @@ public class FriendCaptainTests
     {
         var icon = hero.transform.Find("xiangqing/dengji/dengji" + item + "/expicon").gameObject;
         UIEventListener.Get(icon).onPress(icon, down);
+    }
+
+    // Counts the requests of one kind that reach the server stand-in (it writes "GameServer: <name>" for each).
+    static T Heard<T>(Func<Func<string, int>, T> act)
+    {
+        var console = Console.Out;
+        var heard = new StringWriter();
+        Console.SetOut(TextWriter.Synchronized(heard));
+        try { return act(name => Regex.Matches(heard.ToString(), "GameServer: " + name + "\\b").Count); }
+        finally { Console.SetOut(console); }
     }
 
     [Fact]
@@ -228,6 +241,61 @@ public class FriendCaptainTests
     }
 
     [Fact]
+    public void ReleasingAnExpItemDuringTheLevelUpSendsItsItemsOnce()
+    {
+        var replies = game.Server.World["replies"];
+        var captain = PlayerData.GetCaptain(80001);
+        var reply = replies["SC_AddWujiangExp"];
+        try
+        {
+            replies["SC_AddWujiangExp"] = new JObject { ["exp"] = "@count", ["level"] = 4 }; // the reply's exp tells how many items were sent
+            var hero = OpenCaptainDetail("Ayla");
+            int sent = Heard(requests =>
+            {
+                Press(hero, 2, true);
+                game.RunUntil(() => Text(hero, "xiangqing/zuocenr/herolv/exp") == "400/400");
+                Press(hero, 2, false);
+                game.RunUntil(() => captain.lv == 4);
+                game.Frames(10);
+                return requests("CS_AddWujiangExp");
+            });
+            Home();
+            Assert.Equal(1, sent);
+            Assert.Equal(2, captain.exp);
+            Assert.Empty(game.Errors);
+        }
+        finally
+        {
+            replies["SC_AddWujiangExp"] = reply;
+            captain.lv = 3;
+            captain.exp = 120;
+        }
+    }
+
+    [Fact]
+    public void HoldingTheCaptainExchangeButtonDoesNotBuyAgainOnRelease()
+    {
+        var hero = OpenCaptainDetail("Ayla");
+        GameSession.Tap(hero, "xiangqing/youcenr/youceshegnji/youcedh");
+        var exchange = game.WaitUI<UI_CaptainExchange>();
+        var buy = exchange.transform.Find("tankuang/duihuang1/duihuang11/duihuansp/anniu1").gameObject;
+        var (held, all) = Heard(requests =>
+        {
+            UIEventListener.Get(buy).onPress(buy, true);
+            game.RunUntil(() => requests("CS_BuyChuanzhangShop") > 0 && buy.GetComponent<BoxCollider>().enabled);
+            int n = requests("CS_BuyChuanzhangShop");
+            UIEventListener.Get(buy).onPress(buy, false);
+            GameSession.Tap(buy);
+            game.Frames(20);
+            return (n, requests("CS_BuyChuanzhangShop"));
+        });
+        GameSession.Tap(exchange, "tankuang/guanbii");
+        Home();
+        Assert.Equal(held, all);
+        Assert.Empty(game.Errors);
+    }
+
+    [Fact]
     public void OwnProfileRenamesAndPicksAnotherProtector()
     {
         try
@@ -239,6 +307,14 @@ public class FriendCaptainTests
             GameSession.Tap(profile, "toubu/xiugai");
             var rename = game.WaitUI<UI_FleetPopup3>();
             Assert.Equal("Costs 100Diamonds", Text(rename, "mingzi/chongfu"));
+            rename.transform.Find("mingzi/inputBox").GetComponent<UIInput>().value = "Nova Prime";
+            game.Frames(2);
+            rename.transform.Find("mingzi/inputBox").GetComponent<UIInput>().value = "";
+            game.Frames(2);
+            GameSession.Tap(rename, "anniu");
+            game.Frames(5);
+            Assert.NotNull(UIFactory.FindUI<UI_FleetPopup3>());
+            Assert.Equal("Nova", PlayerData.RoleInfo.name);
             rename.transform.Find("mingzi/inputBox").GetComponent<UIInput>().value = "Nova Prime";
             game.Frames(2);
             GameSession.Tap(rename, "anniu");
