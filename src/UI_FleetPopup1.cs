@@ -701,14 +701,12 @@ public class UI_FleetPopup1 : MonoBehaviour
             {
                 continue;
             }
-            {
-                long se = m_Data.spaceShipList[i].speed;
+            long se = m_Data.spaceShipList[i].speed;
 
-                List<GameLocalData.BUFFTYPE> list = new List<GameLocalData.BUFFTYPE>();
-                list.Add(GameLocalData.BUFFTYPE.AddShipSpe);
-                list.Add(GameLocalData.BUFFTYPE.AlShipSpeed);
-                speed = Mathf.Min(speed, (int)PlayerData.GetTrueNumByBuff(se, list,PlayerData.IslandList[PlayerData.MainLandIndex].id, true,1,false));
-            }
+            List<GameLocalData.BUFFTYPE> list = new List<GameLocalData.BUFFTYPE>();
+            list.Add(GameLocalData.BUFFTYPE.AddShipSpe);
+            list.Add(GameLocalData.BUFFTYPE.AlShipSpeed);
+            speed = Mathf.Min(speed, (int)PlayerData.GetTrueNumByBuff(se, list,PlayerData.IslandList[PlayerData.MainLandIndex].id, true,1,false));
             volume += m_Data.spaceShipList[i].curCnt * m_Data.spaceShipList[i].volume;
 
             if (m_Data.captainData != null)
