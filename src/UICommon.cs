@@ -174,6 +174,20 @@ public class UICommon
     }
 
     /// <summary>
+    /// 删除指定对象下克隆出来的子对象
+    /// </summary>
+    /// <param name="parent"></param>
+    public static void DestroyCloneChild(Transform parent)
+    {
+        for (int i = parent.childCount - 1; i >= 0; i--)
+        {
+            Transform child = parent.GetChild(i);
+            if (child.name.EndsWith("(Clone)"))
+                Object.Destroy(child.gameObject);
+        }
+    }
+
+    /// <summary>
     /// 设置指定对象及其子对象的渲染状态
     /// </summary>
     /// <param name="go"></param>

@@ -401,7 +401,7 @@ public class UI_CaptainList : MonoBehaviour
 		obj.name = index.ToString ();
 		obj.transform.Find ("chuanzhang").GetComponent<UILabel> ().text = cd.name;
 		obj.transform.Find ("Lv50").GetComponent<UILabel> ().text = "Lv" + cd.lv.ToString ();
-		ClearStars(obj.transform.Find ("xing/xing1").gameObject);
+		UICommon.DestroyCloneChild(obj.transform.Find ("xing"));
 		UITool.ChangeSprIcon(obj.transform.Find("touxiang/tou").GetComponent<UISprite> (), cd.icon);
 		obj.transform.Find ("touxiang/touxiangkuang4").gameObject.SetActive (false);
 		switch(cd.quality)
@@ -448,7 +448,7 @@ public class UI_CaptainList : MonoBehaviour
 		obj.name = index.ToString ();
 		obj.transform.Find ("chuanzhang").GetComponent<UILabel> ().text = cd.name;
 		obj.transform.Find ("99999").GetComponent<UILabel> ().text = cd.cost.ToString ();
-		ClearStars(obj.transform.Find ("xing/xing1").gameObject);
+		UICommon.DestroyCloneChild(obj.transform.Find ("xing"));
 		obj.transform.Find ("yongyou").GetComponent<UILabel> ().text = GameLocalData.GetLocalText("has") + ": " + cd.hasCnt;
 		UITool.ChangeSprIcon(obj.transform.Find("touxiang/tou").GetComponent<UISprite> (), cd.icon);
 		
@@ -498,17 +498,6 @@ public class UI_CaptainList : MonoBehaviour
 		_obj.transform.localScale = new Vector3 (1, 1, 1);
 		_obj.transform.localPosition = tobj.transform.localPosition + new Vector3 (deltaX * index, 0, 0);
 		_obj.SetActive (true);
-	}
-
-	private void ClearStars(GameObject tobj)
-	{
-		foreach (Transform child in tobj.transform.parent)
-		{
-			if (child.name == tobj.name + "(Clone)")
-			{
-				Destroy(child.gameObject);
-			}
-		}
 	}
 }
 

@@ -259,16 +259,6 @@ public class UI_FleetPopup2 : MonoBehaviour
         m_CpScY = this.transform.Find("sc/ScrollView").localPosition.y;
     }
 
-    private void ClearStarClones(Transform parent)
-    {
-        for (int i = parent.childCount - 1; i >= 0; i--)
-        {
-            Transform child = parent.GetChild(i);
-            if (child.name.EndsWith("(Clone)"))
-                UnityEngine.Object.Destroy(child.gameObject);
-        }
-    }
-
     void setCpObj(GameObject obj, CaptainDetailData data, int index)
     {
         obj.name = index.ToString();
@@ -309,8 +299,8 @@ public class UI_FleetPopup2 : MonoBehaviour
                 break;
         }
 
-        ClearStarClones(obj.transform.Find("s4"));
-        ClearStarClones(obj.transform.Find("s5"));
+        UICommon.DestroyCloneChild(obj.transform.Find("s4"));
+        UICommon.DestroyCloneChild(obj.transform.Find("s5"));
         if (data.star % 2 == 0)
         {
             GameObject obj2 = obj.transform.Find("s4/xing1").gameObject;
