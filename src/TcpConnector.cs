@@ -46,21 +46,24 @@ public class TcpConnector
 
   private void resetClassMember()
   {
-    if (client != null)
+    lock (readingBuffer)
     {
-      client.Close();
-      client = null;
+      if (client != null)
+      {
+        client.Close();
+        client = null;
+      }
+      conCallback = null;
+      simpleEncrypt = (SimpleEncrypt)null;
+      curMsgIDList.Clear();
+      netStream = (NetworkStream)null;
+      netReceBuf = new CBuffer();
+      responseDataDic.Clear();
+      readLen = 0;
+      clientIsClose = false;
+      isReading = false;
+      readingBuffer = new byte[8192];
     }
-    conCallback = null;
-    simpleEncrypt = (SimpleEncrypt)null;
-    curMsgIDList.Clear();
-    netStream = (NetworkStream)null;
-    netReceBuf = new CBuffer();
-    responseDataDic.Clear();
-    readLen = 0;
-    clientIsClose = false;
-    isReading = false;
-    readingBuffer = new byte[8192];
   }
 
   public static bool CheckConnect()
@@ -313,12 +316,15 @@ public class TcpConnector
       List<int> intList = new List<int>((IEnumerable<int>) this.CmdResponseAsyncBroadcastDict.Keys);
       for (int index1 = 0; index1 < intList.Count; ++index1)
       {
-        if (instance.responseDataDic.ContainsKey((ushort)intList[index1]) && instance.responseDataDic[(ushort) intList[index1]].Count > 0)
+        lock (instance.readingBuffer)
         {
-          Debug.Log((object) ("CmdResponseBroadcast: " + (object) intList[index1]));
-          for (int index2 = 0; index2 < instance.responseDataDic[(ushort)intList[index1]].Count; ++index2)
-            CmdResponseAsyncBroadcastDict[intList[index1]](instance.responseDataDic[(ushort)intList[index1]][index2]);
-          instance.responseDataDic.Remove((ushort)intList[index1]);
+          if (hasResponse(intList[index1]))
+          {
+            Debug.Log((object) ("CmdResponseBroadcast: " + (object) intList[index1]));
+            for (int index2 = 0; index2 < instance.responseDataDic[(ushort)intList[index1]].Count; ++index2)
+              CmdResponseAsyncBroadcastDict[intList[index1]](instance.responseDataDic[(ushort)intList[index1]][index2]);
+            instance.responseDataDic.Remove((ushort)intList[index1]);
+          }
         }
       }
     }
@@ -339,32 +345,45 @@ public class TcpConnector
     instance.BroadcastCallbackList.Add(callback);
   }
 
+  // the response thread adds to responseDataDic under this lock
+  private static bool hasResponse(int msgid)
+  {
+    lock (instance.readingBuffer)
+      return instance.responseDataDic.ContainsKey((ushort)msgid) && instance.responseDataDic[(ushort) msgid].Count > 0;
+  }
+
   public static void CmdResponseBroadcastSingle<T>(int msgid, Action<T> responseCallback)
   {
-    if (!instance.responseDataDic.ContainsKey((ushort)msgid) || instance.responseDataDic[(ushort) msgid].Count == 0 || !PlayerData.IsLogin)
+    if (!hasResponse(msgid) || !PlayerData.IsLogin)
       return;
-    Debug.Log((object) ("CmdResponseBroadcast: " + (object) msgid));
-    for (int index = 0; index < instance.responseDataDic[(ushort)msgid].Count; ++index)
+    lock (instance.readingBuffer)
     {
-      T obj = ProtoBuf.Serializer.Deserialize<T>((Stream) instance.responseDataDic[(ushort)msgid][index]);
-      responseCallback(obj);
+      Debug.Log((object) ("CmdResponseBroadcast: " + (object) msgid));
+      for (int index = 0; index < instance.responseDataDic[(ushort)msgid].Count; ++index)
+      {
+        T obj = ProtoBuf.Serializer.Deserialize<T>((Stream) instance.responseDataDic[(ushort)msgid][index]);
+        responseCallback(obj);
+      }
+      instance.responseDataDic.Remove((ushort)msgid);
     }
-    instance.responseDataDic.Remove((ushort)msgid);
   }
 
   public static IEnumerator CmdResponseBroadcast<T>(int msgid, Action<T> responseCallback)
   {
     while (true)
     {
-      while (!instance.responseDataDic.ContainsKey((ushort)msgid) || instance.responseDataDic[(ushort) msgid].Count == 0)
+      while (!hasResponse(msgid))
         yield return (object) null;
-      Debug.Log((object) ("CmdResponseBroadcast: " + (object) msgid));
-      for (int i = 0; i < instance.responseDataDic[(ushort)msgid].Count; ++i)
+      lock (instance.readingBuffer)
       {
-        T rec = ProtoBuf.Serializer.Deserialize<T>((Stream) instance.responseDataDic[(ushort)msgid][i]);
-        responseCallback(rec);
+        Debug.Log((object) ("CmdResponseBroadcast: " + (object) msgid));
+        for (int i = 0; i < instance.responseDataDic[(ushort)msgid].Count; ++i)
+        {
+          T rec = ProtoBuf.Serializer.Deserialize<T>((Stream) instance.responseDataDic[(ushort)msgid][i]);
+          responseCallback(rec);
+        }
+        instance.responseDataDic.Remove((ushort)msgid);
       }
-      instance.responseDataDic.Remove((ushort)msgid);
     }
   }
 
@@ -373,30 +392,33 @@ public class TcpConnector
     if (instance.curMsgIDList.Contains(msgid))
     {
       float lastTime = Time.realtimeSinceStartup;
-      while (!instance.responseDataDic.ContainsKey((ushort)msgid) || instance.responseDataDic[(ushort) msgid].Count == 0)
+      while (!hasResponse(msgid))
       {
         if (msgid == TKMsgTypeCL.CS_Get_KejiList)
           Debug.LogError((object) "CmdResponse CS_Get_KejiList");
         yield return (object) null;
       }
-      if (instance.responseDataDic.ContainsKey((ushort)msgid) && instance.responseDataDic[(ushort) msgid].Count > 0)
+      lock (instance.readingBuffer)
       {
-        for (int i = 0; i < instance.responseDataDic[(ushort)msgid].Count; ++i)
+        if (hasResponse(msgid))
         {
-          if (isShowWait)
-            UI_Waiting.DestroyWaiting(false);
-          T rec = ProtoBuf.Serializer.Deserialize<T>((Stream) instance.responseDataDic[(ushort)msgid][i]);
-          responseCallback(rec);
-          for (int index = 0; index < instance.curMsgIDList.Count; ++index)
+          for (int i = 0; i < instance.responseDataDic[(ushort)msgid].Count; ++i)
           {
-            if (instance.curMsgIDList[index] == msgid)
+            if (isShowWait)
+              UI_Waiting.DestroyWaiting(false);
+            T rec = ProtoBuf.Serializer.Deserialize<T>((Stream) instance.responseDataDic[(ushort)msgid][i]);
+            responseCallback(rec);
+            for (int index = 0; index < instance.curMsgIDList.Count; ++index)
             {
-              instance.curMsgIDList.RemoveAt(index);
-              break;
+              if (instance.curMsgIDList[index] == msgid)
+              {
+                instance.curMsgIDList.RemoveAt(index);
+                break;
+              }
             }
+            instance.responseDataDic[(ushort)msgid].RemoveAt(i);
+            break;
           }
-          instance.responseDataDic[(ushort)msgid].RemoveAt(i);
-          break;
         }
       }
     }
