@@ -538,6 +538,7 @@ public partial class NetCmd
                     ig.value = obj.guildInfo[i].value;
                     ig.paiming = obj.guildInfo[i].paiming;
                     ig.up = obj.guildInfo[i].up;
+                    ig.leaderId = obj.guildInfo[i].leaderId;
                     info.ginfo.Add(ig);
                 }
             }

@@ -13,4 +13,6 @@ public class PaihangbangGuild
 	public int paiming;
 
 	public int up;
+
+	public long leaderId;
 }

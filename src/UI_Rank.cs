@@ -293,6 +293,7 @@ public class UI_Rank : MonoBehaviour
 				rid.fightP = data.ginfo [i].value;
 				rid.id = data.ginfo [i].id;
 				rid.leader = data.ginfo [i].leaderName;
+				rid.leaderid = data.ginfo [i].leaderId;
 				m_ItemList.Add (rid);
 			}
 		}

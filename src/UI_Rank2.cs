@@ -419,6 +419,7 @@ public class UI_Rank2 : MonoBehaviour
 				rankItemData.fightP = data.ginfo[j].value;
 				rankItemData.id = data.ginfo[j].id;
 				rankItemData.leader = data.ginfo[j].leaderName;
+				rankItemData.leaderid = data.ginfo[j].leaderId;
 				m_ItemList.Add(rankItemData);
 			}
 		}

@@ -252,6 +252,14 @@ public class AllianceTests
             Assert.Equal("Commander:Altair", Text(row, "neirong/lmmc"));
             Assert.True(row.Find("neirong/diyi").gameObject.activeSelf);
             Assert.Equal("Star League", Text(Kid(rs, "1", "czanniu"), "neirong/wanjiamingc"));
+            game.Server.World["replies"]["SC_GetGroupId"] = new JObject { ["groupId"] = "@roleId" };   // the chat group of the role asked for
+            Tap(row.gameObject);
+            Tap(row.Find("czanniu/g1/anniu").gameObject);   // chat with the alliance's leader
+            Assert.Equal(10006, game.WaitUI<UI_MailChat>().GetCurGroupId());
+            game.Frames(5);
+            Tap(F<UI_MailChat>(), "fanhui/fanhui");
+            game.RunUntil(() => F<UI_MailChat>() == null && F<UI_Rank2>() != null && Kid(rs = F<UI_Rank2>().transform.Find("di/sc/ScrollView"), "0", "czanniu") != null);
+            row = Kid(rs, "0", "czanniu");
             Tap(row.gameObject);
             Assert.True(row.Find("czanniu").gameObject.activeSelf);
             Tap(row.Find("czanniu/g2/anniu").gameObject);
@@ -262,7 +270,9 @@ public class AllianceTests
             Tap(other, "sc1/ScrollView/0");
             other.transform.Find("sc1/ScrollView").localPosition = new Vector3(0, 12.5f, 0);
             Tap(other, "sc1/ScrollView/btnGroup/youjian/anniu1");
-            Tap(game.WaitUI<UI_MailChat>(), "fanhui/fanhui");
+            game.WaitUI<UI_MailChat>();
+            game.Frames(5);
+            Tap(F<UI_MailChat>(), "fanhui/fanhui");
             game.RunUntil(() => F<UI_AllianceOtherInfo>() != null && F<UI_MailChat>() == null);
             other = F<UI_AllianceOtherInfo>();
             Assert.Equal(12.5f, other.transform.Find("sc1/ScrollView").localPosition.y);
@@ -277,6 +287,7 @@ public class AllianceTests
         }
         finally
         {
+            Put("SC_GetGroupId", null);
             Home();
         }
     }
