@@ -478,6 +478,7 @@ public class UI_Shop_New : MonoBehaviour {
             data.tmpid = GameLocalData.GetAllianceShopItemId(gooddblist[i].Id);
             data.name = gooddblist[i].Name;
             data.cost = (int)gooddblist[i].Price;
+            data.cnt = GameLocalData.GetAllianceShopItemCnt(gooddblist[i].Id);
             data.des = GameLocalData.GetLocalText(gooddblist[i].Desc);
             data.buyLimitNum = PlayerData.GetBuyCntlianmeng(gooddblist[i].Id);
             data.buyLimitNumMax = gooddblist[i].Times;

@@ -122,6 +122,10 @@ public class ShopTests
                 Assert.False(Active(shop, p[0] + "/xbiaoqian/biaoqian" + t + "/xtabhui"));
             }
         }
+        GameSession.Tap(shop, "AllianceShop/sc/ScrollView/0");   // Alliance goods 7 holds one item
+        var tips = game.WaitUI<UI_ItemTips>();
+        Assert.Equal("1", Text(tips, "tan/shuliang"));
+        GameSession.Tap(tips, "tan/guanbi");
 
         GameSession.Tap(shop, "qieye/SecretShopan/yeqian2");
         game.RunUntil(() => Active(shop, "SecretShop") && !Active(shop, "AllianceShop"));
