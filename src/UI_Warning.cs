@@ -118,6 +118,11 @@ public class UI_Warning : MonoBehaviour
             if (!_is_find)
             {
                 m_WaringList.Add(_wd);
+                if (m_ObjList.Count < 20)
+                {
+                    Init(m_WaringList);
+                    return;
+                }
             }
 
             if (_wd.type == 1)

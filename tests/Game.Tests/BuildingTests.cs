@@ -1,5 +1,6 @@
 // Buildings, defence buildings, enemy warnings and technology, from the main screen.
 using System;
+using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
@@ -352,11 +353,14 @@ public class BuildingTests
             var radar = Open<UI_Warning>(UIFactory.FindUI<UI_Main_New>(), "daoyu/leida/leida");
             game.RunUntil(() => Text(radar, "jingbao/sc1/ScrollView/0/wjxx") == "[Comet Riders] Altair(x: 60, y: 52)");
             var rows = radar.transform.Find("jingbao/sc1/ScrollView");
-            int shown = 0;
-            for (int i = 0; i < rows.childCount; i++) if (rows.GetChild(i).gameObject.activeSelf && int.TryParse(rows.GetChild(i).name, out _)) shown++;
-            Assert.Equal(1, shown);
+            Func<int> shown = () => Enumerable.Range(0, rows.childCount).Count(i => rows.GetChild(i).gameObject.activeSelf && int.TryParse(rows.GetChild(i).name, out _));
+            Assert.Equal(1, shown());
             var left = (PlayerData.GetLine(70901).time - ServerData.SystemTime) / 1000;
             Assert.InRange(Secs(Text(radar, "jingbao/sc1/ScrollView/0/jindu1/xingjunsj")), left - 2, left + 1);
+            PlayerData.AddLineList(new LineInfo { teamId = 80008, atkerId = 10006, definerId = PlayerData.Roleid, arriveX = 50, arriveY = 50, time = ServerData.SystemTime + 300000, seconds = 900 });
+            radar.RefreshData(80008);   // what SC_LineChangeBroadcast does with a new march at my island while the radar is open
+            game.Frames(2);
+            Assert.Equal(2, shown());
 
             var popup = Open<UI_WarningPopup>(radar, "jingbao/sc1/ScrollView/0");
             Assert.Equal("(Comet Riders) Altair", Text(popup, "tanchu/wjmccc"));
@@ -369,6 +373,7 @@ public class BuildingTests
         {
             PlayerData.DelLine(80002);
             PlayerData.DelLine(80006);
+            PlayerData.DelLine(80008);
             Home();
         }
     }
