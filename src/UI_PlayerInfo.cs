@@ -118,7 +118,7 @@ public class UI_PlayerInfo : MonoBehaviour
         SettingDB sdb2 = GameLocalData.GetSettingDBByParam("BuildUp");
         if (sdb2 != null)
         {
-            int.TryParse(sdb2.Value, out defnum);
+            int.TryParse(sdb2.Value.Split('|')[0], out defnum);
         }
         data.xiefangpos = (int)PlayerData.GetTrueNumByBuff(defnum, GameLocalData.BUFFTYPE.AllianceFleet, PlayerData.IslandList[PlayerData.MainLandIndex].id);
         data.heroCnt = PlayerData.CaptainList.Count;
